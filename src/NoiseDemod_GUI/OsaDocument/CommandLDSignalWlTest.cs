@@ -1,0 +1,65 @@
+using OsaClassLibrary;
+using System.Collections;
+
+namespace OsaDocument
+{
+    public class CommandLDSignalWlTest : OsaBaseCommand
+    {
+        enum LDArgList : int
+        {
+            PeakType = (int)0,
+            PeakThresholdCutLevel = (int)1,
+        };
+
+        public CommandLDSignalWlTest(long paramID)
+            : base(paramID)
+        {
+            SetDocParamEvent = OSA_DOC_SET_PARAMS_EVENT.EVT_SETPARAM_LD;
+        }
+
+        // コマンド処理
+        protected override AppMainPlatform.ReturnStatus DoCommand(AppMainPlatform.DocMsg msg)
+        {
+            AppMainPlatform.ReturnStatus ret = 0;
+
+            try
+            {
+                ArrayList VarArray = (ArrayList)msg.Obj;
+
+                CheckParam(ParamDef.AP_PARAM_APP_LIST, (long)AppTypeList.APP_TYPE_LD);
+                CheckParam(ParamDef.AP_PARAM_LD_WAVELENGTH_PEAK_TYPE, (long)VarArray[(int)LDArgList.PeakType]);
+
+                if(VarArray.Count == 2)
+                {
+                    CheckParam(ParamDef.AP_PARAM_LD_WAVELENGTH_PEAK_CUT_LEVEL_THRESHOLD, (long)VarArray[(int)LDArgList.PeakThresholdCutLevel]);
+                }
+
+                // 一時バッファ退避
+                long TempID = OSADoc.SetUpID;
+
+                // パラメータ設定
+                SetApplicationType(AppTypeList.APP_TYPE_LD);
+                SetParamList(ParamDef.AP_PARAM_LD_WAVELENGTH_PEAK_TYPE, (long)VarArray[(int)LDArgList.PeakType]);
+
+                if (VarArray.Count == 2)
+                {
+                    SetParamNum(ParamDef.AP_PARAM_LD_WAVELENGTH_PEAK_CUT_LEVEL_THRESHOLD, (long)VarArray[(int)LDArgList.PeakThresholdCutLevel]);
+                }
+
+                // 一時バッファに戻す
+                OSADoc.SetUpID = TempID;
+
+                // MS232xCH切り替えハードウェア設定
+                ret = HardwareSetting();
+
+
+            }
+            catch
+            {
+                ret = AppMainPlatform.ReturnStatus.INVALED;
+            }
+
+            return ret;
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Collections;
+using OsaClassLibrary;
+using AppMainPlatform;
+
+namespace OsaDocument
+{
+	public class CommandWFILLvl : OsaBaseCommand
+	{
+		///<summary>
+		///コンストラクタ
+		///<summary>
+		public CommandWFILLvl(long paramID)
+		 : base(paramID)
+		{
+			SetDocParamEvent = OSA_DOC_SET_PARAMS_EVENT.OSA_DOC_SET_PARAMS_EVENT_WFIL;
+		}
+		///<summary>
+		///コマンドを実行
+		///<summary>
+		protected override ReturnStatus DoCommand(DocMsg msg)
+		{
+			ReturnStatus ret = ReturnStatus.SA_MAIN_PLATFORM_RETURN_OK;
+			try
+			{
+				ArrayList array = (ArrayList)msg.Obj;
+				
+				CheckParam(ParamDef.PARAM_OSA_APP_TYPE, (long)OSA_APP_TYPE.OSA_APP_TYPE_WFIL);
+				
+				CheckParam(ParamDef.PARAM_WFIL_PKLV_LVLTYPE, (long)array[(int)WFILArgList.LevelDetectionType]);
+				if (array.Count == (int)WFILArgList.SignalSpan + 1) {
+					CheckParam(ParamDef.PARAM_WFIL_PKLV_SIGSPAN, (long)array[(int)WFILArgList.SignalSpan]);
+				}
+				
+				long saveid = OSADoc.SetUpID;
+				
+				SetApplicationType(OSA_APP_TYPE.OSA_APP_TYPE_WFIL);
+				
+				SetParamList(ParamDef.PARAM_WFIL_PKLV_LVLTYPE, (long)array[(int)WFILArgList.LevelDetectionType]);
+				if (array.Count == (int)WFILArgList.SignalSpan + 1) {
+					SetParamNum(ParamDef.PARAM_WFIL_PKLV_SIGSPAN, (long)array[(int)WFILArgList.SignalSpan]);
+				}
+				
+				OSADoc.SetUpID = saveid;
+				
+				ret = (ReturnStatus)HardwareSetting();
+			}
+			catch(Exception) {
+				ret = (ReturnStatus)ReturnStatus.SA_MAIN_PLATFORM_RETURN_NG;
+			}
+			return ret;
+		}
+		
+		private enum WFILArgList : int
+		{
+			///<summary> パラメータの順序 </summary>
+			LevelDetectionType,
+			SignalSpan
+		}
+		
+	}
+}
