@@ -52,7 +52,7 @@ namespace OsaDocument
 		private ReturnStatus MessageHandlerContorl(DocMsg msg)
 		{
 			ReturnStatus returnStatus = 0;
-			OSADocMsgAppCtrl_Type type = msg.Type;
+			OSADocMsgAppCtrl_Type type = (OSADocMsgAppCtrl_Type)msg.Type;
 			OSADocCtrlMsg_ID oSADocCtrlMsg_ID = (OSADocCtrlMsg_ID)msg.ID;
 			switch (type)
 			{

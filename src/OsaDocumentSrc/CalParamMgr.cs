@@ -126,7 +126,7 @@ namespace OsaDocument
 
         private ReturnStatus MessageHandlerContorl(DocMsg msg)
         {
-            OSADocMsgAppCtrl_Type Msg = msg.Type;
+            OSADocMsgAppCtrl_Type Msg = (OSADocMsgAppCtrl_Type)msg.Type;
             OSADocCtrlMsg_ID MsgId = (OSADocCtrlMsg_ID)msg.ID;
             ReturnStatus ret = ReturnStatus.NORMAL;
             if (Msg == OSADocMsgAppCtrl_Type.OSA_DOC_MSG_CTRL_EXEC)
@@ -426,7 +426,7 @@ namespace OsaDocument
 
         private ReturnStatus MessageHandlerMeasUpdate(DocMsg msg)
         {
-            OSADocMsgData_Type Type = msg.Type;
+            OSADocMsgData_Type Type = (OSADocMsgData_Type)msg.Type;
             OSADocMsgDataMsg_ID ID = (OSADocMsgDataMsg_ID)msg.ID;
             ReturnStatus ret = ReturnStatus.NORMAL;
 

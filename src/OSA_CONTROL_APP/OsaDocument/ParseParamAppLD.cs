@@ -3,7 +3,7 @@ using System.Collections;
 using System.Linq;
 using AppMainPlatform;
 using OsaClassLibrary;
-using static OsaClassLibrary.OsaClassLibrary;
+using static OsaClassLibrary.OSA;
 
 namespace OsaDocument
 {
@@ -170,7 +170,7 @@ namespace OsaDocument
             msg.SaDocMsgKind = DocMsgKind.Post;
 
             ArrayList argArrayPost = new ArrayList();
-            argArrayPost.Add((long)OSA.OSA_MEAS_KIND_LD);
+            argArrayPost.Add((long)OSA_MEAS_KIND_LD);
             argArrayPost.Add(OSA_DOC_SET_PARAMS_EVENT.MEAS_USER_START_COPY);
 
             msg.Obj = argArrayPost;

@@ -199,6 +199,11 @@ namespace OsaDocument
             return null;
         }
 
+        public TraceData GetTraceData()
+        {
+            return GetTraceData(TraceIndex.TRACE_DEF);
+        }
+
         //ピークの位置を取得する
         public long GetPeakDipPosition()
         {

@@ -202,5 +202,10 @@ namespace OsaDocument
             }
             return true;
         }
+
+        private void OnChangeAnalysisAppliMode(Int64 Id, Object newvalue)
+        {
+            ClearApplicationResult();
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace OsaDocument
 	// ParseBaseParamの定義ファイルに親のクラスを定義する。
 
 	// ParseBaseParamクラスは前後の処理を実行する。
-	public class ParseBaseParam
+	public class ParseBaseParam : IParseParam
 	{
 		protected long m_ID;
 		protected Platform m_Platform;

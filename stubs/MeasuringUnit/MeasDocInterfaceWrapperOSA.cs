@@ -1,0 +1,932 @@
+// Stand-in for the measuring unit (measurement module interface MeasDocInterfaceWrapperOSA).
+// Takes the document's settings, sweeps the "light" read from OSA_SPECTRUM (see SpectrumSource),
+// and reports traces, peak/dip lists, analysis and application results and calibration status
+// through the MeasNotice event. All work runs in order on one worker thread (the unit's FIFO);
+// notices are raised on that thread.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using MeasuringUnit;
+
+namespace OsaClassLibrary
+{
+    public partial class MeasDocInterfaceWrapperOSA
+    {
+        #region Codes and notices
+        /// <summary>Return codes of the unit's calls (0 = no error).</summary>
+        public const int ERR_NONE = 0;
+        public const int ERR_NOT_OPEN = 1;
+        public const int ERR_BUSY = 2;
+        public const int ERR_PARAMETER = 3;
+        /// <summary>The sweep found no readable spectrum (OSA_SPECTRUM unset, missing or unreadable).</summary>
+        public const int ERR_NO_SPECTRUM = 4;
+        public const int ERR_NO_DATA = 5;
+
+        /// <summary>Number of requests the unit's FIFO can hold.</summary>
+        public const int FIFO_SIZE = 256;
+
+        /// <summary>Sweep modes.</summary>
+        public enum OSA_SWEEP_MODE
+        {
+            SINGLE = 0,
+            REPEAT = 1,
+            POWER_MONITOR = 2
+        }
+
+        /// <summary>Calibrations, numbered as the optical-unit status object IDs.</summary>
+        public enum OSA_CAL_KIND
+        {
+            WAVELENGTH = 0,
+            RESOLUTION = 1,
+            AUTO_ALIGN = 2,
+            AUTO_ZERO = 3,
+            ZERO = 4,
+            VIDEO_AMP_OFFSET = 5,
+            REFRESH = 6
+        }
+
+        public enum OSA_NOTICE_KIND
+        {
+            /// <summary>Trace data of a sweep (or the sweep's failure); PeakList and Result (ResultAutoMeas) of the sweep.</summary>
+            TRACE,
+            /// <summary>Peak and dip lists of the latest trace.</summary>
+            SEARCH,
+            /// <summary>Analysis result (Result* of the analysis type set).</summary>
+            ANALYSIS,
+            /// <summary>Application result (Result* of the application type set).</summary>
+            APPLICATION,
+            /// <summary>Power monitor reading (ResultPowerMonitor).</summary>
+            POWER_MONITOR,
+            /// <summary>Calibration finished (CalKind, CalOk, CalResult).</summary>
+            CALIBRATION,
+            /// <summary>Answer to protocol data is ready (Size); read it with GetProtocolData.</summary>
+            PROTOCOL
+        }
+
+        /// <summary>What the unit reports to the document.</summary>
+        public class OSA_MEAS_NOTICE
+        {
+            public OSA_NOTICE_KIND Kind;
+            public int SweepID;
+            public int TraceNo;
+            public int StartPoint;
+            public int StopPoint;
+            public bool Error;
+            public int ErrorCode;
+            public string ErrorText;
+            public OSA_MEAS_NOTICE_DETAIL_TRACE Detail;
+            public OSA_TRACE_DATA[] TraceData;
+            public int AverageCounter;
+            public bool SweepCountExpire;
+            public OSA_SEARCH_RESULT PeakList;
+            public OSA_SEARCH_RESULT DipList;
+            public object Result;
+            public OSA_CAL_KIND CalKind;
+            public bool CalOk;
+            public OSA_CALIB_RESULT CalResult;
+            public bool CalCancelled;
+            public int Size;
+        }
+
+        public delegate void MeasNoticeHandler(OSA_MEAS_NOTICE notice);
+
+        /// <summary>Raised on the unit's worker thread.</summary>
+        public event MeasNoticeHandler MeasNotice;
+        #endregion
+
+        #region State
+        private readonly object m_Lock = new object();
+        private readonly Queue<Action> m_Fifo = new Queue<Action>();
+        private Thread m_Worker;
+        private bool m_Open;
+
+        private OSA_SET_PARAMS m_SetParams;
+        private OSA_TRACE_PARAMS m_TraceParams;
+        private OSA_ANAL_PARAMS m_AnalParams;
+        private OSA_TEST_PARAMS m_TestParams;
+        private OSA_GRAPH_PARAMS m_GraphParams;
+        private int m_SearchShift;
+        private double m_RefractiveIndex;
+
+        private double m_StartNm = 1200.0;
+        private double m_StopNm = 1700.0;
+        private int m_Points = 1001;
+        private double m_ResolutionNm;
+
+        private readonly SpectrumSource m_Source = new SpectrumSource();
+        private volatile int m_RunningSweepID = -1;
+        private volatile bool m_Sweeping;
+        private int m_AmpSweepIndex;
+        private double[] m_AmpInputLevel;
+
+        /// <summary>Latest swept trace (wavelength nm, level dBm); null before the first good sweep.</summary>
+        private SweptTrace m_LastTrace;
+        private int m_LastTraceNo;
+        private readonly Dictionary<int, SavedTrace> m_Saved = new Dictionary<int, SavedTrace>();
+        private OSA_CALIB_RESULT m_CalibResult;
+        private bool m_CalibValid;
+        private readonly Dictionary<OSA_CAL_KIND, bool> m_CalCancel = new Dictionary<OSA_CAL_KIND, bool>();
+
+        private readonly Dictionary<long, int> m_Fram = new Dictionary<long, int>();
+        private readonly Queue<ProtocolData> m_Protocol = new Queue<ProtocolData>();
+
+        private sealed class ProtocolData
+        {
+            public readonly uint Code;
+            public readonly int Size;
+            public readonly int[] Words;
+
+            public ProtocolData(uint code, int size, int[] words)
+            {
+                Code = code;
+                Size = size;
+                Words = words;
+            }
+        }
+
+        private sealed class SavedTrace
+        {
+            public OSA_TRACE_DATA[] Data;
+            public int StopPoint;
+            public bool Error;
+        }
+        #endregion
+
+        #region Open / close
+        public MeasDocInterfaceWrapperOSA()
+        {
+            m_TraceParams.nActiveTrace = 0;
+        }
+
+        public bool IsOpen { get { return m_Open; } }
+
+        public int Open()
+        {
+            lock (m_Lock)
+            {
+                if (m_Open)
+                {
+                    return ERR_NONE;
+                }
+                m_Open = true;
+                m_Worker = new Thread(WorkerLoop);
+                m_Worker.IsBackground = true;
+                m_Worker.Name = "MeasuringUnit";
+                m_Worker.Start();
+            }
+            return ERR_NONE;
+        }
+
+        public int Close()
+        {
+            Thread worker;
+            lock (m_Lock)
+            {
+                if (!m_Open)
+                {
+                    return ERR_NONE;
+                }
+                m_Open = false;
+                m_RunningSweepID = -1;
+                m_Fifo.Clear();
+                Monitor.PulseAll(m_Lock);
+                worker = m_Worker;
+                m_Worker = null;
+            }
+            if (worker != null && worker != Thread.CurrentThread)
+            {
+                worker.Join(2000);
+            }
+            return ERR_NONE;
+        }
+        #endregion
+
+        #region Settings
+        public int SetParams(OSA_SET_PARAMS_EVENT setEvent, ref OSA_SET_PARAMS param)
+        {
+            lock (m_Lock)
+            {
+                m_SetParams = param;
+            }
+            return ERR_NONE;
+        }
+
+        public int SetTraceParams(ref OSA_TRACE_PARAMS param)
+        {
+            lock (m_Lock)
+            {
+                m_TraceParams = param;
+            }
+            return ERR_NONE;
+        }
+
+        public int SetGraphParams(ref OSA_GRAPH_PARAMS param)
+        {
+            lock (m_Lock)
+            {
+                m_GraphParams = param;
+            }
+            return ERR_NONE;
+        }
+
+        public int SetAnalysisParams(ref OSA_ANAL_PARAMS param)
+        {
+            lock (m_Lock)
+            {
+                m_AnalParams = param;
+            }
+            return ERR_NONE;
+        }
+
+        public int SetTestParams(ref OSA_TEST_PARAMS param)
+        {
+            lock (m_Lock)
+            {
+                if (param.nApplicationType != m_TestParams.nApplicationType)
+                {
+                    // an amplifier test starts with its input sweep on the first spectrum file
+                    m_AmpSweepIndex = 0;
+                    m_AmpInputLevel = null;
+                    if (MeasurementAnalysis.IsAmplifierTest(param.nApplicationType))
+                    {
+                        m_Source.Restart();
+                    }
+                }
+                m_TestParams = param;
+            }
+            return ERR_NONE;
+        }
+
+        /// <summary>Sets the peak search excursion (0.01 dB) and searches the latest trace again.</summary>
+        public int SetSearchParams(int searchShift)
+        {
+            lock (m_Lock)
+            {
+                m_SearchShift = searchShift;
+            }
+            Post(delegate { NotifySearch(m_LastTrace, -1); });
+            return ERR_NONE;
+        }
+
+        /// <summary>Sweep range in nm (as the document set it) and number of sampling points.</summary>
+        public int SetSweepRange(double startNm, double stopNm, int points)
+        {
+            if (points < 1 || double.IsNaN(startNm) || double.IsNaN(stopNm))
+            {
+                return ERR_PARAMETER;
+            }
+            lock (m_Lock)
+            {
+                m_StartNm = Math.Min(startNm, stopNm);
+                m_StopNm = Math.Max(startNm, stopNm);
+                m_Points = points;
+            }
+            return ERR_NONE;
+        }
+
+        /// <summary>Sweep range as from/to/center/span in nm (vacuum); from/to win when they differ.</summary>
+        public int SetWaveParameter(double fromNm, double toNm, double centerNm, double spanNm)
+        {
+            lock (m_Lock)
+            {
+                if (toNm > fromNm)
+                {
+                    m_StartNm = fromNm;
+                    m_StopNm = toNm;
+                }
+                else if (spanNm >= 0)
+                {
+                    m_StartNm = centerNm - spanNm / 2;
+                    m_StopNm = centerNm + spanNm / 2;
+                }
+            }
+            return ERR_NONE;
+        }
+
+        /// <summary>Measurement resolution in nm (0 = the sampling step).</summary>
+        public int SetResolution(double resolutionNm)
+        {
+            lock (m_Lock)
+            {
+                m_ResolutionNm = resolutionNm > 0 ? resolutionNm : 0;
+            }
+            return ERR_NONE;
+        }
+
+        public int SetRefractiveIndex(double index)
+        {
+            lock (m_Lock)
+            {
+                m_RefractiveIndex = index;
+            }
+            return ERR_NONE;
+        }
+
+        public double RefractiveIndex { get { return m_RefractiveIndex; } }
+
+        public OSA_SET_PARAMS GetSetParams()
+        {
+            lock (m_Lock)
+            {
+                return m_SetParams;
+            }
+        }
+
+        /// <summary>Recomputes search, analysis and application results on the latest trace.</summary>
+        public int CalculateMeasure()
+        {
+            Post(delegate
+            {
+                SweptTrace t = m_LastTrace;
+                if (t != null)
+                {
+                    NotifySearch(t, -1);
+                    NotifyResults(t, -1, false);
+                }
+            });
+            return ERR_NONE;
+        }
+        #endregion
+
+        #region Sweep
+        public bool IsSweeping { get { return m_Sweeping; } }
+
+        public int SweepID { get { return m_RunningSweepID; } }
+
+        /// <summary>Number of free places in the unit's request FIFO.</summary>
+        public int GetFIFOEmptySize()
+        {
+            lock (m_Lock)
+            {
+                return FIFO_SIZE - m_Fifo.Count;
+            }
+        }
+
+        /// <summary>
+        /// Starts a sweep run. SINGLE reports one sweep (SweepCountExpire set); REPEAT and POWER_MONITOR
+        /// sweep again until SweepStop or the next SweepStart. Trace and results come through MeasNotice.
+        /// </summary>
+        public int SweepStart(int sweepID, OSA_SWEEP_MODE mode)
+        {
+            lock (m_Lock)
+            {
+                if (!m_Open)
+                {
+                    return ERR_NOT_OPEN;
+                }
+                if (m_Fifo.Count >= FIFO_SIZE)
+                {
+                    return ERR_BUSY;
+                }
+                m_RunningSweepID = sweepID;
+                m_Sweeping = true;
+            }
+            return Post(delegate { RunSweep(sweepID, mode); });
+        }
+
+        /// <summary>Stops the sweep run; also cancels the calibrations that sweep (wavelength, alignment).</summary>
+        public int SweepStop()
+        {
+            lock (m_Lock)
+            {
+                m_RunningSweepID = -1;
+                m_Sweeping = false;
+                m_CalCancel[OSA_CAL_KIND.WAVELENGTH] = true;
+                m_CalCancel[OSA_CAL_KIND.AUTO_ALIGN] = true;
+                Monitor.PulseAll(m_Lock);
+            }
+            return ERR_NONE;
+        }
+
+        /// <summary>Clears the traces held by the unit for the flagged trace numbers.</summary>
+        public int ClearTrace(bool[] flags)
+        {
+            lock (m_Lock)
+            {
+                if (flags == null)
+                {
+                    m_Saved.Clear();
+                    m_LastTrace = null;
+                    return ERR_NONE;
+                }
+                for (int i = 0; i < flags.Length; i++)
+                {
+                    if (flags[i])
+                    {
+                        m_Saved.Remove(i);
+                        if (i == m_LastTraceNo)
+                        {
+                            m_LastTrace = null;
+                        }
+                    }
+                }
+            }
+            return ERR_NONE;
+        }
+
+        /// <summary>Copy of the last data swept into trace traceNo; ERR_NO_DATA when there is none.</summary>
+        public int ReadTraceData(int traceNo, out OSA_TRACE_DATA[] data, out int stopPoint, out bool error)
+        {
+            lock (m_Lock)
+            {
+                SavedTrace s;
+                if (!m_Saved.TryGetValue(traceNo, out s))
+                {
+                    data = null;
+                    stopPoint = -1;
+                    error = false;
+                    return ERR_NO_DATA;
+                }
+                data = (OSA_TRACE_DATA[])s.Data.Clone();
+                stopPoint = s.StopPoint;
+                error = s.Error;
+            }
+            return ERR_NONE;
+        }
+
+        private void RunSweep(int sweepID, OSA_SWEEP_MODE mode)
+        {
+            RunSweep(sweepID, mode, 0);
+        }
+
+        private void RunSweep(int sweepID, OSA_SWEEP_MODE mode, int sweepsDone)
+        {
+            int sweepNo = sweepsDone;
+            while (true)
+            {
+                double start, stop, res;
+                int points, traceNo;
+                lock (m_Lock)
+                {
+                    if (!m_Open || m_RunningSweepID != sweepID)
+                    {
+                        return;
+                    }
+                    start = m_StartNm;
+                    stop = m_StopNm;
+                    points = m_Points;
+                    res = m_ResolutionNm;
+                    traceNo = m_TraceParams.nActiveTrace;
+                }
+                sweepNo++;
+                bool last = mode == OSA_SWEEP_MODE.SINGLE;
+                SweptTrace trace = SweepOnce(start, stop, points, res);
+                if (trace == null)
+                {
+                    lock (m_Lock)
+                    {
+                        if (m_RunningSweepID == sweepID)
+                        {
+                            m_Sweeping = false;
+                            m_RunningSweepID = -1;
+                        }
+                    }
+                    OSA_MEAS_NOTICE err = new OSA_MEAS_NOTICE();
+                    err.Kind = OSA_NOTICE_KIND.TRACE;
+                    err.SweepID = sweepID;
+                    err.TraceNo = traceNo;
+                    err.Error = true;
+                    err.ErrorCode = ERR_NO_SPECTRUM;
+                    err.ErrorText = m_Source.LastError;
+                    err.StartPoint = 0;
+                    err.StopPoint = points - 1;
+                    err.Detail = OSA_MEAS_NOTICE_DETAIL_TRACE.WaveComplete | OSA_MEAS_NOTICE_DETAIL_TRACE.AllComplete;
+                    err.TraceData = new OSA_TRACE_DATA[points];
+                    err.AverageCounter = sweepNo;
+                    err.SweepCountExpire = true;
+                    Raise(err);
+                    return;
+                }
+                if (mode == OSA_SWEEP_MODE.POWER_MONITOR)
+                {
+                    OSA_MEAS_NOTICE pm = new OSA_MEAS_NOTICE();
+                    pm.Kind = OSA_NOTICE_KIND.POWER_MONITOR;
+                    pm.SweepID = sweepID;
+                    pm.Result = MeasurementAnalysis.PowerMonitor(trace);
+                    Raise(pm);
+                }
+                else
+                {
+                    OSA_TRACE_DATA[] data = trace.ToTraceData();
+                    lock (m_Lock)
+                    {
+                        m_LastTrace = trace;
+                        m_LastTraceNo = traceNo;
+                        SavedTrace s = new SavedTrace();
+                        s.Data = (OSA_TRACE_DATA[])data.Clone();
+                        s.StopPoint = points - 1;
+                        s.Error = false;
+                        m_Saved[traceNo] = s;
+                        if (last && m_RunningSweepID == sweepID)
+                        {
+                            m_Sweeping = false;
+                        }
+                    }
+                    OSA_MEAS_NOTICE n = new OSA_MEAS_NOTICE();
+                    n.Kind = OSA_NOTICE_KIND.TRACE;
+                    n.SweepID = sweepID;
+                    n.TraceNo = traceNo;
+                    n.StartPoint = 0;
+                    n.StopPoint = points - 1;
+                    n.Detail = OSA_MEAS_NOTICE_DETAIL_TRACE.From_Head | OSA_MEAS_NOTICE_DETAIL_TRACE.WaveComplete;
+                    if (last)
+                    {
+                        n.Detail |= OSA_MEAS_NOTICE_DETAIL_TRACE.AllComplete;
+                    }
+                    n.TraceData = data;
+                    n.AverageCounter = sweepNo;
+                    n.SweepCountExpire = last;
+                    n.PeakList = MeasurementAnalysis.Search(trace.Level, SearchExcursion(), false);
+                    n.Result = MeasurementAnalysis.AutoMeasure(trace);
+                    Raise(n);
+                    NotifySearch(trace, sweepID);
+                    NotifyResults(trace, sweepID, true);
+                }
+                if (last)
+                {
+                    lock (m_Lock)
+                    {
+                        if (m_RunningSweepID == sweepID)
+                        {
+                            m_RunningSweepID = -1;
+                        }
+                    }
+                    return;
+                }
+                lock (m_Lock)
+                {
+                    // the time one sweep takes; also lets queued requests (stop, settings) in
+                    if (m_RunningSweepID == sweepID && m_Open)
+                    {
+                        Monitor.Wait(m_Lock, 100);
+                    }
+                    if (m_Fifo.Count > 0 && m_RunningSweepID == sweepID)
+                    {
+                        // continue after the queued requests
+                        int done = sweepNo;
+                        m_Fifo.Enqueue(delegate { RunSweep(sweepID, mode, done); });
+                        return;
+                    }
+                }
+            }
+        }
+
+        /// <summary>One sweep: the spectrum resampled to the sweep points; null when there is no spectrum.</summary>
+        private SweptTrace SweepOnce(double startNm, double stopNm, int points, double resNm)
+        {
+            Spectrum s = m_Source.NextSweep();
+            if (s == null)
+            {
+                return null;
+            }
+            SweptTrace t = new SweptTrace();
+            t.Wavelength = DCntlLib.SweepGrid.Wavelengths(startNm, stopNm, points);
+            t.Level = SpectrumSource.Resample(s, t.Wavelength);
+            t.ResolutionNm = resNm > 0 ? resNm : t.Step;
+            return t;
+        }
+        #endregion
+
+        #region Results
+        private void NotifySearch(SweptTrace trace, int sweepID)
+        {
+            if (trace == null)
+            {
+                return;
+            }
+            double excursion = SearchExcursion();
+            OSA_MEAS_NOTICE n = new OSA_MEAS_NOTICE();
+            n.Kind = OSA_NOTICE_KIND.SEARCH;
+            n.SweepID = sweepID;
+            n.PeakList = MeasurementAnalysis.Search(trace.Level, excursion, false);
+            n.DipList = MeasurementAnalysis.Search(trace.Level, excursion, true);
+            Raise(n);
+        }
+
+        /// <summary>Peak search excursion in dB (the search shift is in 0.01 dB).</summary>
+        private double SearchExcursion()
+        {
+            lock (m_Lock)
+            {
+                return m_SearchShift > 0 ? m_SearchShift / 100.0 : 0.0;
+            }
+        }
+
+        private void NotifyResults(SweptTrace trace, int sweepID, bool newSweep)
+        {
+            OSA_ANAL_PARAMS anal;
+            OSA_TEST_PARAMS test;
+            lock (m_Lock)
+            {
+                anal = m_AnalParams;
+                test = m_TestParams;
+            }
+            object analysis = MeasurementAnalysis.Analysis(trace, ref anal);
+            if (analysis != null)
+            {
+                OSA_MEAS_NOTICE n = new OSA_MEAS_NOTICE();
+                n.Kind = OSA_NOTICE_KIND.ANALYSIS;
+                n.SweepID = sweepID;
+                n.Result = analysis;
+                Raise(n);
+            }
+            object application = null;
+            if (MeasurementAnalysis.IsAmplifierTest(test.nApplicationType))
+            {
+                // the amplifier tests sweep the input first, then the output
+                if (newSweep)
+                {
+                    lock (m_Lock)
+                    {
+                        if (m_AmpSweepIndex % 2 == 0)
+                        {
+                            m_AmpInputLevel = (double[])trace.Level.Clone();
+                            m_AmpSweepIndex++;
+                            return;
+                        }
+                        m_AmpSweepIndex++;
+                    }
+                }
+                double[] input = m_AmpInputLevel;
+                if (input == null || input.Length != trace.Level.Length)
+                {
+                    return;
+                }
+                application = MeasurementAnalysis.Amplifier(trace, input, ref test);
+            }
+            else
+            {
+                application = MeasurementAnalysis.Application(trace, ref test);
+            }
+            if (application != null)
+            {
+                OSA_MEAS_NOTICE n = new OSA_MEAS_NOTICE();
+                n.Kind = OSA_NOTICE_KIND.APPLICATION;
+                n.SweepID = sweepID;
+                n.Result = application;
+                Raise(n);
+            }
+        }
+        #endregion
+
+        #region Calibration
+        /// <summary>
+        /// Starts a calibration; its end (CalOk, CalResult) comes through MeasNotice.
+        /// Wavelength, resolution and auto-alignment calibrations measure the spectrum; they fail
+        /// without one. Zero, auto-zero, refresh and video-amp offset need no light.
+        /// </summary>
+        public int ExecuteCalibration(OSA_CAL_KIND kind)
+        {
+            lock (m_Lock)
+            {
+                if (!m_Open)
+                {
+                    return ERR_NOT_OPEN;
+                }
+                m_CalCancel[kind] = false;
+            }
+            return Post(delegate { RunCalibration(kind); });
+        }
+
+        public int CancelCalibration(OSA_CAL_KIND kind)
+        {
+            lock (m_Lock)
+            {
+                m_CalCancel[kind] = true;
+            }
+            return ERR_NONE;
+        }
+
+        /// <summary>Returns a calibration to its initial state (forgets what it measured).</summary>
+        public int InitializeCalibration(OSA_CAL_KIND kind)
+        {
+            lock (m_Lock)
+            {
+                if (kind == OSA_CAL_KIND.RESOLUTION)
+                {
+                    m_CalibResult.nResCalibK2 = 0;
+                }
+                else if (kind == OSA_CAL_KIND.WAVELENGTH)
+                {
+                    m_CalibResult.nTemperature = 0;
+                    m_CalibResult.nPressure = 0;
+                }
+                m_CalCancel[kind] = true;
+            }
+            return ERR_NONE;
+        }
+
+        /// <summary>Correction data of the last calibration; ERR_NO_DATA before any.</summary>
+        public int ReadCalibrationDatas(out OSA_CALIB_RESULT result)
+        {
+            lock (m_Lock)
+            {
+                result = m_CalibResult;
+                return m_CalibValid ? ERR_NONE : ERR_NO_DATA;
+            }
+        }
+
+        private void RunCalibration(OSA_CAL_KIND kind)
+        {
+            bool ok = true;
+            OSA_CALIB_RESULT calib;
+            lock (m_Lock)
+            {
+                calib = m_CalibResult;
+            }
+            if (kind == OSA_CAL_KIND.WAVELENGTH || kind == OSA_CAL_KIND.RESOLUTION || kind == OSA_CAL_KIND.AUTO_ALIGN)
+            {
+                double start, stop, res;
+                int points;
+                lock (m_Lock)
+                {
+                    start = m_StartNm;
+                    stop = m_StopNm;
+                    points = m_Points;
+                    res = m_ResolutionNm;
+                }
+                SweptTrace t = SweepOnce(start, stop, points, res);
+                ok = t != null;
+                if (ok && kind == OSA_CAL_KIND.RESOLUTION)
+                {
+                    // K2: measured 3 dB width of the reference line in pm
+                    double w = MeasurementAnalysis.NdbWidth(t, 3.0);
+                    calib.nResCalibK2 = (int)Math.Round(w * 1000.0);
+                }
+            }
+            bool cancelled;
+            lock (m_Lock)
+            {
+                m_CalCancel.TryGetValue(kind, out cancelled);
+                if (ok && !cancelled)
+                {
+                    m_CalibResult = calib;
+                    m_CalibValid = true;
+                }
+            }
+            OSA_MEAS_NOTICE n = new OSA_MEAS_NOTICE();
+            n.Kind = OSA_NOTICE_KIND.CALIBRATION;
+            n.CalKind = kind;
+            n.CalOk = ok && !cancelled;
+            n.CalCancelled = cancelled;
+            n.Error = !ok;
+            n.ErrorCode = ok ? ERR_NONE : ERR_NO_SPECTRUM;
+            n.ErrorText = ok ? null : m_Source.LastError;
+            n.CalResult = calib;
+            Raise(n);
+        }
+        #endregion
+
+        #region FRAM / protocol pass-through
+        /// <summary>Reads FRAM words (4 bytes each, from byte address) written before; 0 where nothing was written.</summary>
+        public int GetFRAMData(int kind, uint address, int size, int[] buffer)
+        {
+            if (buffer == null || size < 0)
+            {
+                return ERR_PARAMETER;
+            }
+            lock (m_Lock)
+            {
+                for (int i = 0; i < buffer.Length && 4 * i < Math.Max(size, 1); i++)
+                {
+                    int v;
+                    m_Fram.TryGetValue(FramKey(kind, address + 4u * (uint)i), out v);
+                    buffer[i] = v;
+                }
+            }
+            return ERR_NONE;
+        }
+
+        public int SetFRAMData(int kind, uint address, int size, int[] buffer)
+        {
+            if (buffer == null || size < 0)
+            {
+                return ERR_PARAMETER;
+            }
+            lock (m_Lock)
+            {
+                for (int i = 0; i < buffer.Length && 4 * i < Math.Max(size, 1); i++)
+                {
+                    m_Fram[FramKey(kind, address + 4u * (uint)i)] = buffer[i];
+                }
+            }
+            return ERR_NONE;
+        }
+
+        private static long FramKey(int kind, uint address)
+        {
+            return ((long)kind << 32) | address;
+        }
+
+        /// <summary>
+        /// Takes raw protocol data. With option 1 (answer wanted) the unit answers with what was
+        /// written: a PROTOCOL notice (Size) follows, and GetProtocolData hands the data back.
+        /// </summary>
+        public int SetProtocolData(uint code, int size, int[] buffer, int option)
+        {
+            if (size < 0)
+            {
+                return ERR_PARAMETER;
+            }
+            int[] copy = new int[buffer == null ? 0 : buffer.Length];
+            if (buffer != null)
+            {
+                Array.Copy(buffer, copy, copy.Length);
+            }
+            lock (m_Lock)
+            {
+                m_Protocol.Enqueue(new ProtocolData(code, size, copy));
+            }
+            if (option != 0)
+            {
+                return Post(delegate
+                {
+                    OSA_MEAS_NOTICE n = new OSA_MEAS_NOTICE();
+                    n.Kind = OSA_NOTICE_KIND.PROTOCOL;
+                    n.Size = size;
+                    Raise(n);
+                });
+            }
+            return ERR_NONE;
+        }
+
+        /// <summary>Next protocol data written before: code, size and words; ERR_NO_DATA when none is left.</summary>
+        public int GetProtocolData(ref uint code, ref int size, int[] buffer)
+        {
+            lock (m_Lock)
+            {
+                if (m_Protocol.Count == 0)
+                {
+                    size = 0;
+                    return ERR_NO_DATA;
+                }
+                ProtocolData item = m_Protocol.Dequeue();
+                code = item.Code;
+                size = item.Size;
+                if (buffer != null)
+                {
+                    Array.Copy(item.Words, buffer, Math.Min(buffer.Length, item.Words.Length));
+                }
+            }
+            return ERR_NONE;
+        }
+        #endregion
+
+        #region Worker
+        private int Post(Action job)
+        {
+            lock (m_Lock)
+            {
+                if (!m_Open)
+                {
+                    return ERR_NOT_OPEN;
+                }
+                if (m_Fifo.Count >= FIFO_SIZE)
+                {
+                    return ERR_BUSY;
+                }
+                m_Fifo.Enqueue(job);
+                Monitor.PulseAll(m_Lock);
+            }
+            return ERR_NONE;
+        }
+
+        private void WorkerLoop()
+        {
+            while (true)
+            {
+                Action job;
+                lock (m_Lock)
+                {
+                    while (m_Open && m_Fifo.Count == 0)
+                    {
+                        Monitor.Wait(m_Lock);
+                    }
+                    if (!m_Open)
+                    {
+                        return;
+                    }
+                    job = m_Fifo.Dequeue();
+                }
+                try
+                {
+                    job();
+                }
+                catch (Exception ex)
+                {
+                    Console.Error.WriteLine("MeasuringUnit: " + ex);
+                }
+            }
+        }
+
+        private void Raise(OSA_MEAS_NOTICE notice)
+        {
+            MeasNoticeHandler handler = MeasNotice;
+            if (handler != null)
+            {
+                handler(notice);
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,1377 @@
+// Stand-in for the shared OSA class library (OsaClassLibrary): the enums and constant holders the
+// document files use. Members are the ones the files name; spellings of one thing share one value.
+
+namespace OsaClassLibrary
+{
+    public enum TraceIndex
+    {
+        A = 0,
+        TRA = 0,
+        TRACEA = 0,
+        TRACE_A = 0,
+        TraceIndexA = 0,
+        TRACE_A_TRACE = 0,
+        TRB = 1,
+        TraceIndexB = 1,
+        TRC = 2,
+        TraceIndexC = 2,
+        TRD = 3,
+        TraceIndexD = 3,
+        TRE = 4,
+        TraceIndexE = 4,
+        TRF = 5,
+        TraceIndexF = 5,
+        TRG = 6,
+        TraceIndexG = 6,
+        TRH = 7,
+        TraceIndexH = 7,
+        TRI = 8,
+        TraceIndexI = 8,
+        TRJ = 9,
+        TraceIndexJ = 9,
+        J = 9,
+        TRACE_REF = 9,
+        TRACE_TIMING = 9,
+        TRACE_SPARE = 9,
+        TRACE_MAX = 10,
+        MAXTRACE = 10,
+        MAXTRC = 10,
+        OSA_TRACE_MAX_NUM = 10,
+        TRACE_NUMBER = 10,
+        NUM = 10,
+        TRACE_NOT_SPECIFY = -1,
+        CURRENT = -1,
+        ACTIVE = -1,
+        ACTIVETRC = -1,
+        ACTIVE_TRACE = -1,
+        ACTIVETRC_RAW = -1,
+        MKA = -1,
+        DEFAULT_TRACE_DATA = -1,
+        TRACE_DEF = -1,
+        TRACE_WRITE = -1,
+        WAVELENGTH_TRACE = -1,
+        Wavelength = -1,
+        TA_POINT = -1,
+        TDEV_POINT = -1,
+        R = -1,
+        A_ExclExtPoints = -1,
+        FUNCDRAW = -1,
+        VAC = -1,
+        None = -1,
+        TraceNone = -1,
+        PRM_TRC_INDEX_NULL = -1,
+        TRACE_INDEX_INVALID = -1,
+        TRACE_ALL = -1,
+        ALL_TRACE = -1,
+        TR_ALL = -1,
+        TraceIndexAll = -1,
+        TRACE_CONDITION = -2,
+        COND_TRACE = -2,
+        TRACE_SWEEP = -2,
+        TRACE_MEASURE = -2,
+    }
+
+    public enum OSA_ErrorCode
+    {
+        ERRCODE_NONE = 0,
+        AUTO_MEASURE_ERROR_0 = 1,
+        AUTO_MEASURE_ERROR_2 = 2,
+        AUTO_MEASURE_ERROR_3 = 3,
+        DOCUMENT_NORMALIZEING_NOW = 4,
+        EC_INVALID_WL = 5,
+        EC_RANGE_INVALID = 6,
+        EC_TRACEMARKER_MODE_ERR = 7,
+        ERRCODE_COM_AUTOALIGN_WORKING = 8,
+        ERRCODE_COM_CALIBRATION_WORKING = 9,
+        ERRCODE_NO_STOP_AUTOMEASURE = 10,
+        ERRCODE_OPTION_MODEL_TYPE = 11,
+        ERRCODE_OUT_FIFO = 12,
+        ERRCODE_OUT_RESOLUTION = 13,
+        ERRCODE_PARAM = 14,
+        ERRCODE_SPAN0_RANGE = 15,
+        ERRCODE_SWEEP_MODE_RANGE = 16,
+        ERRCODE_TRACE_ATTRIB_BLANK = 17,
+        ERRORCODE_OPERATION_RANGE_CH = 18,
+        ERROR_2BYTE_REG_DATA = 19,
+        ERROR_APP_OSA_CURRENT_DISPPLAY_TRACE_TYPE_NG = 20,
+        ERROR_APP_OSA_SPAN_SET_OUT_OF_RANGE = 21,
+        ERROR_BLOCKLENGTH = 22,
+        ERROR_OPTION_REQUEST = 23,
+        ERROR_SCALE_LINEAR = 24,
+        ERR_02001 = 25,
+        ERR_02002 = 26,
+        ERR_02003 = 27,
+        ERR_02007 = 28,
+        ERR_CODE_CHK_MEAS_ANALYSIS = 29,
+        ERR_CODE_CHK_MEAS_OPT = 30,
+        ERR_CODE_CHK_MEAS_OPT_SINGLE = 31,
+        ERR_CODE_CHK_MEAS_SET_CONFIRM = 32,
+        ERR_FILE_NAME_ILLEGAL = 33,
+        ERR_MARKER_OFF = 34,
+        ERR_NONDATA_CALC = 35,
+        ERR_UNINITIALIZED_CALC = 36,
+        EXTERNAL_CALIBRATION_STANDARD_WAVELENGTH_INVALID = 37,
+        E_ANALY_CANTOPERATE_ANA = 38,
+        E_ANALY_CANTOPERATE_NORMA = 39,
+        E_ANALY_CANTOPERATE_SPECPOW = 40,
+        E_AUTOMEASURE = 41,
+        E_CALCULATE = 42,
+        E_POWMETER = 43,
+        E_ZERO_SPAN = 44,
+        FILEERROR_FILE_NOT_FOUND = 45,
+        GENERAL_FUNCTION = 46,
+        INVALID_APP_CAL_EXE = 47,
+        INVALID_APP_CAU_SWP = 48,
+        INVALID_APP_ON_TRACE_MEMORY = 49,
+        INVALID_APP_POW_ERROR = 50,
+        InternalError = 51,
+        Invalid_Mode = 52,
+        NoWriteTrace = 53,
+        OSA17501 = 54,
+        OSA28019 = 55,
+        OSA28020 = 56,
+        OSA28025 = 57,
+        OSA28040 = 58,
+        OSA8200_64 = 59,
+        OSA8200_65 = 60,
+        OSA8202_41 = 61,
+        OSA8300_25 = 62,
+        OSA_CAL_INSTRUMENT_BUSY = 63,
+        OSA_COMMON_PORT_WARNING1 = 64,
+        OSA_ERROR_ANALYZE_RUNNING = 65,
+        OSA_ERROR_DISPGRAPH_RUNNING = 66,
+        OSA_ERROR_LSWPNLIM_RUNNING = 67,
+        OSA_ERR_NOT_PEAK_CENTER_ZEROSPAN = 68,
+        OSA_ERR_NOT_SELECT_VISIBLE_TRACE = 69,
+        OSA_ErrorCode_AdjMslopMPwrExceeded = 70,
+        OSA_GRAMMAR_ERROR = 71,
+        OSA_MEASURING_WARNING = 72,
+        OSA_MSGERR_TOO_SMALL = 73,
+        OSA_MSG_ERROR_31_MKR_POWER_MONITOR_ERROR = 74,
+        OSA_MSG_ERROR_60_TRACE_DISPLAY_OFF_FOR_MARKER = 75,
+        OSA_MSG_MKR_ER_ERROR = 76,
+        OSA_MSG_MKR_OPTANALYZER_ERROR = 77,
+        OSA_NFPMON_APP_ALREADY_ON = 78,
+        OSA_OPTIONALLY_FIXED = 79,
+        OSA_PARAM_DIPLIST_HAS_NO_DATA = 80,
+        OSA_PARAM_PEAKLIST_HAS_NO_DATA = 81,
+        OSA_PARAM_SELECT_DIFFERENT_TRACE2 = 82,
+        OSA_REJECT_EXEC_AUTOMODE = 83,
+        OSA_REJECT_EXEC_NOT_OVERLAP = 84,
+        OSA_REJECT_EXEC_PM = 85,
+        OSA_REJECT_EXEC_POINT_SWEEP = 86,
+        OSA_REJECT_EXEC_ZEROSPAN = 87,
+        P_CmnParAppLogNormalizeSt = 88,
+        P_CmnParAppPostMeasSt = 89,
+        P_CmnParCalcCmnErrMsgSt = 90,
+        P_CmnParPostMeasureSt = 91,
+        P_MeasParNumberOfOverageSt = 92,
+        P_MeasParSweepMethodSt = 93,
+        P_TrcActNotWrite = 94,
+        P_TrcAnalisysError = 95,
+        P_TrcCalcHoldType = 96,
+        SELF_CALING = 97,
+        STR_WL_SPAN_NG = 98,
+        SYSTEM_PARAMERROR = 99,
+        SweepSpeedInReadTooFast = 100,
+        UPPER_WL_IS_LOWER_WL = 101,
+        WAVELENGTH_SET_ERR = 102,
+        WRITE_TRACE_NOTEXIST = 103,
+        Wave_Cal_Busy = 104,
+        ZONE_ERROR = 105,
+        m_OSA_FILENAME_ERROR = 106,
+        m_OSA_LASERDIS = 107,
+        m_OSA_LIGHTPOWERON = 108,
+        m_OSA_MEASURING = 109,
+        m_OSA_TLS_REFERENCE_LEVEL_CAL = 110,
+        r_err_ap_not_active = 111,
+    }
+
+    public enum OSANotify
+    {
+        OSA_NF_COMPLETE_MEAS = 2,
+        OSA_NF_STK_COMPLETE_MEAS = 3,
+        OSA_NF_CPR_COMPLETE_MEAS = 4,
+        OSA_PWMTR_COMPLETE_MEAS = 8,
+    }
+
+    public enum OsaLockStat
+    {
+        NONE = 0,
+        OSA_LOCKSTATE_NORMAL = 0,
+        AUTO_MEASURE = 1,
+        OSA_LOCKSTATE_DOC_REMOTE = 2,
+    }
+
+    public enum OnOffSwitch
+    {
+        Off = 0,
+        SWITCH_OFF = 0,
+        SW_OFF = 0,
+        On = 1,
+        SWITCH_ON = 1,
+    }
+
+    public enum OnOffEnum
+    {
+        OFF = 0,
+        OnOff_Off = 0,
+        ON = 1,
+        OnOff_On = 1,
+    }
+
+    public enum SweepTypeList
+    {
+        SINGLE = 0,
+        RPT = 1,
+        PRE = 2,
+    }
+
+    public enum NormalizeList
+    {
+        NORMAL = 0,
+        NORMALIZE = 1,
+    }
+
+    public enum PeakDipList
+    {
+        PEAK = 0,
+        Peak = 0,
+        BEST_PEAK_LIST = 0,
+        DIP = 1,
+        Dip = 1,
+        BEST_DIP_LIST = 1,
+    }
+
+    public enum LevelScaleKind
+    {
+        LOG = 0,
+        Log = 0,
+        Log_DB = 0,
+        Log_DBM = 0,
+        DBM = 0,
+        ABS = 0,
+        LIN = 1,
+        LINEAR = 1,
+        Lin = 1,
+        Linear_W = 1,
+        POW = 1,
+        POWER = 1,
+        COMP = 2,
+        LinPerUp = 2,
+        Linear_PCT = 2,
+        SCALE_PER = 2,
+        LDEG = 3,
+        REL = 4,
+        NORM = 5,
+        REF_LVL = 6,
+        SPAN_LVL = 7,
+        SCALE_PER_TRANS = 8,
+    }
+
+    public enum WaveCalStat
+    {
+        NOT_EXEC = 0,
+        RUNNING = 1,
+        Busy = 1,
+        WK_ING = 1,
+        WAVE_CALC_EXECUTING = 1,
+        UPDATE = 2,
+        ERROR = 3,
+    }
+
+    public enum AutoAlignStat
+    {
+        NOT_EXEC = 0,
+        RUNNING = 1,
+        Busy = 1,
+        AUTO_ALIGN_EXECUTING = 1,
+        EXEC = 1,
+        UPDATE = 2,
+        ERROR = 3,
+    }
+
+    public enum ResCalStat
+    {
+        NOT_EXEC = 0,
+        RUNNING = 1,
+        Busy = 1,
+        EXEC = 1,
+        OK = 2,
+        ERROR = 3,
+    }
+
+    public enum RefreshSweepCalStat
+    {
+        NOT_EXEC = 0,
+        EXEC = 1,
+        Refreshing = 1,
+        OK = 2,
+        ERROR = 3,
+    }
+
+    public enum ZeroCalStat
+    {
+        NOT_EXEC = 0,
+        EXEC = 1,
+        RUNNING = 1,
+        Ac = 1,
+        Azero = 1,
+        Syncing = 1,
+        UPDATE = 2,
+        ERROR = 3,
+        WAIT = 4,
+        SLEEP = 5,
+        SPIN_SLEEP = 5,
+        RUNNING_LEVEL_HOLD = 6,
+        RUNNING_LEVEL_HOLD_PASSED = 7,
+    }
+
+    public enum TraceType
+    {
+        WRITE = 0,
+        Normal = 0,
+        TRACE_MEMORY = 1,
+        CALCULATE = 2,
+        BLANK = 3,
+        LOGSENSE = 4,
+    }
+
+    public enum OSA_TRACE_TYPE
+    {
+        OSA_TRACE_NORMAL = 0,
+        OSA_TRACE_COMP1_CALC = 2,
+    }
+
+    public static class ETraceType
+    {
+        public const int TRACE = 0;
+        public const int REF_TRACE_NORMAL = 1;
+        public const int REF_TRACE_ABSOL = 2;
+    }
+
+    public static class TRACE_CALCULATE
+    {
+        public const int OFF = 0;
+        public const int MASK = 2;
+    }
+
+    public enum ANALYSIS_MODE
+    {
+        OFF = 0,
+        THR = 1,
+        NDB = 2,
+        SMSR = 3,
+        ENV = 4,
+        RMS = 5,
+        PWR = 7,
+    }
+
+    public static class AnalType
+    {
+        public const int THRESHOLD = 1;
+        public const int NDB_LOSS = 2;
+        public const int SMSR = 3;
+        public const int ENVELOPE = 4;
+        public const int RMS = 5;
+        public const int SPECTRUM_POWER = 7;
+    }
+
+    public enum VBWList
+    {
+        _1M = 0,
+        _100K = 1,
+        _10K = 2,
+        _1K = 3,
+        _100 = 4,
+        _10 = 5,
+        _2K = 6,
+        _200 = 7,
+        _1K_FAST = 8,
+        _200_FAST = 9,
+    }
+
+    public static class StrageMode
+    {
+        public const int MAX_TRACE_HOLD = 1;
+        public const int MIN_TRACE_HOLD = 2;
+        public const int ENERGY_DENSITY_HOLD = 3;
+        public const int TempBufA = 4;
+        public const int TempBufB = 5;
+    }
+
+    public static class TraceStorageMode
+    {
+        public const int OVERLAP = 4;
+    }
+
+    public static class LEVELSCALE_KIND
+    {
+        public const int LEVELSCALE_KIND_LOG = 0;
+        public const int LEVELSCALE_KIND_LINEAR = 1;
+    }
+
+    public static class ON_OFF
+    {
+        public const int OFF = 1;
+    }
+
+    public static class TrivialData_OnOffMode
+    {
+        public const int ON = 1;
+    }
+
+    public static class SCALE_UNIT_LEVEL
+    {
+        public const int ON = 1;
+    }
+
+    public static class OSA_ParamValue
+    {
+        public const long EP_AUTOMEASURE_PHASE_AUTOMEASURE = 5;
+    }
+
+    public static class PARAM_SYS_MEAS_PHASE_Discrimination
+    {
+        public const int NOW_MEAS = 0;
+        public const int SWEEP_MEAS = 2;
+        public const int REPEAT_MEAS = 3;
+        public const int AVG_MEAS = 4;
+        public const int LEVEL_CAL = 6;
+        public const int CAP_MEAS = 9;
+        public const int FINE_MEAS = 10;
+        public const int MACHINE_ERROR = 11;
+        public const int WTF_MEAS = 12;
+    }
+
+    public static class TMST_STATUS
+    {
+        public const long SWEEP_STOP = 0;
+        public const long SWEEPING = 1;
+        public const long REPEAT = 2;
+        public const long STORAGE_SW = 3;
+        public const long AUTO_MKR_SW = 4;
+        public const long INTERVALWAIT = 5;
+        public const long SWEEP_STOPPING = 6;
+        public const long ARRAY_CONVERT = 7;
+    }
+
+    public static class DocParamOptionEnum
+    {
+        public const int PARAM_ANALYSIS_ONOFF_OFF = 0;
+        public const int PARAM_ANALYSIS_SMSR_THRESHOLD_2NDPEAK = 0;
+        public const int PARAM_ANALYSIS_ONOFF_THRESHOLD = 1;
+        public const int PARAM_ANALYSIS_SMSR_THRESHOLD_LEFT = 1;
+        public const int PARAM_ANALYSIS_ONOFF_NDB = 2;
+        public const int PARAM_ANALYSIS_SMSR_THRESHOLD_RIGHT = 2;
+        public const int PARAM_ANALYSIS_ONOFF_SMSR = 3;
+        public const int PARAM_ANALYSIS_ONOFF_ENVELOPE = 4;
+        public const int PARAM_ANALYSIS_ONOFF_NPRMS = 5;
+        public const int PARAM_ANALYSIS_ONOFF_OPTPWR = 7;
+    }
+
+    public enum AppType
+    {
+        DFB_LD = 1,
+        FP_LD = 2,
+        LED = 3,
+        PMD = 4,
+        OPT_AMP = 5,
+        WDM = 6,
+        LD = 7,
+        OPT_AMP_MULTI = 8,
+    }
+
+    public static class DisplayMarker
+    {
+        public const int Peak = 0;
+        public const int Dip = 1;
+    }
+
+    public static class ScpiBlockDef_unitaction
+    {
+        public const int ActionPKC = 0;
+        public const int ActionPKL = 1;
+    }
+
+    public static class ScpiBlockDef_onoffmode
+    {
+        public const int MANual = 0;
+    }
+
+    public static class DocCmdID
+    {
+        public const long CMD_DOC_SWEEPSTOP_SAYES = 900;
+        public const long CMD_DOC_SYSMODECHANGE_SAYES = 901;
+    }
+
+    public enum OSAOption
+    {
+        NONE = 0,
+        SCPI = 1,
+        C0060 = 2,
+        ICCL = 3,
+        ANALOGOUT = 4,
+        INNER_TRIGGER = 5,
+        AttOption = 6,
+        NF_OPTION = 7,
+        OPT_NOMAINMOD = 8,
+        ResLimit = 9,
+        RMS_STANDARD_DEVIATION = 10,
+        ModelCodeMS9710 = 11,
+        OPMINTERCONECTION = 12,
+    }
+
+    public static class OSAHardOption
+    {
+        public const int WDM = 20;
+        public const int LASER_SOURCE = 21;
+    }
+
+    public enum AnalTypeList
+    {
+        OFF = 0,
+        THRESHOLD = 1,
+        Threshold = 1,
+        NDBLOSS = 2,
+        NDB_LOSS = 2,
+        SMSR = 3,
+        ENVELOPE = 4,
+        RMS = 5,
+        SPECTRALPOWER = 7,
+        PWR = 7,
+        DFB_LASER = 8,
+        FABRY_PERROT_LASER = 9,
+        LED = 10,
+        PMD = 11,
+        OPT_AMP = 12,
+        LD = 13,
+    }
+
+    public enum AppTypeList
+    {
+        OFF = 0,
+        DFB_LASER = 1,
+        DF_BLD = 1,
+        SPEC_WDTH_TEST = 1,
+        SPEA_TEST = 1,
+        FABRY_PERROT_LASER = 2,
+        FP_LD = 2,
+        FP_TEST = 2,
+        LED = 3,
+        APP_TYPE_LED = 3,
+        PM_DISPERSION = 4,
+        SMPD = 4,
+        POLA_SCRAM_MODE = 4,
+        OPTICAL_AMPLIFIER = 5,
+        OPT_AMP = 5,
+        OPTAMP = 5,
+        nOptAmp = 5,
+        WDM = 6,
+        WDM_ANALYSIS = 6,
+        WDMAppMenu_WDM = 6,
+        LD = 7,
+        APP_TYPE_LD = 7,
+        LASER_DEV_TEST = 7,
+        LD_SPECTRAL_WIDTH = 7,
+        MULTI_OPTICAL_AMPLIFIER = 8,
+        OPT_MULTI = 8,
+        nManualMLTPM = 8,
+        WDM_FLT_ANALYSIS = 9,
+        WDMAppMenu_WDM_FLT = 9,
+    }
+
+    public static class AUTOCAL_INTERVAL_Discrimination
+    {
+        public const int AVGPROC = 0;
+        public const int REPEAT = 1;
+        public const int SWEEP = 2;
+    }
+
+    public static class AVG
+    {
+        public const int OFF = 0;
+    }
+
+    public static class AnalMode
+    {
+        public const int OFF = 0;
+        public const int OVER_POWER_RATIO = 1;
+        public const int RMS_POWER_RATIO = 2;
+    }
+
+    public static class AppDispatchId
+    {
+        public const int WDM = 0;
+        public const int WDMFLT = 1;
+    }
+
+    public static class Application
+    {
+        public const int DFB = 0;
+        public const int LD_SNR = 1;
+    }
+
+    public static class AverageList
+    {
+        public const int NUM_1024 = 0;
+        public const int NUM_32 = 1;
+    }
+
+    public static class CalExecType
+    {
+        public const int AutoAdjustCancel = 0;
+        public const int AutoCal = 1;
+        public const int CalAnalogOut = 2;
+        public const int CalCancel = 3;
+        public const int CalRes = 4;
+        public const int CalWaveLambda = 5;
+        public const int CalWaveLevel = 6;
+        public const int FileLoadWaveLevel = 7;
+        public const int ManualZero = 8;
+        public const int Refresh = 9;
+        public const int ResCalSet = 10;
+    }
+
+    public static class ComMonType
+    {
+        public const int CMN_PIT = 0;
+    }
+
+    public static class DF_BLD_NORMALIZE_OPTION
+    {
+        public const int ADDITIVE_NOISE = 0;
+        public const int ARRAY_FUNCTION = 1;
+        public const int BLD_MEAN_MEASURE = 2;
+        public const int DF_MARKER_MEASURE = 3;
+        public const int GAIN_COMPRESS_NORMALIZE = 4;
+        public const int OFF = 5;
+        public const int PANEL_USER_SETUP = 6;
+        public const int PHASE_NORMALIZE = 7;
+        public const int SECTION_NOISE_VOLTAGE = 8;
+        public const int SECTION_WIDTH = 9;
+    }
+
+    public static class DocCaptionMessage
+    {
+        public const int DOC_COM_OVER_TEMPERATURE = 0;
+    }
+
+    public static class DocEventMessage
+    {
+        public const int EVT_MENUBAR_MENU_REFRESH = 0;
+        public const int EVT_MENUBAR_MENU_SELECTED = 1;
+    }
+
+    public static class DocMsgIDSub
+    {
+        public const int CAL_PEAK_CENTER = 0;
+        public const int CAL_PEAK_CENTER_NG = 1;
+        public const int CAL_PEAK_LEVEL = 2;
+        public const int CAL_PEAK_LEVEL_NG = 3;
+        public const int DRAW_MSG_NORMAL = 4;
+        public const int DRAW_MSG_PP = 5;
+    }
+
+    public static class DocShowControl
+    {
+        public const int SPECAW_ON = 0;
+    }
+
+    public static class EXT_TRIGGER
+    {
+        public const int OFF = 0;
+        public const int ON = 1;
+    }
+
+    public static class EnumCalcFlg
+    {
+        public const int CALC_FLG_0 = 0;
+    }
+
+    public static class ErrCode
+    {
+        public const int ERR_NONE = 0;
+        public const int MEAS_PARAM_CHANGE = 1;
+    }
+
+    public enum Esr2StatList
+    {
+        ALIGNMENT_ERR = 0,
+        ALIGNMENT_OK = 1,
+        AUTOMEASURE_ERR = 2,
+        AUTOMEASURE_OK = 3,
+        CALIBRATION_ERR = 4,
+        CALIBRATION_OK = 5,
+        CAL_ERR = 6,
+        CAL_OK = 7,
+        END = 8,
+        MEASURE_ERR = 9,
+        MEASURE_OK = 10,
+    }
+
+    public enum Esr3StatList
+    {
+        ExpandResolutionOff = 0,
+        LIMIT_FAIL = 1,
+    }
+
+    public static class FuctionAnalysisMode
+    {
+        public const int ANALYZE_ER = 0;
+        public const int ANALYZE_REJECTION = 1;
+        public const int ANALYZE_WDMPBG = 2;
+        public const int ANALYZE_WDM_POWER_MONITOR = 3;
+    }
+
+    public static class IR20_FunctionIds
+    {
+        public const int RefreshTrace = 0;
+    }
+
+    public static class IncNoise
+    {
+        public const int DIS_INC_N = 0;
+        public const int ENA_INC_N = 1;
+    }
+
+    public enum IsCondList
+    {
+        CONFORM = 0,
+        NO_CONFORM = 1,
+    }
+
+    public static class LocalTrigger
+    {
+        public const int OFF = 0;
+        public const int ONCE = 1;
+    }
+
+    public enum LogLevel
+    {
+        LOGLEVEL_ABS = 0,
+        LOGLEVEL_REFADJY = 1,
+    }
+
+    public enum LogLinList
+    {
+        LOG = 0,
+    }
+
+    public static class LogNorCmdType
+    {
+        public const int NORMAL_MODE = 0;
+    }
+
+    public static class MeasStatus
+    {
+        public const int ANA = 0;
+        public const int ANA_SINGLE = 1;
+        public const int CONFIRM = 2;
+        public const int LASEROFF = 3;
+        public const int LASER_REPEAT = 4;
+        public const int LASER_SINGLE = 5;
+        public const int LIGHTPOWERON = 6;
+        public const int OPT = 7;
+        public const int OPT_SINGLE = 8;
+        public const int SET = 9;
+        public const int STOP_PULSE_MEAS = 10;
+        public const int SWEEP = 11;
+        public const int TLS_PDL_REFERENCE_CAL = 12;
+        public const int TLS_REFERENCE_LEVEL_CAL = 13;
+    }
+
+    public static class MeasureMenuConst
+    {
+        public const int LOG_LEVEL_MIN = 0;
+    }
+
+    public enum OPTIONSWITCH_INDEX
+    {
+        NONE = 0,
+    }
+
+    public static class OS
+    {
+        public const int FALSE = 0;
+        public const int TRUE = 1;
+    }
+
+    public static class OSADocAppMsg_ID
+    {
+        public const int ID_TA_SAVE_RECALL_WFM_TYPE_DG = 0;
+        public const int ID_TA_WAVEFORM_SAVE_AS_ASCII = 1;
+        public const int ID_TA_WAVEFORM_SAVE_AS_BIN = 2;
+    }
+
+    public enum OSADocCtrlMsg_ID
+    {
+        ID_OSA_PRINT = 0,
+        ID_TA_GET_DIR_INFO = 1,
+        ID_TA_SAVE_RECALL_ADDRESS_DIRECTORY_NAME_LEFT = 2,
+        ID_TA_SAVE_RECALL_ADDRESS_DIRECTORY_NAME_RIGHT = 3,
+        ID_TA_SAVE_RECALL_ADDRESS_DOWN = 4,
+        ID_TA_SAVE_RECALL_ADDRESS_FILE_NAME_LEFT = 5,
+        ID_TA_SAVE_RECALL_ADDRESS_FILE_NAME_RIGHT = 6,
+        ID_TA_SAVE_RECALL_ADDRESS_LEFT = 7,
+        ID_TA_SAVE_RECALL_ADDRESS_RIGHT = 8,
+        ID_TA_SAVE_RECALL_ADDRESS_UP = 9,
+        ID_TA_SAVE_RECALL_CREATE_DIR = 10,
+        ID_TA_SAVE_RECALL_DELETE_DIR = 11,
+        ID_TA_SAVE_RECALL_DELETE_FILE = 12,
+        MSG_CTRL_SET_UP_MENU_STEP_UP = 13,
+        OSADOC_CTRL_MSG_MOV_SAERCH_BEFORE_PEAK = 14,
+        OSADOC_CTRL_MSG_MOV_SAERCH_BEFORE_WL = 15,
+        OSADOC_CTRL_MSG_MOV_SAERCH_NEXT_PEAK = 16,
+        OSADOC_CTRL_MSG_MOV_SAERCH_NEXT_WL = 17,
+        OSA_DOC_MSG_CTRL_AUTOADJUST_CAL_CANCEL = 18,
+        OSA_DOC_MSG_CTRL_AUTOCAL_INIT = 19,
+        OSA_DOC_MSG_CTRL_AUTO_ADJUST_CHECK = 20,
+        OSA_DOC_MSG_CTRL_AUTO_ADJUST_CHECK_INIT = 21,
+        OSA_DOC_MSG_CTRL_CAL_CANCEL = 22,
+        OSA_DOC_MSG_CTRL_CAL_RES = 23,
+        OSA_DOC_MSG_CTRL_CAL_RES_CANCEL = 24,
+        OSA_DOC_MSG_CTRL_CAL_RES_INIT = 25,
+        OSA_DOC_MSG_CTRL_CAL_ZERO_RESET_CANCEL = 26,
+        OSA_DOC_MSG_CTRL_CAL_ZERO_RESET_EXEC = 27,
+        OSA_DOC_MSG_CTRL_REFRESH_EXEC = 28,
+        OSA_DOC_MSG_CTRL_TRACEA_LOADFILE = 29,
+        OSA_DOC_MSG_CTRL_WAVE_AMPLITUDE_CALIB = 30,
+        OSA_DOC_MSG_CTRL_WAVE_LABMDA_CALIB = 31,
+        OSA_DOC_MSG_SEARCH_BESTDIP = 32,
+        OSA_DOC_MSG_SEARCH_BESTPEAK = 33,
+        OSA_DOC_MSG_SEARCH_LASTMARKER = 34,
+        OSA_DOC_MSG_SEARCH_LEFTLIMIT = 35,
+        OSA_DOC_MSG_SEARCH_NEXTMARKER = 36,
+        OSA_DOC_MSG_SEARCH_RIGHTLIMIT = 37,
+        OSA_SIGNAL_SEARCH_COMPLETE = 38,
+        OSA_SIGNAL_SEARCH_ERROR = 39,
+        OSA_SIGNAL_SEARCH_PEAK = 40,
+        PEAKLEVEL_COMPLETE = 41,
+        PEAKLEVEL_ERROR = 42,
+        PEAKLEVEL_MSG = 43,
+    }
+
+    public enum OSADocMsgAppCtrl_Type
+    {
+        APP_ZONE_MARKER_CTRL_ON = 0,
+        APP_ZONE_MARKER_CTRL_SWEEP_CONDITION = 1,
+        DocMsgGUICommand = 2,
+        DocMsgTestAutomationDiskCtrl = 3,
+        DocMsgTestAutomationWaveformData = 4,
+        GraphArea = 5,
+        LogScale = 6,
+        MSG_CTRL_BOOT_FINISH = 7,
+        MSG_CTRL_SET_UP_MENU_STEP = 8,
+        OSA_DOC_MSG_APP_CTRL_INDIVIDUAL = 9,
+        OSA_DOC_MSG_CTRL_EXEC = 10,
+        OSA_DOC_MSG_CTRL_SYSTEM = 11,
+        OSA_DOC_MSG_RESET_LMKPEAK_DIP = 12,
+    }
+
+    public static class OSADocMsgConst
+    {
+        public const int MSG_TYPE_MEASURED_LARGE = 0;
+    }
+
+    public enum OSADocMsgDataMsg_ID
+    {
+        ANALY_DATA_UPDATE = 0,
+        ChangeNormalizeOff = 1,
+        DOC_DATA_CalLogCurNormalize = 2,
+        DOC_DATA_MeasureUpdate = 3,
+        OSA_DOC_MSG_DATA_MEAS_RESULT = 4,
+        OSA_DOC_MSG_PEAKDIP_UPDATE = 5,
+        OSA_DOC_MSG_SEARCH_RANGE_RECALC = 6,
+        OSA_DOC_POWER_MONITOR_MEASUREMENT = 7,
+        SCANDATA_UPDATE_ID = 8,
+        SCAN_END = 9,
+        SCAN_ERROR = 10,
+        STOP = 11,
+    }
+
+    public enum OSADocMsgData_Type
+    {
+        DATA_MSweepCmpt = 0,
+        DATA_MeasureCmpt = 1,
+        DATA_ViewMsg = 2,
+        OSA_DOC_MSG_DATA_MEAS = 3,
+        OSA_DOC_MSG_DATA_OPTICAL = 4,
+        SWEEP = 5,
+    }
+
+    public enum OSAViewMsgID
+    {
+        ANAL_ENVELOPE = 0,
+        ANAL_NDBLOSS = 1,
+        ANAL_RMS = 2,
+        ANAL_SMSR = 3,
+        ANAL_SPECTRALPOWER = 4,
+        ANAL_THRHOLD = 5,
+        ETC_SCPI_SUBPROCESS = 6,
+        VIEW_APP_DFBLD = 7,
+        VIEW_APP_FPLD = 8,
+        VIEW_APP_LD = 9,
+        VIEW_APP_LED = 10,
+        VIEW_APP_OPTAMP = 11,
+        VIEW_APP_OPTAMPMULTI = 12,
+        VIEW_APP_PM = 13,
+        VIEW_APP_WDM_ANALYSIS = 14,
+        VIEW_APP_WDM_FLT_ANALYSIS = 15,
+    }
+
+    public static class OSA_ANALYSIS_PARAMS
+    {
+        public const int OSA_NF_MODE = 0;
+        public const int OSA_PDL_MODE = 1;
+    }
+
+    public static class OSA_CommonConstants
+    {
+        public const int ARQT_AutoMarkerSweep = 0;
+        public const int ARQT_SingleSweep = 1;
+        public const int ARQT_StorageSweep = 2;
+        public const int CMSR_FROM_REMOTE = 3;
+        public const int CMSR_FRONT_KEY_SWEEP = 4;
+        public const int MKRA_SPEC_OFF = 5;
+        public const int MKRB_SPEC_OFF = 6;
+    }
+
+    public static class OSA_DOC_DFB_UPLEVEL
+    {
+        public const int OSA_DOC_5DB_LEFT = 0;
+        public const int OSA_DOC_5DB_RIGHT = 1;
+        public const int OSA_DOC_5DB_TOP = 2;
+    }
+
+    public static class OSA_DOC_MATRIX_INPUT_PORT
+    {
+        public const int OSA_DOC_MATRIX_INPUT_PORT_ASE = 0;
+        public const int OSA_DOC_MATRIX_INPUT_PORT_IN = 1;
+        public const int OSA_DOC_MATRIX_INPUT_PORT_OUT = 2;
+    }
+
+    public static class OSA_DOC_MODE
+    {
+        public const int AMP2 = 0;
+    }
+
+    public static class OSA_Define
+    {
+        public const int SR_CONTINUOUS_DIRECT_START = 0;
+        public const int SR_CONTINUOUS_MANUAL_START = 1;
+        public const int SR_SINGLE_DIRECT_START = 2;
+        public const int SR_SINGLE_MANUAL_START = 3;
+    }
+
+    public static class OSA_MeasureType
+    {
+        public const int REPEAT_DOUBLE_MEASURE = 0;
+        public const int REPEAT_SINGLE_MEASURE = 1;
+        public const int STOP_MEASURE = 2;
+    }
+
+    public static class OSA_NF_DATAINPUT_PORT1
+    {
+        public const int OSA_NF_CALIBRATED_SPECTRUM_DATA = 0;
+        public const int OSA_NF_ELECTRIC_POWERMETER = 1;
+        public const int OSA_NF_INPUT_POWER_WHILE_TAKINGIN = 2;
+        public const int OSA_NF_OPTICAL_POWERMETER = 3;
+        public const int OSA_NF_REF_SPECTRUM_DATA = 4;
+    }
+
+    public static class OSA_TRACE_STATUS
+    {
+        public const int OSA_DISPLAY = 0;
+    }
+
+    public static class OSA_VIEW_MESSAGE_ID
+    {
+        public const int OSA_VIEW_DFBLD_PARAM_MSG = 0;
+        public const int OSA_VIEW_FPLD_PARAM_MSG = 1;
+        public const int OSA_VIEW_LD_PARAM_MSG = 2;
+        public const int OSA_VIEW_LED_PARAM_MSG = 3;
+    }
+
+    public static class OpsStat
+    {
+        public const int AUTO_MEASURE = 0;
+        public const int LOCAL = 1;
+        public const int LOCAL_SWEEP_REQ = 2;
+        public const int LOCAL_WAIT_MEAS = 3;
+    }
+
+    public static class OptAmpMultiMode
+    {
+        public const int LD = 0;
+    }
+
+    public static class OpticalCommonConstants
+    {
+        public const int SECOND_HARMONIC_WAVE = 0;
+    }
+
+    public static class OsaModelId
+    {
+        public const int OSA5000 = 0;
+    }
+
+    public static class OsaRecallSetupAreaType
+    {
+        public const int RECALL_SETUP_ID_RT_PRM_F_NORMS_OCHTRACKING = 0;
+        public const int RECALL_SETUP_ID_RT_PRM_F_NORMS_PMD = 1;
+        public const int RECALL_SETUP_ID_RT_PRM_F_NORMS_SMSR = 2;
+        public const int RECALL_SETUP_ID_RT_PRM_F_NORMS_SPCLSIGSOURC = 3;
+        public const int RECALL_SETUP_ID_RT_PRM_F_NORMS_SPCLWDMFLT = 4;
+    }
+
+    public static class OverlapWAVE_MARK
+    {
+        public const int WAVE_ALL = 0;
+    }
+
+    public static class PARAM_MEAS_TYPE_Discrimination
+    {
+        public const int REPEAT = 0;
+    }
+
+    public static class PULSE_METHOD
+    {
+        public const int EXT_TRIG = 0;
+    }
+
+    public static class PeakSearchType
+    {
+        public const int Peak1 = 0;
+    }
+
+    public static class RESOL
+    {
+        public const int Normal = 0;
+        public const int _1nm = 1;
+        public const int _2nm = 2;
+        public const int _5nm = 3;
+    }
+
+    public static class RecallSetupAreaType
+    {
+        public const int RECALL_SETUP_ID_PRM_F_APP_PAR_POST_MEAS = 0;
+        public const int RECALL_SETUP_ID_PRM_F_HOLD_SPECTRUM = 1;
+        public const int RECALL_SETUP_ID_PRM_F_TRC_PAR_DISPLAY = 2;
+        public const int RECALL_SETUP_ID_PRM_F_TRC_PAR_SETUP = 3;
+    }
+
+    public static class ResEnum
+    {
+        public const int PreSelection = 0;
+        public const int Variable = 1;
+    }
+
+    public static class RoundingCutOff
+    {
+        public const int ENABLE = 0;
+    }
+
+    public static class SAMPLING
+    {
+        public const int PULSE = 0;
+        public const int PULSE_A = 1;
+    }
+
+    public static class SA_ARRAY_USER_SET
+    {
+        public const int SINGLE = 0;
+    }
+
+    public static class SA_OVEN_CONTROL
+    {
+        public const int AUTO_USER = 0;
+    }
+
+    public static class STATUS_KIND
+    {
+        public const int APPLICATION = 0;
+    }
+
+    public static class SWEEP_SPEED
+    {
+        public const int AUTO = 0;
+        public const int HIGH_ACCURACY = 1;
+        public const int HIGH_SPEED = 2;
+    }
+
+    public static class SWEEP_TRIGGER
+    {
+        public const int ONCE_SWEEP_TO_REPEAT = 0;
+        public const int REPEAT = 1;
+        public const int SINGLE_TO_REAPEAT = 2;
+    }
+
+    public static class SWPMODE
+    {
+        public const int CONTINUOUS = 0;
+    }
+
+    public static class ScalarVectorMode
+    {
+        public const int COMPLIANCE = 0;
+        public const int SCALAR = 1;
+        public const int VECTOR = 2;
+    }
+
+    public enum SetParamEvent
+    {
+        DOC_WAVELENGTH_ANALYSIS_IN = 0,
+    }
+
+    public static class SpecAseModeInfo
+    {
+        public const int ASE_AREA = 0;
+        public const int ASE_POINT = 1;
+    }
+
+    public static class SpeedPriority
+    {
+        public const int OFF = 0;
+    }
+
+    public enum SweepControlType
+    {
+        CreateMode = 0,
+        PWMTR_CONT_SWEEP = 1,
+        SINGLE_SWEEP = 2,
+    }
+
+    public static class SweepMethod
+    {
+        public const int MID_SMPL_SWEEP = 0;
+        public const int PEAK_SEARCH_HIGH_SPD = 1;
+        public const int ZERO_SPAN = 2;
+    }
+
+    public static class SweepPoint
+    {
+        public const int AUTO_MEASURE = 0;
+        public const int NORMAL = 1;
+    }
+
+    public static class SweepType
+    {
+        public const int PEAK = 0;
+    }
+
+    public static class SyncTriggerDirection
+    {
+        public const int UP_DOWN = 0;
+    }
+
+    public static class SyncTriggerMode
+    {
+        public const int EXT_TRIG_DOWN = 0;
+        public const int EXT_TRIG_UP = 1;
+    }
+
+    public static class SyncTriggerSource
+    {
+        public const int EXT_TRIG = 0;
+    }
+
+    public static class SyntaxRecalculate
+    {
+        public const int NO_RECALC = 0;
+        public const int RECALC = 1;
+    }
+
+    public static class SysMsgID
+    {
+        public const int SYS_ID_PRESET_END = 0;
+        public const int SYS_ID_STATUS = 1;
+    }
+
+    public static class TRACE_TYPE
+    {
+        public const int APP = 0;
+    }
+
+    public static class TRCPAR_SWEEPMODE_VALUE
+    {
+        public const int SINGLE = 0;
+    }
+
+    public static class TRCPAR_TPCLR_ID
+    {
+        public const int TRCATT_OVR = 0;
+    }
+
+    public static class TRCPAR_TPPROC
+    {
+        public const int ATTRIB_BLANK = 0;
+    }
+
+    public static class TraceAttrib
+    {
+        public const int BLANK = 0;
+        public const int WRITE = 1;
+    }
+
+    public static class TraceCalcStatus
+    {
+        public const int CALC_FIXED = 0;
+        public const int CALC_OFF = 1;
+    }
+
+    public static class TraceDef
+    {
+        public const int TRACE_DATA_ALLOC = 0;
+    }
+
+    public static class TraceDisplay
+    {
+        public const int DISP_OFF = 0;
+    }
+
+    public static class TraceDisplaySwitch
+    {
+        public const int TR_DISPLAY_ON = 0;
+    }
+
+    public enum TraceID
+    {
+        TraceB = 0,
+    }
+
+    public static class TraceStatList
+    {
+        public const int Stop = 0;
+    }
+
+    public static class TraceStrageMode
+    {
+        public const int BlankA = 0;
+        public const int Fix = 1;
+    }
+
+    public static class TraceUpdateType
+    {
+        public const int Normal = 0;
+        public const int OverlapClear = 1;
+    }
+
+    public static class TrivialData_SweepAverage
+    {
+        public const int AVG = 0;
+        public const int MAXHOLD = 1;
+        public const int ROLL = 2;
+    }
+
+    public static class UIRedrawMsg_ID
+    {
+        public const int FinishDraw = 0;
+        public const int MeasurementCondition = 1;
+        public const int Overlap = 2;
+        public const int StopInterval = 3;
+        public const int TraceConditionMsg = 4;
+    }
+
+    public enum VBW
+    {
+        AUTO = 0,
+    }
+
+    public static class ValueOnOff
+    {
+        public const int OFF = 0;
+        public const int ON = 1;
+    }
+
+    public static class ViewID
+    {
+        public const int ID_GRAPHUPDATE = 0;
+        public const int ID_GRAPHUPDATE_START_STOP = 1;
+        public const int ID_PARABASE_UPDATE = 2;
+        public const int ID_QCNT_SYNC = 3;
+        public const int ID_TRACECLEAR = 4;
+    }
+
+    public static class ViewMsgIDSub
+    {
+        public const int CLR_OVERLAP_CALC = 0;
+        public const int REQ_OVERLAP_CALC = 1;
+        public const int UPDATE_RLEVEL_INFO = 2;
+    }
+
+    public static class ViewMsgOSAAppRCtrl
+    {
+        public const int SA_MSG_VIEW_PARAM_GRAPH_INIT_VIEW = 0;
+    }
+
+    public static class ViewMsgStopMeasureId
+    {
+        public const int MEASURE_DONE = 0;
+    }
+
+    public static class ViewMsgSubType
+    {
+        public const int REDRAW = 0;
+    }
+
+    public static class ViewMsgUpdateUi
+    {
+        public const int VMSG_ACTIVE_MARKER = 0;
+        public const int VMSG_UPDATE_MARKER_OVERLAP = 1;
+    }
+
+    public static class ViewMsgViewReset
+    {
+        public const int TRACE_SETUP = 0;
+    }
+
+    public static class WaveParamType
+    {
+        public const int CENTER_SPAN = 0;
+    }
+
+    public static class WdmPeakDetParameter
+    {
+        public const int BOTH_SIDE_FIT = 0;
+    }
+
+    public static class WdmTestPeakType
+    {
+        public const int WDM_NOMI_DIP = 0;
+        public const int WDM_NOMI_PEAK = 1;
+    }
+
+    public static class ZMK_MARKER_CATE
+    {
+        public const int ZMK_MARKER_CATE_DIFFERENCE = 0;
+    }
+
+    public enum enumObjectNo
+    {
+        BASE = 0,
+        C11 = 1,
+    }
+
+    public enum MeasureStatus
+    {
+        AV_DONE = 0,
+        AV_REDO = 1,
+        AV_STOP = 2,
+        OUT_OF_RANGE = 3,
+        PEAK_REDO = 4,
+        PEAK_STOP = 5,
+        VERT_SACLE_FIXED = 6,
+    }
+
+    public enum SAVE_RECALL_TYPE
+    {
+        ALL_TRACE = 0,
+        CURRENT_TRACE = 1,
+    }
+
+    public enum TraceTypeList
+    {
+        TraceTypeList_Blank = 0,
+    }
+}

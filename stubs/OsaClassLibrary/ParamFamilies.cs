@@ -1,0 +1,309 @@
+// Stand-in for the shared OSA class library (OsaClassLibrary): the other names the files use for
+// document parameter indices. They give the same integers as ParamDef for the same parameter; names
+// that have no ParamDef spelling take indices above the last ParamDef value.
+
+namespace OsaClassLibrary
+{
+    public static class CenterWLP
+    {
+        public const long ID = (long)ParamDef.PARAM_CENTER_WL;
+    }
+
+    public static class ResoP
+    {
+        public const long ID = (long)ParamDef.PARAM_RESOLUTION;
+        public const long ID_TRC = (long)ParamDef.PARAM_TRACE_A5;
+    }
+
+    public static class VBWP
+    {
+        public const long ID = (long)ParamDef.PARAM_VBW;
+        public const long ID_TRC = (long)ParamDef.PARAM_TRACE_A6;
+    }
+
+    public static class PointAveCountP
+    {
+        public const long ID = (long)ParamDef.PARAM_POINT_AVERAGE;
+        public const long ID_TRC = (long)ParamDef.PARAM_TRACE_A8;
+    }
+
+    public static class PointAveOnOffP
+    {
+        public const long ID = (long)ParamDef.PARAM_POINT_AVERAGE_ONOFF;
+        public const long ID_TRC = (long)ParamDef.PARAM_TRACE_A9;
+    }
+
+    public static class SweepAveCountP
+    {
+        public const long ID = (long)ParamDef.PARAM_SWEEP_AVERAGE;
+        public const long ID_TRC = (long)ParamDef.PARAM_TRACE_A10;
+    }
+
+    public static class SmoothingP
+    {
+        public const long ID = (long)ParamDef.PARAM_SMOOTH;
+        public const long ID_TRC = (long)ParamDef.PARAM_TRACE_A11;
+    }
+
+    public static class PointsP
+    {
+        public const long ID = (long)ParamDef.PARAM_SAMPLING_POINTS;
+        public const long ID_TRC = (long)ParamDef.PARAM_TRACE_A7;
+    }
+
+    public static class OptAttP
+    {
+        public const long ID = (long)ParamDef.PARAM_OPTICAL_ATTENUATER;
+        public const long ID_TRC = (long)ParamDef.PARAM_TRACE_A15;
+    }
+
+    public static class ActualResSwitchP
+    {
+        public const long ID = 189;
+    }
+
+    public static class ActualResP
+    {
+        public const long ID = 190;
+        public const long ID_TRC = 1521;
+    }
+
+    public static class AveResultCountP
+    {
+        public const long ID = 1531;
+        public const long ID_TRC = 1532;
+    }
+
+    public static class PointAveSwitchP
+    {
+        public const long ID = 1542;
+    }
+
+    public static class SweepAveSwitchP
+    {
+        public const long ID = 1543;
+    }
+
+    public static class UncalModeP
+    {
+        public const long ID = 1544;
+    }
+
+    public static class UncalOnOffP
+    {
+        public const long ID = 1545;
+    }
+
+    public static class ParamID
+    {
+        public const long APP_MOD = (long)ParamDef.APP_TYPE;
+
+        public enum ProgID : long
+        {
+            SCPI = 10000,
+            DATA_MIN_A = 10205,
+            SCPI_TraceAttributeTRA_TRJ_A_J = 10226,
+            SCPI_TraceAttributeRavgTRA_TRJ_A_J = 10237,
+            SCPI_TraceStateTRA_TRJ_A_J = 10248,
+            MIN_STATE = (long)IDOfOSADocCommands.OSA_CMD_SCPI_PARAM_CALC_MINIMUM_STATE,
+        }
+
+        public enum RemoteParamID : long
+        {
+            REMOTE_TRACE_SEL = (long)IDOfOSADocCommands.OSA_CMD_SCPI_PARAM_TRACE_ATTRIBUTE_TRA_TRJ_A_J,
+            REMOTE_EMAVG_SEL = (long)IDOfOSADocCommands.OSA_CMD_SCPI_PARAM_TRACE_ATTRIBUTE_RAVG_TRA_TRJ_A_J,
+            REMOTE_TRACE_DSP_SEL = (long)IDOfOSADocCommands.OSA_CMD_SCPI_PARAM_TRACE_STATE_TRA_TRJ_A_J,
+            REMOTE_TRACE_FEED_CONTROL = (long)IDOfOSADocCommands.OSA_CMD_SCPI_PARAM_OSA_CONTROL_FEED,
+            REMOTE_FILE_WRITE = (long)IDOfOSADocCommands.OSA_CMD_SCPI_PARAM_OSA_CONTROL_MMEM_STORE_TRACE,
+            REMOTE_TRACE_DSP_TRA = (long)ParamDef.PARAM_TRACE1_VIEW_SELECT,
+            REMOTE_TRACE_STORAGE_TRA = (long)ParamDef.TRACE1_STRAGE_MODE,
+            REMOTE_TRACE_STORAGE_OFF = (long)ParamDef.TRACE1_STRAGE_MODE,
+            REMOTE_DEV_SELECT = 1546,
+        }
+    }
+
+    public static class RemoteCmd
+    {
+        public enum RemoteID : long
+        {
+            SCPI_CALC_SPV = 10182,
+        }
+    }
+
+    public static class DocParam
+    {
+        public const ParamDef AppKind = ParamDef.APP_TYPE;
+        public const ParamDef FLT_BandwidthDefMethod = (ParamDef)1547;
+        public const ParamDef FLT_IINLevel = (ParamDef)1548;
+        public const ParamDef FLT_PeakSearchLogic = (ParamDef)1549;
+        public const ParamDef FLT_PeakSelectionMethod = (ParamDef)1550;
+        public const ParamDef FLT_RelativeCutLevel = (ParamDef)1551;
+        public const ParamDef FLT_RippleSpan = (ParamDef)1552;
+        public const ParamDef FLT_SignalSpan = (ParamDef)1553;
+        public const ParamDef FLT_ThresholdWlCutLevelA = (ParamDef)1554;
+        public const ParamDef FLT_ThresholdWlCutLevelB = (ParamDef)1555;
+        public const ParamDef FLT_XdBBandwidthA = (ParamDef)1556;
+        public const ParamDef FLT_XdBBandwidthB = (ParamDef)1557;
+        public const ParamDef FLT_XdBBandwidthSpan = (ParamDef)1558;
+        public const ParamDef FreqWL = (ParamDef)1559;
+        public const ParamDef GetSigStripWidth = (ParamDef)1560;
+        public const ParamDef GetSigStripWidthAuto = (ParamDef)1561;
+        public const ParamDef LeftSearchLevelMode = (ParamDef)1562;
+        public const ParamDef MinimumLocation = (ParamDef)1563;
+        public const ParamDef MinimumLocationAtdB = (ParamDef)1564;
+        public const ParamDef NoiseAtLeft = (ParamDef)1565;
+        public const ParamDef NoiseAtRight = (ParamDef)1566;
+        public const ParamDef NoiseAutoCalcMode = (ParamDef)1567;
+        public const ParamDef NoiseLambdaWDM = (ParamDef)1568;
+        public const ParamDef NoiseLeft = (ParamDef)1569;
+        public const ParamDef NoiseLeftdB = (ParamDef)1570;
+        public const ParamDef NoiseModeWDM = (ParamDef)1571;
+        public const ParamDef NoiseRight = (ParamDef)1572;
+        public const ParamDef NoiseRightdB = (ParamDef)1573;
+        public const ParamDef OptAmpFitting = (ParamDef)1574;
+        public const ParamDef OptAmpMaskSpan = (ParamDef)1575;
+        public const ParamDef OptAmpNoisePosition = (ParamDef)1576;
+        public const ParamDef OptBpfSel0 = (ParamDef)1577;
+        public const ParamDef OptampAbsCutValue = (ParamDef)1587;
+        public const ParamDef OptampGuardSpan = (ParamDef)1588;
+        public const ParamDef OptampIISMethod = (ParamDef)1589;
+        public const ParamDef OptampIISmode = (ParamDef)1590;
+        public const ParamDef OptampLambda = (ParamDef)1591;
+        public const ParamDef OptampLevelIn = (ParamDef)1592;
+        public const ParamDef OptampLevelOut = (ParamDef)1593;
+        public const ParamDef OptampMeasBPFBW = (ParamDef)1594;
+        public const ParamDef OptampMeasBPFLvl = (ParamDef)1595;
+        public const ParamDef OptampNFMethodSelect = (ParamDef)1596;
+        public const ParamDef OptampNFVal = (ParamDef)1597;
+        public const ParamDef OptampNoiseMode = (ParamDef)1598;
+        public const ParamDef OptampOptAmpResolution = (ParamDef)1599;
+        public const ParamDef OptampRelCutLevel = (ParamDef)1600;
+        public const ParamDef OptampRes = (ParamDef)1601;
+        public const ParamDef OptampThreshold = (ParamDef)1602;
+        public const ParamDef OptampsliceA = (ParamDef)1603;
+        public const ParamDef ResolutionAtWDM = (ParamDef)1604;
+        public const ParamDef ResolutionRangefor = (ParamDef)1605;
+        public const ParamDef SliceLevelAtdB = (ParamDef)1606;
+        public const ParamDef SliceLevelBtdB = (ParamDef)1607;
+        public const ParamDef Trace = ParamDef.PARAM_TRACE_SELECT;
+        public const ParamDef ValueInAirVacuum = ParamDef.PARAM_VALUE_IN_AIR_VACUUM;
+        public const ParamDef WDMNoiseMode = (ParamDef)1608;
+        public const ParamDef Waveformroughness = (ParamDef)1609;
+    }
+
+    public static class ParamSysAsyncFList
+    {
+        public const long IsSweepAfterActualResListen = 1610;
+        public const long OriginalActualResDecCoef = 1611;
+        public const long VideoAmpOffsetFlag = 1612;
+    }
+
+    public enum OsaDocumentParams
+    {
+        AREA_INTERPOLATION = 551,
+        AREA_LOWER_WL = 553,
+        AREA_LOWER_WL_CONFIG = 554,
+        AREA_UPPER_WL = 555,
+        ASE_MODE = 556,
+        CWL = 552,
+        LINE_N_CONTROL = 565,
+        MAX_WIDTH3 = 572,
+        MEASURE_PORT = 557,
+        OBPF_BW = 558,
+        OBPF_CWL = 559,
+        PEAKSEARCH_SPAN = 560,
+        PEAK_SEARCH = 563,
+        PIN_PORT = 561,
+        POINT_WL = 562,
+        POINT_WL_CONFIG = 566,
+        POUT_PORT = 567,
+        POWER_OFFSET = 570,
+        REF_DIAGRAM = 568,
+        SPAN = 571,
+        STANDARD_THRESHOLD = 569,
+        STORE_REF = 564,
+        THRESHOLD_LEVEL = 573,
+    }
+
+    public enum DocParamEnum
+    {
+        TRACE_ID_ACTIVE = (int)TraceIndex.TRACE_NOT_SPECIFY,
+    }
+
+    public enum ParamDefIndex
+    {
+        PDI_Trace1State_WRITE = (int)TraceType.WRITE,
+        PDI_Trace1State_CALC = (int)TraceType.CALCULATE,
+        PDI_Trace1State_BLANK = (int)TraceType.BLANK,
+        PDI_Trace1State_FIX = (int)TraceType.TRACE_MEMORY,
+        PDI_Trace1DataStored_OFF = 0,
+        PDI_Trace1DataStored_MAX = 1,
+        PDI_Trace1DataStored_MIN = 2,
+        PDI_Trace1DataStored_RAVG = 3,
+        PDI_Trace1DataStored_OVLP = 4,
+    }
+
+    public static class kOsaDocParam
+    {
+        public const string Key_3RD = "3RD";
+        public const string Key_4TH = "4TH";
+        public const string Key_5TH = "5TH";
+        public const string Key_AMP2 = "AMP2";
+        public const string Key_AREA = "AREA";
+        public const string Key_ASE = "ASE";
+        public const string Key_CENTER = "CENTER";
+        public const string Key_DFB = "DFB";
+        public const string Key_FP = "FP";
+        public const string Key_FUNC = "FUNC";
+        public const string Key_GAUSS = "GAUSS";
+        public const string Key_LED = "LED";
+        public const string Key_LINEAR = "LINEAR";
+        public const string Key_MSL = "MSL";
+        public const string Key_OBPF = "OBPF";
+        public const string Key_OFF = "OFF";
+        public const string Key_ON = "ON";
+        public const string Key_PIN = "PIN";
+        public const string Key_POINT = "POINT";
+        public const string Key_POUT = "POUT";
+        public const string Key_PRM = "PRM";
+        public const string Key_SLV = "SLV";
+        public const string Key_STHR = "STHR";
+        public const string Key_WL = "WL";
+    }
+
+    public static class OSA_APP_TYPE
+    {
+        public const AppTypeList OSA_APP_TYPE_WDM = AppTypeList.WDM;
+        public const AppTypeList OSA_APP_TYPE_WFIL = AppTypeList.WDM_FLT_ANALYSIS;
+    }
+
+    public static class DocAnsi
+    {
+        public const string ERR = "ERR";
+        public const string LAST = "LAST";
+        public const string LEFT = "LEFT";
+        public const string NEXT = "NEXT";
+        public const string OFF = "OFF";
+        public const string PEAK = "PEAK";
+        public const string RIGHT = "RIGHT";
+        public const string W = "W";
+    }
+
+    public enum TraceIniList
+    {
+    }
+
+    public static class TraceTypeDef
+    {
+        public enum TraceNo
+        {
+            TRACE_CALC = TraceType.CALCULATE,
+        }
+    }
+
+    public static class OSA
+    {
+        /// <summary>Measurement kind of the LD test: its application number</summary>
+        public const long OSA_MEAS_KIND_LD = (long)AppTypeList.LD;
+    }
+}
