@@ -192,6 +192,19 @@ namespace OsaClassLibrary
         }
 
         /// <summary>
+        /// Parameter without a value of its own (a setting triggers an action)
+        /// </summary>
+        static void Trigger(ParamBaseDoc[] a, ParamDef id)
+        {
+            if (IsFree(a, (long)id))
+            {
+                ParamBaseDoc p = new ParamBaseDoc((long)id, Title((long)id), false, false);
+                p.SetDefault(0L);
+                a[(long)id] = p;
+            }
+        }
+
+        /// <summary>
         /// List parameter whose items can be enabled one by one
         /// </summary>
         static void ListUnique(ParamBaseDoc[] a, long id, string[] items, long def)
@@ -377,7 +390,7 @@ namespace OsaClassLibrary
             }
             ListTrace(paramArray, VBWP.ID, ITEM_VBW, 3);
             NumTrace(paramArray, PointAveCountP.ID, 2, 1000, 2, 1, "");
-            ListTrace(paramArray, PointAveOnOffP.ID, ITEM_OFF_ON, 0);
+            ListTrace(paramArray, PointAveOnOffP.ID, ITEM_ON_OFF, 1);
             NumTrace(paramArray, SweepAveCountP.ID, 1, 1000, 1, 1, "");
             ListTrace(paramArray, SmoothingP.ID, ITEM_SMOOTH, 0);
             ListTrace(paramArray, PointsP.ID, ITEM_POINTS, 4);
@@ -445,7 +458,7 @@ namespace OsaClassLibrary
         public static void CreateAnalysisParameter(ParamBaseDoc[] paramArray)
         {
             List(paramArray, ParamDef.ANALYSIS_TYPE, ITEM_ANALYSIS, 0);
-            List(paramArray, ParamDef.ANALYSIS_SWITCH, ITEM_ANALYSIS, 0);
+            List(paramArray, ParamDef.ANALYSIS_SWITCH, ITEM_OFF_ON, 0);
             List(paramArray, ParamDef.POWERMON_SWITCH, ITEM_POWER_MONITOR, 3);
             Num(paramArray, ParamDef.THRESHOLD_LEVEL, 0.1, 50.0, 20.0, 10, "dB");
             Num(paramArray, ParamDef.NDB_LEVEL, 0.1, 50.0, 20.0, 10, "dB");
@@ -529,6 +542,7 @@ namespace OsaClassLibrary
             Num(paramArray, ParamDef.PARAM_CAL_TEMP, -50.0, 100.0, 25.0, 10, "C");
             Num(paramArray, ParamDef.PARAM_CAL_HUMIDITY, 0.0, 100.0, 50.0, 10, "%");
             Num(paramArray, ParamDef.PARAM_AUTOCAL_INTERVAL, 0, 9999, 0, 1, "min");
+            Trigger(paramArray, ParamDef.NeoReSweep);
         }
 
         public static void SetCalibrationParameter(ParamBase[] paramArray)

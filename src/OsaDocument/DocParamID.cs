@@ -26,7 +26,7 @@ namespace OsaDocument
         public const long PRM_ID_ZONE_WIDTH = (long)ParamDef.OSA_MDL_ZONE_WIDTH;
         public const long PID_APP_MODE = (long)ParamDef.PARAM_APPLI_APPTYPE;
         public const long PARAM_TRACEA_STORAGEMODE = (long)ParamDef.TRACE1_STRAGE_MODE;
-        public const long DPARAM_ANALYSIS_ONOFF = (long)ParamDef.ANALYSIS_SWITCH;
+        public const long DPARAM_ANALYSIS_ONOFF = (long)ParamDef.ANALYSIS_TYPE;
         public const long DPARAM_ANALYSIS_THR = (long)ParamDef.THRESHOLD_LEVEL;
         public const long DPARAM_ANALYSIS_DB = (long)ParamDef.NDB_LEVEL;
         public const long DPARAM_ANALYSIS_SMSR_THRESHOLD = (long)ParamDef.SMSR;

@@ -426,6 +426,106 @@ namespace OsaClassLibrary
         public const int ON = 1;
     }
 
+    public static class TrivialData_SweepAverage
+    {
+        public const int MAXHOLD = 1;
+        public const int AVG = 3;
+        public const int ROLL = 5;
+    }
+
+    public static class TRACE_TYPE
+    {
+        public const int APP = 5;
+    }
+
+    public static class TraceDisplay
+    {
+        public const int DISP_OFF = 1;
+    }
+
+    public static class TRCPAR_TPPROC
+    {
+        public const int ATTRIB_BLANK = 3;
+    }
+
+    public enum TraceTypeList
+    {
+        TraceTypeList_Blank = 3,
+    }
+
+    public static class TraceAttrib
+    {
+        public const int WRITE = 0;
+        public const int BLANK = 3;
+    }
+
+    public static class TraceCalcStatus
+    {
+        public const int CALC_FIXED = 0;
+        public const int CALC_OFF = 3;
+    }
+
+    public static class TraceStrageMode
+    {
+        public const int BlankA = 5;
+        public const int Fix = 6;
+    }
+
+    public static class OpticalCommonConstants
+    {
+        public const int SECOND_HARMONIC_WAVE = 13;
+    }
+
+    public static class RoundingCutOff
+    {
+        public const int ENABLE = 1;
+    }
+
+    public static class OsaModelId
+    {
+        public const int OSA5000 = 1;
+    }
+
+    public static class ComMonType
+    {
+        public const int CMN_PIT = 1;
+    }
+
+    public static class MeasureMenuConst
+    {
+        public const int LOG_LEVEL_MIN = -90;
+    }
+
+    public static class TraceDef
+    {
+        public const int TRACE_DATA_ALLOC = 50001;
+    }
+
+    public enum TraceID
+    {
+        TraceB = 1,
+    }
+
+    public static class SyncTriggerDirection
+    {
+        public const int UP_DOWN = 2;
+    }
+
+    public static class SyncTriggerSource
+    {
+        public const int EXT_TRIG = 1;
+    }
+
+    public static class PARAM_MEAS_TYPE_Discrimination
+    {
+        public const int REPEAT = 1;
+    }
+
+    public static class WaveParamType
+    {
+        public const int CENTER_SPAN = 1;
+    }
+
     public static class OSA_ParamValue
     {
         public const long EP_AUTOMEASURE_PHASE_AUTOMEASURE = 5;
@@ -633,11 +733,6 @@ namespace OsaClassLibrary
         public const int ResCalSet = 10;
     }
 
-    public static class ComMonType
-    {
-        public const int CMN_PIT = 0;
-    }
-
     public static class DF_BLD_NORMALIZE_OPTION
     {
         public const int ADDITIVE_NOISE = 0;
@@ -779,11 +874,6 @@ namespace OsaClassLibrary
         public const int SWEEP = 11;
         public const int TLS_PDL_REFERENCE_CAL = 12;
         public const int TLS_REFERENCE_LEVEL_CAL = 13;
-    }
-
-    public static class MeasureMenuConst
-    {
-        public const int LOG_LEVEL_MIN = 0;
     }
 
     public enum OPTIONSWITCH_INDEX
@@ -1006,16 +1096,6 @@ namespace OsaClassLibrary
         public const int LD = 0;
     }
 
-    public static class OpticalCommonConstants
-    {
-        public const int SECOND_HARMONIC_WAVE = 0;
-    }
-
-    public static class OsaModelId
-    {
-        public const int OSA5000 = 0;
-    }
-
     public static class OsaRecallSetupAreaType
     {
         public const int RECALL_SETUP_ID_RT_PRM_F_NORMS_OCHTRACKING = 0;
@@ -1028,11 +1108,6 @@ namespace OsaClassLibrary
     public static class OverlapWAVE_MARK
     {
         public const int WAVE_ALL = 0;
-    }
-
-    public static class PARAM_MEAS_TYPE_Discrimination
-    {
-        public const int REPEAT = 0;
     }
 
     public static class PULSE_METHOD
@@ -1065,11 +1140,6 @@ namespace OsaClassLibrary
     {
         public const int PreSelection = 0;
         public const int Variable = 1;
-    }
-
-    public static class RoundingCutOff
-    {
-        public const int ENABLE = 0;
     }
 
     public static class SAMPLING
@@ -1160,20 +1230,10 @@ namespace OsaClassLibrary
         public const int PEAK = 0;
     }
 
-    public static class SyncTriggerDirection
-    {
-        public const int UP_DOWN = 0;
-    }
-
     public static class SyncTriggerMode
     {
         public const int EXT_TRIG_DOWN = 0;
         public const int EXT_TRIG_UP = 1;
-    }
-
-    public static class SyncTriggerSource
-    {
-        public const int EXT_TRIG = 0;
     }
 
     public static class SyntaxRecalculate
@@ -1188,11 +1248,6 @@ namespace OsaClassLibrary
         public const int SYS_ID_STATUS = 1;
     }
 
-    public static class TRACE_TYPE
-    {
-        public const int APP = 0;
-    }
-
     public static class TRCPAR_SWEEPMODE_VALUE
     {
         public const int SINGLE = 0;
@@ -1203,41 +1258,9 @@ namespace OsaClassLibrary
         public const int TRCATT_OVR = 0;
     }
 
-    public static class TRCPAR_TPPROC
-    {
-        public const int ATTRIB_BLANK = 0;
-    }
-
-    public static class TraceAttrib
-    {
-        public const int BLANK = 0;
-        public const int WRITE = 1;
-    }
-
-    public static class TraceCalcStatus
-    {
-        public const int CALC_FIXED = 0;
-        public const int CALC_OFF = 1;
-    }
-
-    public static class TraceDef
-    {
-        public const int TRACE_DATA_ALLOC = 0;
-    }
-
-    public static class TraceDisplay
-    {
-        public const int DISP_OFF = 0;
-    }
-
     public static class TraceDisplaySwitch
     {
         public const int TR_DISPLAY_ON = 0;
-    }
-
-    public enum TraceID
-    {
-        TraceB = 0,
     }
 
     public static class TraceStatList
@@ -1245,23 +1268,10 @@ namespace OsaClassLibrary
         public const int Stop = 0;
     }
 
-    public static class TraceStrageMode
-    {
-        public const int BlankA = 0;
-        public const int Fix = 1;
-    }
-
     public static class TraceUpdateType
     {
         public const int Normal = 0;
         public const int OverlapClear = 1;
-    }
-
-    public static class TrivialData_SweepAverage
-    {
-        public const int AVG = 0;
-        public const int MAXHOLD = 1;
-        public const int ROLL = 2;
     }
 
     public static class UIRedrawMsg_ID
@@ -1326,11 +1336,6 @@ namespace OsaClassLibrary
         public const int TRACE_SETUP = 0;
     }
 
-    public static class WaveParamType
-    {
-        public const int CENTER_SPAN = 0;
-    }
-
     public static class WdmPeakDetParameter
     {
         public const int BOTH_SIDE_FIT = 0;
@@ -1368,10 +1373,5 @@ namespace OsaClassLibrary
     {
         ALL_TRACE = 0,
         CURRENT_TRACE = 1,
-    }
-
-    public enum TraceTypeList
-    {
-        TraceTypeList_Blank = 0,
     }
 }
