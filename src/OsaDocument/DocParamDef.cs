@@ -390,7 +390,7 @@ namespace OsaClassLibrary
             }
             ListTrace(paramArray, VBWP.ID, ITEM_VBW, 3);
             NumTrace(paramArray, PointAveCountP.ID, 2, 1000, 2, 1, "");
-            ListTrace(paramArray, PointAveOnOffP.ID, ITEM_ON_OFF, 1);
+            ListTrace(paramArray, PointAveOnOffP.ID, null, ValueOnOff.OFF);
             NumTrace(paramArray, SweepAveCountP.ID, 1, 1000, 1, 1, "");
             ListTrace(paramArray, SmoothingP.ID, ITEM_SMOOTH, 0);
             ListTrace(paramArray, PointsP.ID, ITEM_POINTS, 4);
@@ -458,7 +458,7 @@ namespace OsaClassLibrary
         public static void CreateAnalysisParameter(ParamBaseDoc[] paramArray)
         {
             List(paramArray, ParamDef.ANALYSIS_TYPE, ITEM_ANALYSIS, 0);
-            List(paramArray, ParamDef.ANALYSIS_SWITCH, ITEM_OFF_ON, 0);
+            List(paramArray, ParamDef.ANALYSIS_SWITCH, null, ON_OFF.OFF);
             List(paramArray, ParamDef.POWERMON_SWITCH, ITEM_POWER_MONITOR, 3);
             Num(paramArray, ParamDef.THRESHOLD_LEVEL, 0.1, 50.0, 20.0, 10, "dB");
             Num(paramArray, ParamDef.NDB_LEVEL, 0.1, 50.0, 20.0, 10, "dB");

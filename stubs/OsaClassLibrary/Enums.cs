@@ -426,6 +426,136 @@ namespace OsaClassLibrary
         public const int ON = 1;
     }
 
+    public enum OSADocMsgAppCtrl_Type
+    {
+        APP_ZONE_MARKER_CTRL_ON = 600,
+        APP_ZONE_MARKER_CTRL_SWEEP_CONDITION = 601,
+        DocMsgGUICommand = 602,
+        DocMsgTestAutomationDiskCtrl = 603,
+        DocMsgTestAutomationWaveformData = 4,
+        GraphArea = 604,
+        LogScale = 605,
+        MSG_CTRL_BOOT_FINISH = 606,
+        MSG_CTRL_SET_UP_MENU_STEP = 607,
+        OSA_DOC_MSG_APP_CTRL_INDIVIDUAL = 608,
+        OSA_DOC_MSG_CTRL_EXEC = 609,
+        OSA_DOC_MSG_CTRL_SYSTEM = 610,
+        OSA_DOC_MSG_RESET_LMKPEAK_DIP = 611,
+    }
+
+    public enum OSADocMsgData_Type
+    {
+        DATA_MSweepCmpt = 700,
+        DATA_MeasureCmpt = 701,
+        DATA_ViewMsg = 702,
+        OSA_DOC_MSG_DATA_MEAS = 703,
+        OSA_DOC_MSG_DATA_OPTICAL = 704,
+        SWEEP = 705,
+    }
+
+    public static class OSADocMsgConst
+    {
+        public const int MSG_TYPE_MEASURED_LARGE = 720;
+    }
+
+    public enum OSADocCtrlMsg_ID
+    {
+        ID_OSA_PRINT = 5000,
+        ID_TA_GET_DIR_INFO = 5001,
+        ID_TA_SAVE_RECALL_ADDRESS_DIRECTORY_NAME_LEFT = 5002,
+        ID_TA_SAVE_RECALL_ADDRESS_DIRECTORY_NAME_RIGHT = 5003,
+        ID_TA_SAVE_RECALL_ADDRESS_DOWN = 5004,
+        ID_TA_SAVE_RECALL_ADDRESS_FILE_NAME_LEFT = 5005,
+        ID_TA_SAVE_RECALL_ADDRESS_FILE_NAME_RIGHT = 5006,
+        ID_TA_SAVE_RECALL_ADDRESS_LEFT = 5007,
+        ID_TA_SAVE_RECALL_ADDRESS_RIGHT = 5008,
+        ID_TA_SAVE_RECALL_ADDRESS_UP = 5009,
+        ID_TA_SAVE_RECALL_CREATE_DIR = 5010,
+        ID_TA_SAVE_RECALL_DELETE_DIR = 5011,
+        ID_TA_SAVE_RECALL_DELETE_FILE = 5012,
+        MSG_CTRL_SET_UP_MENU_STEP_UP = 5013,
+        OSADOC_CTRL_MSG_MOV_SAERCH_BEFORE_PEAK = 5014,
+        OSADOC_CTRL_MSG_MOV_SAERCH_BEFORE_WL = 5015,
+        OSADOC_CTRL_MSG_MOV_SAERCH_NEXT_PEAK = 5016,
+        OSADOC_CTRL_MSG_MOV_SAERCH_NEXT_WL = 5017,
+        OSA_DOC_MSG_CTRL_AUTOADJUST_CAL_CANCEL = 5018,
+        OSA_DOC_MSG_CTRL_AUTOCAL_INIT = 5019,
+        OSA_DOC_MSG_CTRL_AUTO_ADJUST_CHECK = 5020,
+        OSA_DOC_MSG_CTRL_AUTO_ADJUST_CHECK_INIT = 5021,
+        OSA_DOC_MSG_CTRL_CAL_CANCEL = 5022,
+        OSA_DOC_MSG_CTRL_CAL_RES = 5023,
+        OSA_DOC_MSG_CTRL_CAL_RES_CANCEL = 5024,
+        OSA_DOC_MSG_CTRL_CAL_RES_INIT = 5025,
+        OSA_DOC_MSG_CTRL_CAL_ZERO_RESET_CANCEL = 5026,
+        OSA_DOC_MSG_CTRL_CAL_ZERO_RESET_EXEC = 5027,
+        OSA_DOC_MSG_CTRL_REFRESH_EXEC = 5028,
+        OSA_DOC_MSG_CTRL_TRACEA_LOADFILE = 5029,
+        OSA_DOC_MSG_CTRL_WAVE_AMPLITUDE_CALIB = 5030,
+        OSA_DOC_MSG_CTRL_WAVE_LABMDA_CALIB = 5031,
+        OSA_DOC_MSG_SEARCH_BESTDIP = 5032,
+        OSA_DOC_MSG_SEARCH_BESTPEAK = 5033,
+        OSA_DOC_MSG_SEARCH_LASTMARKER = 5034,
+        OSA_DOC_MSG_SEARCH_LEFTLIMIT = 5035,
+        OSA_DOC_MSG_SEARCH_NEXTMARKER = 5036,
+        OSA_DOC_MSG_SEARCH_RIGHTLIMIT = 5037,
+        OSA_SIGNAL_SEARCH_COMPLETE = 5038,
+        OSA_SIGNAL_SEARCH_ERROR = 5039,
+        OSA_SIGNAL_SEARCH_PEAK = 5040,
+        PEAKLEVEL_COMPLETE = 5041,
+        PEAKLEVEL_ERROR = 5042,
+        PEAKLEVEL_MSG = 5043,
+    }
+
+    public enum OSADocMsgDataMsg_ID
+    {
+        ANALY_DATA_UPDATE = 6000,
+        ChangeNormalizeOff = 6001,
+        DOC_DATA_CalLogCurNormalize = 6002,
+        DOC_DATA_MeasureUpdate = 6003,
+        OSA_DOC_MSG_DATA_MEAS_RESULT = 6004,
+        OSA_DOC_MSG_PEAKDIP_UPDATE = 6005,
+        OSA_DOC_MSG_SEARCH_RANGE_RECALC = 6006,
+        OSA_DOC_POWER_MONITOR_MEASUREMENT = 6007,
+        SCANDATA_UPDATE_ID = 6008,
+        SCAN_END = 6009,
+        SCAN_ERROR = 6010,
+        STOP = 6011,
+    }
+
+    public static class DocMsgIDSub
+    {
+        public const int CAL_PEAK_CENTER = 7000;
+        public const int CAL_PEAK_CENTER_NG = 7001;
+        public const int CAL_PEAK_LEVEL = 7002;
+        public const int CAL_PEAK_LEVEL_NG = 7003;
+        public const int DRAW_MSG_NORMAL = 7004;
+        public const int DRAW_MSG_PP = 7005;
+    }
+
+    public static class OSADocAppMsg_ID
+    {
+        public const int ID_TA_SAVE_RECALL_WFM_TYPE_DG = 7100;
+        public const int ID_TA_WAVEFORM_SAVE_AS_ASCII = 7101;
+        public const int ID_TA_WAVEFORM_SAVE_AS_BIN = 7102;
+    }
+
+    public static class OsaRecallSetupAreaType
+    {
+        public const long RECALL_SETUP_ID_RT_PRM_F_NORMS_OCHTRACKING = 9001;
+        public const long RECALL_SETUP_ID_RT_PRM_F_NORMS_PMD = 9002;
+        public const long RECALL_SETUP_ID_RT_PRM_F_NORMS_SMSR = 9003;
+        public const long RECALL_SETUP_ID_RT_PRM_F_NORMS_SPCLSIGSOURC = 9004;
+        public const long RECALL_SETUP_ID_RT_PRM_F_NORMS_SPCLWDMFLT = 9005;
+    }
+
+    public static class RecallSetupAreaType
+    {
+        public const long RECALL_SETUP_ID_PRM_F_TRC_PAR_SETUP = (long)ParamDef.PRM_CMN_PAR_ACTIVE_TRACE;
+        public const long RECALL_SETUP_ID_PRM_F_APP_PAR_POST_MEAS = (long)ParamDef.PRM_APP_PAR_POST_MEAS;
+        public const long RECALL_SETUP_ID_PRM_F_TRC_PAR_DISPLAY = (long)ParamDef.PRM_TRC_PAR_DISPLAY_1;
+        public const long RECALL_SETUP_ID_PRM_F_HOLD_SPECTRUM = (long)ParamDef.PRM_MEAS_PAR_SMPL_MODE;
+    }
+
     public static class TrivialData_SweepAverage
     {
         public const int MAXHOLD = 1;
@@ -758,16 +888,6 @@ namespace OsaClassLibrary
         public const int EVT_MENUBAR_MENU_SELECTED = 1;
     }
 
-    public static class DocMsgIDSub
-    {
-        public const int CAL_PEAK_CENTER = 0;
-        public const int CAL_PEAK_CENTER_NG = 1;
-        public const int CAL_PEAK_LEVEL = 2;
-        public const int CAL_PEAK_LEVEL_NG = 3;
-        public const int DRAW_MSG_NORMAL = 4;
-        public const int DRAW_MSG_PP = 5;
-    }
-
     public static class DocShowControl
     {
         public const int SPECAW_ON = 0;
@@ -887,109 +1007,6 @@ namespace OsaClassLibrary
         public const int TRUE = 1;
     }
 
-    public static class OSADocAppMsg_ID
-    {
-        public const int ID_TA_SAVE_RECALL_WFM_TYPE_DG = 0;
-        public const int ID_TA_WAVEFORM_SAVE_AS_ASCII = 1;
-        public const int ID_TA_WAVEFORM_SAVE_AS_BIN = 2;
-    }
-
-    public enum OSADocCtrlMsg_ID
-    {
-        ID_OSA_PRINT = 0,
-        ID_TA_GET_DIR_INFO = 1,
-        ID_TA_SAVE_RECALL_ADDRESS_DIRECTORY_NAME_LEFT = 2,
-        ID_TA_SAVE_RECALL_ADDRESS_DIRECTORY_NAME_RIGHT = 3,
-        ID_TA_SAVE_RECALL_ADDRESS_DOWN = 4,
-        ID_TA_SAVE_RECALL_ADDRESS_FILE_NAME_LEFT = 5,
-        ID_TA_SAVE_RECALL_ADDRESS_FILE_NAME_RIGHT = 6,
-        ID_TA_SAVE_RECALL_ADDRESS_LEFT = 7,
-        ID_TA_SAVE_RECALL_ADDRESS_RIGHT = 8,
-        ID_TA_SAVE_RECALL_ADDRESS_UP = 9,
-        ID_TA_SAVE_RECALL_CREATE_DIR = 10,
-        ID_TA_SAVE_RECALL_DELETE_DIR = 11,
-        ID_TA_SAVE_RECALL_DELETE_FILE = 12,
-        MSG_CTRL_SET_UP_MENU_STEP_UP = 13,
-        OSADOC_CTRL_MSG_MOV_SAERCH_BEFORE_PEAK = 14,
-        OSADOC_CTRL_MSG_MOV_SAERCH_BEFORE_WL = 15,
-        OSADOC_CTRL_MSG_MOV_SAERCH_NEXT_PEAK = 16,
-        OSADOC_CTRL_MSG_MOV_SAERCH_NEXT_WL = 17,
-        OSA_DOC_MSG_CTRL_AUTOADJUST_CAL_CANCEL = 18,
-        OSA_DOC_MSG_CTRL_AUTOCAL_INIT = 19,
-        OSA_DOC_MSG_CTRL_AUTO_ADJUST_CHECK = 20,
-        OSA_DOC_MSG_CTRL_AUTO_ADJUST_CHECK_INIT = 21,
-        OSA_DOC_MSG_CTRL_CAL_CANCEL = 22,
-        OSA_DOC_MSG_CTRL_CAL_RES = 23,
-        OSA_DOC_MSG_CTRL_CAL_RES_CANCEL = 24,
-        OSA_DOC_MSG_CTRL_CAL_RES_INIT = 25,
-        OSA_DOC_MSG_CTRL_CAL_ZERO_RESET_CANCEL = 26,
-        OSA_DOC_MSG_CTRL_CAL_ZERO_RESET_EXEC = 27,
-        OSA_DOC_MSG_CTRL_REFRESH_EXEC = 28,
-        OSA_DOC_MSG_CTRL_TRACEA_LOADFILE = 29,
-        OSA_DOC_MSG_CTRL_WAVE_AMPLITUDE_CALIB = 30,
-        OSA_DOC_MSG_CTRL_WAVE_LABMDA_CALIB = 31,
-        OSA_DOC_MSG_SEARCH_BESTDIP = 32,
-        OSA_DOC_MSG_SEARCH_BESTPEAK = 33,
-        OSA_DOC_MSG_SEARCH_LASTMARKER = 34,
-        OSA_DOC_MSG_SEARCH_LEFTLIMIT = 35,
-        OSA_DOC_MSG_SEARCH_NEXTMARKER = 36,
-        OSA_DOC_MSG_SEARCH_RIGHTLIMIT = 37,
-        OSA_SIGNAL_SEARCH_COMPLETE = 38,
-        OSA_SIGNAL_SEARCH_ERROR = 39,
-        OSA_SIGNAL_SEARCH_PEAK = 40,
-        PEAKLEVEL_COMPLETE = 41,
-        PEAKLEVEL_ERROR = 42,
-        PEAKLEVEL_MSG = 43,
-    }
-
-    public enum OSADocMsgAppCtrl_Type
-    {
-        APP_ZONE_MARKER_CTRL_ON = 0,
-        APP_ZONE_MARKER_CTRL_SWEEP_CONDITION = 1,
-        DocMsgGUICommand = 2,
-        DocMsgTestAutomationDiskCtrl = 3,
-        DocMsgTestAutomationWaveformData = 4,
-        GraphArea = 5,
-        LogScale = 6,
-        MSG_CTRL_BOOT_FINISH = 7,
-        MSG_CTRL_SET_UP_MENU_STEP = 8,
-        OSA_DOC_MSG_APP_CTRL_INDIVIDUAL = 9,
-        OSA_DOC_MSG_CTRL_EXEC = 10,
-        OSA_DOC_MSG_CTRL_SYSTEM = 11,
-        OSA_DOC_MSG_RESET_LMKPEAK_DIP = 12,
-    }
-
-    public static class OSADocMsgConst
-    {
-        public const int MSG_TYPE_MEASURED_LARGE = 0;
-    }
-
-    public enum OSADocMsgDataMsg_ID
-    {
-        ANALY_DATA_UPDATE = 0,
-        ChangeNormalizeOff = 1,
-        DOC_DATA_CalLogCurNormalize = 2,
-        DOC_DATA_MeasureUpdate = 3,
-        OSA_DOC_MSG_DATA_MEAS_RESULT = 4,
-        OSA_DOC_MSG_PEAKDIP_UPDATE = 5,
-        OSA_DOC_MSG_SEARCH_RANGE_RECALC = 6,
-        OSA_DOC_POWER_MONITOR_MEASUREMENT = 7,
-        SCANDATA_UPDATE_ID = 8,
-        SCAN_END = 9,
-        SCAN_ERROR = 10,
-        STOP = 11,
-    }
-
-    public enum OSADocMsgData_Type
-    {
-        DATA_MSweepCmpt = 0,
-        DATA_MeasureCmpt = 1,
-        DATA_ViewMsg = 2,
-        OSA_DOC_MSG_DATA_MEAS = 3,
-        OSA_DOC_MSG_DATA_OPTICAL = 4,
-        SWEEP = 5,
-    }
-
     public enum OSAViewMsgID
     {
         ANAL_ENVELOPE = 0,
@@ -1096,15 +1113,6 @@ namespace OsaClassLibrary
         public const int LD = 0;
     }
 
-    public static class OsaRecallSetupAreaType
-    {
-        public const int RECALL_SETUP_ID_RT_PRM_F_NORMS_OCHTRACKING = 0;
-        public const int RECALL_SETUP_ID_RT_PRM_F_NORMS_PMD = 1;
-        public const int RECALL_SETUP_ID_RT_PRM_F_NORMS_SMSR = 2;
-        public const int RECALL_SETUP_ID_RT_PRM_F_NORMS_SPCLSIGSOURC = 3;
-        public const int RECALL_SETUP_ID_RT_PRM_F_NORMS_SPCLWDMFLT = 4;
-    }
-
     public static class OverlapWAVE_MARK
     {
         public const int WAVE_ALL = 0;
@@ -1126,14 +1134,6 @@ namespace OsaClassLibrary
         public const int _1nm = 1;
         public const int _2nm = 2;
         public const int _5nm = 3;
-    }
-
-    public static class RecallSetupAreaType
-    {
-        public const int RECALL_SETUP_ID_PRM_F_APP_PAR_POST_MEAS = 0;
-        public const int RECALL_SETUP_ID_PRM_F_HOLD_SPECTRUM = 1;
-        public const int RECALL_SETUP_ID_PRM_F_TRC_PAR_DISPLAY = 2;
-        public const int RECALL_SETUP_ID_PRM_F_TRC_PAR_SETUP = 3;
     }
 
     public static class ResEnum

@@ -12,6 +12,15 @@ namespace OsaDocument.Tests
         }
 
         [Fact]
+        public void OutOfRangeValueIsLimitedOnceThenRefusedWithTheDocumentsError()
+        {
+            string[] answers = HostRunner.Run(null, "CNT 3000", "CNT?", "CNT 3000", "CNT?");
+            Assert.Equal("1800.00", answers[0]);
+            Assert.StartsWith("ERROR CNT 3000: Parameter error.", answers[1]);
+            Assert.Equal("1800.00", answers[2]);
+        }
+
+        [Fact]
         public void UnknownCommandIsRefusedWithAnErrorLine()
         {
             string[] answers = HostRunner.Run(null, "XYZ 1");
