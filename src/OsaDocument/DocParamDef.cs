@@ -481,10 +481,12 @@ namespace OsaClassLibrary
             {
                 List(paramArray, (long)ParamDef.PRM_TRC_PAR_1_2 + i, ITEM_TRACE_TYPE, (i == 0) ? 0 : 3);
                 List(paramArray, (long)ParamDef.TRACE1_STRAGE_MODE + i, ITEM_STORAGE, 0);
-                List(paramArray, (long)ParamDef.PRM_TRC_PAR_DISPLAY_1 + i, ITEM_OFF_ON, (i == 0) ? 1 : 0);
+                List(paramArray, (long)ParamDef.PRM_TRC_PAR_DISPLAY_1 + i, ITEM_ON_OFF, (i == 0) ? 0 : 1);
                 ListUnique(paramArray, (long)ParamDef.PRM_TRC_CAL_1_1 + i, ITEM_TRACE, 0);
                 ListUnique(paramArray, (long)ParamDef.PRM_TRC_CAL_1_2 + i, ITEM_TRACE, 1);
                 List(paramArray, (long)ParamDef.PRM_ACT_TRC_PAR_1 + i, ITEM_OFF_ON, 0);
+                // sweep writes into the trace (SweepStatusControl.HasWriteTrace): the WRITE trace A
+                List(paramArray, (long)ParamDef.TRAW_A + i, ITEM_OFF_ON, (i == 0) ? 1 : 0);
             }
             List(paramArray, ParamDef.PRM_MEAS_PAR_NUMBER_OF_OVERAGE, null, 0);
             // trace selection of the formula (A-B) and of the trace set messages

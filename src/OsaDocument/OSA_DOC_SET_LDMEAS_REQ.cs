@@ -7,8 +7,9 @@ namespace OsaDocument
     /// </summary>
     public enum OSA_DOC_SET_LDMEAS_REQ : long
     {
-        LD_SET_LD_MODE_REQ = 0x7000,
-        LD_SET_THRESHOLD_REQ,
+        // the LD mode request carries the application type and parameter event: the application type command
+        LD_SET_LD_MODE_REQ = (long)OsaClassLibrary.IDOfOSADocCommands.OSA_CMD_APPLY_TYPE,
+        LD_SET_THRESHOLD_REQ = 0x7001,
         LD_SET_NT_REQ,
         LD_SET_NP_REQ,
         LD_SET_K_REQ,

@@ -47,7 +47,11 @@ namespace OsaDocument
                 return;
             }
             m_Platform.OutputEventLog(LogWrapperPlatform.EventType.OTHERS, "OsaErrException", ex.ToString());
-            m_Platform.SetLastError(new MessageInfo(ex.Message), true);
+            // the parse classes throw a bare Exception after OutputError has reported the error
+            if (ex.GetType() != typeof(Exception))
+            {
+                m_Platform.SetLastError(new MessageInfo(ex.Message), true);
+            }
         }
 
         /// <summary>

@@ -468,6 +468,14 @@ namespace AppMainPlatform
                 case DocMsgKind.DocMsgKindSystem:
                     ret = SystemHandler(msg);
                     break;
+                case DocMsgKind.SA:
+                    // the SA parse classes send a parameter setting (ID of a parameter) or a document
+                    // command (any other ID, for the managers) under this kind
+                    if (SaParamArray != null && msg.ID >= 0 && msg.ID < SaParamArray.Length && SaParamArray[msg.ID] != null)
+                    {
+                        ret = OnSetup(msg);
+                    }
+                    break;
                 default:
                     break;
             }

@@ -59,13 +59,16 @@ namespace AppMainPlatform
         // others
         RET_RECALL_PARAMETER = 2,
         ACTION_NONE = 3,
-        Continue = 4,
-        rsCONTINUE = 4,
-        rsNO_FURTHER = 5,
+        // a parse class's PreProcess result: go on setting the converted message (OSASetup proceeds on RET_SUCCESS)
+        Continue = 0,
+        rsCONTINUE = 0,
+        // PreProcess set the first of two parameters; AfterProcess gives the second (OSASetup's RET_RECALL_PARAMETER loop)
+        rsNO_FURTHER = 2,
         RET_SUCCESS_SKIP = 6,
         MESSAGE_PROCESSED = 7,
         COMPLETE = 8,
-        NONE = 9,
+        // OsaRemote.SetAsyncCmdESR: "!= NONE" marks an error, callers pass NORMAL on success
+        NONE = 0,
         NoAction = 10,
         Warning = 11,
         MEAS_STOP = 12,
@@ -113,6 +116,8 @@ namespace AppMainPlatform
         DocParameterMessage = 3,
         Post = 3,
         USER_DIRECT_MSG = 3,
+        // control from the remote: the sweep status control reads start/stop under this name
+        DATA_RemoteToDoc = 3,
         // measurement data
         OSA_KIND_DOC_DATA_MSG = 4,
         MEASUREMENT_UPDATA = 4,
@@ -122,14 +127,14 @@ namespace AppMainPlatform
         DocMsgKindSystem = 5,
         DOC_MSG_KIND_SYSTEM = 5,
         DocMsgKindMeasureStatus = 6,
+        // measurement data to the sweep status control (the document routes it by DocMsgKindMeasureStatus)
+        DATA_OtherDocToDoc = 6,
         DocMsgKindMainteStatus = 7,
         // the rest
         SA = 10,
         DOC_CAL_MSG,
         MSG_KIND_DOC2DOC,
         BROAD,
-        DATA_OtherDocToDoc,
-        DATA_RemoteToDoc,
         SA_APP,
         SA_SWEEP,
         DATA_DocToOtherDoc,
@@ -165,8 +170,6 @@ namespace AppMainPlatform
         DocMsgTestAutomationWaveformData = 4,
         CAL_COMPLETE = 100,
         TYPE_EVENT_PARAM_SET,
-        CTRL_Start,
-        CTRL_Stop,
         CtrlReq,
         DocMsgTestAutomationMeasureStart,
         EXEC_WL_AUTO_ALIGNMENT,
@@ -208,8 +211,6 @@ namespace AppMainPlatform
         IS_SYSTEM_MESSAGE,
         InitQuery,
         MSG_SWEEP_STOP_EXECUTE,
-        M_ARDBG_FRAMESIZE,
-        M_ARDBG_MCNT,
         M_MEAS_AUTOMEASURE,
         M_MEAS_STOP,
         M_MEAS_WAVEDATASTEP,
@@ -230,6 +231,12 @@ namespace AppMainPlatform
         Update,
         VideoAmpOffsetCorrect,
         m_SAVEWAVEFILE,
+        // sweep start/stop as the sweep status control reads them (the parse table sends M_MEAS_START/STOP)
+        CTRL_Start = M_MEAS_START,
+        CTRL_Stop = M_MEAS_STOP,
+        // FRAM and protocol pass-through as the parse table sends them and their managers read them
+        M_ARDBG_FRAMESIZE = DBG_FRAM_DATA,
+        M_ARDBG_MCNT = OSA_DOC_MSG_SEND_QCNT,
         // system messages of the host (kind DocMsgKindSystem)
         DocMsgSystemBootEnd = 1000,
         DocMsgSystemPreset,

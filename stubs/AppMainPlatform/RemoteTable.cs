@@ -19,26 +19,28 @@ namespace AppMainPlatform
             LangOSA = 0,
             LANG_NATIVE = 0,
             Classic = 0,
+            // the variants' names of the native language: each file tests "!= X" before its SCPI
+            // branch (reading m_ScpiCmdString) or "== X" before its native one
+            NO_REMOTE = 0,
+            Local = 0,
+            RTSA = 0,
+            SPA_Mode = 0,
+            JSCPI = 0,
+            ENGLISH_MODE = 0,
+            English = 0,
+            RENDALOR = 0,
+            SKY = 0,
+            m_MODE_SD = 0,
+            FS = 0,
             // SCPI
             SCPI = 1,
             LangSCPI = 1,
             LANG_SCPI = 1,
             Scpi = 1,
-            // others
-            NO_REMOTE = 2,
-            Local = 3,
-            RTSA = 4,
-            SPA_Mode = 5,
-            JSCPI = 6,
-            ENGLISH_MODE = 7,
-            English = 7,
-            JAPANESE_MODE = 8,
-            RENDALOR = 9,
-            SKY = 10,
-            m_MODE_SD = 11,
-            FORCE_SYNC_REMOTE = 12,
-            FS = 13,
-            SpecLatter = 14,
+            // the variants' names of SCPI: "== X" before the SCPI branch
+            JAPANESE_MODE = 1,
+            FORCE_SYNC_REMOTE = 1,
+            SpecLatter = 1,
         }
     }
 

@@ -778,7 +778,7 @@ namespace OsaClassLibrary
         #endregion
 
         #region FRAM / protocol pass-through
-        /// <summary>Reads FRAM words (4 bytes each, from byte address) written before; 0 where nothing was written.</summary>
+        /// <summary>Reads FRAM bytes (from byte address, packed 4 to a word, lowest byte first) written before; 0 where nothing was written.</summary>
         public int GetFRAMData(int kind, uint address, int size, int[] buffer)
         {
             if (buffer == null || size < 0)
@@ -787,11 +787,12 @@ namespace OsaClassLibrary
             }
             lock (m_Lock)
             {
-                for (int i = 0; i < buffer.Length && 4 * i < Math.Max(size, 1); i++)
+                Array.Clear(buffer, 0, buffer.Length);
+                for (int k = 0; k < size && k / 4 < buffer.Length; k++)
                 {
                     int v;
-                    m_Fram.TryGetValue(FramKey(kind, address + 4u * (uint)i), out v);
-                    buffer[i] = v;
+                    m_Fram.TryGetValue(FramKey(kind, address + (uint)k), out v);
+                    buffer[k / 4] |= (v & 0xFF) << (8 * (k % 4));
                 }
             }
             return ERR_NONE;
@@ -805,9 +806,9 @@ namespace OsaClassLibrary
             }
             lock (m_Lock)
             {
-                for (int i = 0; i < buffer.Length && 4 * i < Math.Max(size, 1); i++)
+                for (int k = 0; k < size && k / 4 < buffer.Length; k++)
                 {
-                    m_Fram[FramKey(kind, address + 4u * (uint)i)] = buffer[i];
+                    m_Fram[FramKey(kind, address + (uint)k)] = (buffer[k / 4] >> (8 * (k % 4))) & 0xFF;
                 }
             }
             return ERR_NONE;

@@ -426,6 +426,16 @@ namespace OsaClassLibrary
         public const int ON = 1;
     }
 
+    public static class OSA_DOC_MODE
+    {
+        public const long AMP2 = (long)AppTypeList.MULTI_OPTICAL_AMPLIFIER;
+    }
+
+    public enum SetParamEvent : long
+    {
+        DOC_WAVELENGTH_ANALYSIS_IN = (long)OSA_DOC_SET_PARAMS_EVENT.OPT_AMP_MULTI,
+    }
+
     public enum OSADocMsgAppCtrl_Type
     {
         APP_ZONE_MARKER_CTRL_ON = 600,
@@ -1058,11 +1068,6 @@ namespace OsaClassLibrary
         public const int OSA_DOC_MATRIX_INPUT_PORT_OUT = 2;
     }
 
-    public static class OSA_DOC_MODE
-    {
-        public const int AMP2 = 0;
-    }
-
     public static class OSA_Define
     {
         public const int SR_CONTINUOUS_DIRECT_START = 0;
@@ -1102,7 +1107,8 @@ namespace OsaClassLibrary
 
     public static class OpsStat
     {
-        public const int AUTO_MEASURE = 0;
+        // distinct from the idle value 1 the auto-measure manager writes back and from SYS_OPSTAT's default 0
+        public const int AUTO_MEASURE = 4;
         public const int LOCAL = 1;
         public const int LOCAL_SWEEP_REQ = 2;
         public const int LOCAL_WAIT_MEAS = 3;
@@ -1187,11 +1193,6 @@ namespace OsaClassLibrary
         public const int COMPLIANCE = 0;
         public const int SCALAR = 1;
         public const int VECTOR = 2;
-    }
-
-    public enum SetParamEvent
-    {
-        DOC_WAVELENGTH_ANALYSIS_IN = 0,
     }
 
     public static class SpecAseModeInfo

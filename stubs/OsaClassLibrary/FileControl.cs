@@ -1,6 +1,7 @@
 // Stand-in for the shared OSA class library (OsaClassLibrary): file control. The instrument's drives
-// A: ... Z: are folders under one root directory (environment variable OSA_DRIVE_ROOT, default
-// "OsaDrives" under the system's temporary folder); a drive exists when its folder exists.
+// are folders: the default drive D: is the platform's user folder (Platform.UserFolder; without a
+// platform OSA_USER_DIR, else "OsaHost" under the system's temporary folder), any other drive X: is
+// the sub folder "X" of it and exists when that folder exists.
 using System;
 using System.IO;
 using AppMainPlatform;
@@ -32,17 +33,23 @@ namespace OsaClassLibrary
             UserCsv,
         }
 
+        private static string m_Root;
+
         /// <summary>
-        /// Root directory of the drives
+        /// Folder of the default drive
         /// </summary>
         public static string DriveRoot
         {
             get
             {
-                string root = Environment.GetEnvironmentVariable("OSA_DRIVE_ROOT");
+                if (!string.IsNullOrEmpty(m_Root))
+                {
+                    return m_Root;
+                }
+                string root = Environment.GetEnvironmentVariable("OSA_USER_DIR");
                 if (string.IsNullOrEmpty(root))
                 {
-                    root = Path.Combine(Path.GetTempPath(), "OsaDrives");
+                    root = Path.Combine(Path.GetTempPath(), "OsaHost");
                 }
                 return root;
             }
@@ -53,6 +60,10 @@ namespace OsaClassLibrary
         /// </summary>
         public static string GetDrivePath(long driveIndex)
         {
+            if (driveIndex == DefaultDriveIndex)
+            {
+                return DriveRoot;
+            }
             char letter = (char)('A' + (int)Math.Max(0, Math.Min(25, driveIndex)));
             return Path.Combine(DriveRoot, letter.ToString());
         }
@@ -75,6 +86,10 @@ namespace OsaClassLibrary
         /// </summary>
         public static string GetFolderPath(Platform platform, long driveIndex, UserSubFolder sub, bool common)
         {
+            if (platform != null && !string.IsNullOrEmpty(platform.UserFolder))
+            {
+                m_Root = platform.UserFolder;
+            }
             string name;
             switch (sub)
             {
@@ -86,7 +101,7 @@ namespace OsaClassLibrary
                     name = "Csv";
                     break;
             }
-            string path = Path.Combine(GetDrivePath(driveIndex), "User", name);
+            string path = Path.Combine(GetDrivePath(driveIndex), name);
             Directory.CreateDirectory(path);
             return path + Path.DirectorySeparatorChar;
         }

@@ -65,33 +65,33 @@ namespace OsaClassLibrary
     public static class ActualResP
     {
         public const long ID = 190;
-        public const long ID_TRC = 1522;
+        public const long ID_TRC = 1536;
     }
 
     public static class AveResultCountP
     {
-        public const long ID = 1532;
-        public const long ID_TRC = 1533;
+        public const long ID = 1546;
+        public const long ID_TRC = 1547;
     }
 
     public static class PointAveSwitchP
     {
-        public const long ID = 1543;
+        public const long ID = 1557;
     }
 
     public static class SweepAveSwitchP
     {
-        public const long ID = 1544;
+        public const long ID = 1558;
     }
 
     public static class UncalModeP
     {
-        public const long ID = 1545;
+        public const long ID = 1559;
     }
 
     public static class UncalOnOffP
     {
-        public const long ID = 1546;
+        public const long ID = 1560;
     }
 
     public static class ParamID
@@ -118,7 +118,7 @@ namespace OsaClassLibrary
             REMOTE_TRACE_DSP_TRA = (long)ParamDef.PARAM_TRACE1_VIEW_SELECT,
             REMOTE_TRACE_STORAGE_TRA = (long)ParamDef.TRACE1_STRAGE_MODE,
             REMOTE_TRACE_STORAGE_OFF = (long)ParamDef.TRACE1_STRAGE_MODE,
-            REMOTE_DEV_SELECT = 1547,
+            REMOTE_DEV_SELECT = 1561,
         }
     }
 
@@ -133,69 +133,69 @@ namespace OsaClassLibrary
     public static class DocParam
     {
         public const ParamDef AppKind = ParamDef.APP_TYPE;
-        public const ParamDef FLT_BandwidthDefMethod = (ParamDef)1548;
-        public const ParamDef FLT_IINLevel = (ParamDef)1549;
-        public const ParamDef FLT_PeakSearchLogic = (ParamDef)1550;
-        public const ParamDef FLT_PeakSelectionMethod = (ParamDef)1551;
-        public const ParamDef FLT_RelativeCutLevel = (ParamDef)1552;
-        public const ParamDef FLT_RippleSpan = (ParamDef)1553;
-        public const ParamDef FLT_SignalSpan = (ParamDef)1554;
-        public const ParamDef FLT_ThresholdWlCutLevelA = (ParamDef)1555;
-        public const ParamDef FLT_ThresholdWlCutLevelB = (ParamDef)1556;
-        public const ParamDef FLT_XdBBandwidthA = (ParamDef)1557;
-        public const ParamDef FLT_XdBBandwidthB = (ParamDef)1558;
-        public const ParamDef FLT_XdBBandwidthSpan = (ParamDef)1559;
-        public const ParamDef FreqWL = (ParamDef)1560;
-        public const ParamDef GetSigStripWidth = (ParamDef)1561;
-        public const ParamDef GetSigStripWidthAuto = (ParamDef)1562;
-        public const ParamDef LeftSearchLevelMode = (ParamDef)1563;
-        public const ParamDef MinimumLocation = (ParamDef)1564;
-        public const ParamDef MinimumLocationAtdB = (ParamDef)1565;
-        public const ParamDef NoiseAtLeft = (ParamDef)1566;
-        public const ParamDef NoiseAtRight = (ParamDef)1567;
-        public const ParamDef NoiseAutoCalcMode = (ParamDef)1568;
-        public const ParamDef NoiseLambdaWDM = (ParamDef)1569;
-        public const ParamDef NoiseLeft = (ParamDef)1570;
-        public const ParamDef NoiseLeftdB = (ParamDef)1571;
-        public const ParamDef NoiseModeWDM = (ParamDef)1572;
-        public const ParamDef NoiseRight = (ParamDef)1573;
-        public const ParamDef NoiseRightdB = (ParamDef)1574;
-        public const ParamDef OptAmpFitting = (ParamDef)1575;
-        public const ParamDef OptAmpMaskSpan = (ParamDef)1576;
-        public const ParamDef OptAmpNoisePosition = (ParamDef)1577;
-        public const ParamDef OptBpfSel0 = (ParamDef)1578;
-        public const ParamDef OptampAbsCutValue = (ParamDef)1588;
-        public const ParamDef OptampGuardSpan = (ParamDef)1589;
-        public const ParamDef OptampIISMethod = (ParamDef)1590;
-        public const ParamDef OptampIISmode = (ParamDef)1591;
-        public const ParamDef OptampLambda = (ParamDef)1592;
-        public const ParamDef OptampLevelIn = (ParamDef)1593;
-        public const ParamDef OptampLevelOut = (ParamDef)1594;
-        public const ParamDef OptampMeasBPFBW = (ParamDef)1595;
-        public const ParamDef OptampMeasBPFLvl = (ParamDef)1596;
-        public const ParamDef OptampNFMethodSelect = (ParamDef)1597;
-        public const ParamDef OptampNFVal = (ParamDef)1598;
-        public const ParamDef OptampNoiseMode = (ParamDef)1599;
-        public const ParamDef OptampOptAmpResolution = (ParamDef)1600;
-        public const ParamDef OptampRelCutLevel = (ParamDef)1601;
-        public const ParamDef OptampRes = (ParamDef)1602;
-        public const ParamDef OptampThreshold = (ParamDef)1603;
-        public const ParamDef OptampsliceA = (ParamDef)1604;
-        public const ParamDef ResolutionAtWDM = (ParamDef)1605;
-        public const ParamDef ResolutionRangefor = (ParamDef)1606;
-        public const ParamDef SliceLevelAtdB = (ParamDef)1607;
-        public const ParamDef SliceLevelBtdB = (ParamDef)1608;
+        public const ParamDef FLT_BandwidthDefMethod = (ParamDef)1562;
+        public const ParamDef FLT_IINLevel = (ParamDef)1563;
+        public const ParamDef FLT_PeakSearchLogic = (ParamDef)1564;
+        public const ParamDef FLT_PeakSelectionMethod = (ParamDef)1565;
+        public const ParamDef FLT_RelativeCutLevel = (ParamDef)1566;
+        public const ParamDef FLT_RippleSpan = (ParamDef)1567;
+        public const ParamDef FLT_SignalSpan = (ParamDef)1568;
+        public const ParamDef FLT_ThresholdWlCutLevelA = (ParamDef)1569;
+        public const ParamDef FLT_ThresholdWlCutLevelB = (ParamDef)1570;
+        public const ParamDef FLT_XdBBandwidthA = (ParamDef)1571;
+        public const ParamDef FLT_XdBBandwidthB = (ParamDef)1572;
+        public const ParamDef FLT_XdBBandwidthSpan = (ParamDef)1573;
+        public const ParamDef FreqWL = (ParamDef)1574;
+        public const ParamDef GetSigStripWidth = (ParamDef)1575;
+        public const ParamDef GetSigStripWidthAuto = (ParamDef)1576;
+        public const ParamDef LeftSearchLevelMode = (ParamDef)1577;
+        public const ParamDef MinimumLocation = (ParamDef)1578;
+        public const ParamDef MinimumLocationAtdB = (ParamDef)1579;
+        public const ParamDef NoiseAtLeft = (ParamDef)1580;
+        public const ParamDef NoiseAtRight = (ParamDef)1581;
+        public const ParamDef NoiseAutoCalcMode = (ParamDef)1582;
+        public const ParamDef NoiseLambdaWDM = (ParamDef)1583;
+        public const ParamDef NoiseLeft = (ParamDef)1584;
+        public const ParamDef NoiseLeftdB = (ParamDef)1585;
+        public const ParamDef NoiseModeWDM = (ParamDef)1586;
+        public const ParamDef NoiseRight = (ParamDef)1587;
+        public const ParamDef NoiseRightdB = (ParamDef)1588;
+        public const ParamDef OptAmpFitting = (ParamDef)1589;
+        public const ParamDef OptAmpMaskSpan = (ParamDef)1590;
+        public const ParamDef OptAmpNoisePosition = (ParamDef)1591;
+        public const ParamDef OptBpfSel0 = (ParamDef)1592;
+        public const ParamDef OptampAbsCutValue = (ParamDef)1602;
+        public const ParamDef OptampGuardSpan = (ParamDef)1603;
+        public const ParamDef OptampIISMethod = (ParamDef)1604;
+        public const ParamDef OptampIISmode = (ParamDef)1605;
+        public const ParamDef OptampLambda = (ParamDef)1606;
+        public const ParamDef OptampLevelIn = (ParamDef)1607;
+        public const ParamDef OptampLevelOut = (ParamDef)1608;
+        public const ParamDef OptampMeasBPFBW = (ParamDef)1609;
+        public const ParamDef OptampMeasBPFLvl = (ParamDef)1610;
+        public const ParamDef OptampNFMethodSelect = (ParamDef)1611;
+        public const ParamDef OptampNFVal = (ParamDef)1612;
+        public const ParamDef OptampNoiseMode = (ParamDef)1613;
+        public const ParamDef OptampOptAmpResolution = (ParamDef)1614;
+        public const ParamDef OptampRelCutLevel = (ParamDef)1615;
+        public const ParamDef OptampRes = (ParamDef)1616;
+        public const ParamDef OptampThreshold = (ParamDef)1617;
+        public const ParamDef OptampsliceA = (ParamDef)1618;
+        public const ParamDef ResolutionAtWDM = (ParamDef)1619;
+        public const ParamDef ResolutionRangefor = (ParamDef)1620;
+        public const ParamDef SliceLevelAtdB = (ParamDef)1621;
+        public const ParamDef SliceLevelBtdB = (ParamDef)1622;
         public const ParamDef Trace = ParamDef.PARAM_TRACE_SELECT;
         public const ParamDef ValueInAirVacuum = ParamDef.PARAM_VALUE_IN_AIR_VACUUM;
-        public const ParamDef WDMNoiseMode = (ParamDef)1609;
-        public const ParamDef Waveformroughness = (ParamDef)1610;
+        public const ParamDef WDMNoiseMode = (ParamDef)1623;
+        public const ParamDef Waveformroughness = (ParamDef)1624;
     }
 
     public static class ParamSysAsyncFList
     {
-        public const long IsSweepAfterActualResListen = 1611;
-        public const long OriginalActualResDecCoef = 1612;
-        public const long VideoAmpOffsetFlag = 1613;
+        public const long IsSweepAfterActualResListen = 1625;
+        public const long OriginalActualResDecCoef = 1626;
+        public const long VideoAmpOffsetFlag = 1627;
     }
 
     public enum OsaDocumentParams

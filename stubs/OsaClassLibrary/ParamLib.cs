@@ -792,13 +792,12 @@ namespace OsaClassLibrary
             return false;
         }
 
-        /// <summary>No displayed trace is written by the sweep</summary>
+        /// <summary>No trace is written by the sweep (no trace has the attribute WRITE)</summary>
         public bool IsNoWriteTrace()
         {
             for (int i = 0; i < TRACE_COUNT; i++)
             {
-                if (GetValueTraceType((TraceIndex)i) == (long)TraceType.WRITE
-                    && GetValueTraceDisplay((TraceIndex)i) == (long)OSA_TRACE_STATUS.OSA_DISPLAY)
+                if (GetValueTraceType((TraceIndex)i) == (long)TraceType.WRITE)
                 {
                     return false;
                 }

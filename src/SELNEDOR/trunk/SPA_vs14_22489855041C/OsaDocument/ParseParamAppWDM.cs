@@ -153,7 +153,7 @@ namespace OsaDocument
             }
 
             msg.ID = 124;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
 
             ArrayList param = new ArrayList();
             param.Add(6L);	//num
@@ -190,7 +190,7 @@ namespace OsaDocument
             }
 
             msg.ID = 111;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
             paramArray = new ArrayList();
             paramArray.Add(sthr);
             msg.Obj = paramArray;
@@ -211,7 +211,7 @@ namespace OsaDocument
             }
 
             msg.ID = 112;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
             msg.Obj = null;
 
             return ReturnStatus.NORMAL;
@@ -231,7 +231,7 @@ namespace OsaDocument
             if(cmdSlice.Count == 2)
             {
                 msg.ID = 146;
-                msg.SaDocMsgKind = DocMsgKind.SET;
+                msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
                 paramArray = new ArrayList();
                 paramArray.Add(1L);		//SPAN
                 msg.Obj = paramArray;
@@ -320,7 +320,7 @@ namespace OsaDocument
             }
 
             msg.ID = 113;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
             paramArray = new ArrayList();
             paramArray.Add(param1);
             paramArray.Add(ofs);
@@ -342,7 +342,7 @@ namespace OsaDocument
             if(cmdSlice.Count == 2)
             {
                 msg.ID = 146;
-                msg.SaDocMsgKind = DocMsgKind.SET;
+                msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
                 paramArray = new ArrayList();
                 paramArray.Add(2L);	//LINK
                 msg.Obj = paramArray;
@@ -367,7 +367,7 @@ namespace OsaDocument
             }
 
             msg.ID = 114;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
             paramArray = new ArrayList();
             paramArray.Add(offset);
             msg.Obj = paramArray;
@@ -386,7 +386,7 @@ namespace OsaDocument
             if(cmdSlice.Count == 2)
             {
                 msg.ID = 146;
-                msg.SaDocMsgKind = DocMsgKind.SET;
+                msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
                 paramArray = new ArrayList();
                 paramArray.Add(3L);	//TABLESETUP
                 msg.Obj = paramArray;
@@ -474,7 +474,7 @@ namespace OsaDocument
             }
 
             msg.ID = 115;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
             paramArray = new ArrayList();
             paramArray.Add(param1);
             paramArray.Add(ofs);
@@ -512,7 +512,7 @@ namespace OsaDocument
             }
 
             msg.ID = 116;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
             paramArray.Add(targetType);
             msg.Obj = paramArray;
 
@@ -546,7 +546,7 @@ namespace OsaDocument
             }
 
             msg.ID = 117;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
             paramArray.Add(peak);
             msg.Obj = paramArray;
 
@@ -593,7 +593,7 @@ namespace OsaDocument
             }
 
             msg.ID = 147;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
             msg.Obj = paramArray;
 
             return ReturnStatus.NORMAL;
@@ -640,7 +640,7 @@ namespace OsaDocument
             }
 
             msg.ID = 148;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
             msg.Obj = paramArray;
 
             return ReturnStatus.NORMAL;
@@ -715,7 +715,7 @@ namespace OsaDocument
             }
 
             msg.ID = 149;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
             msg.Obj = paramArray;
 
             return ReturnStatus.NORMAL;
@@ -771,7 +771,7 @@ namespace OsaDocument
             }
 
             msg.ID = 150;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
             msg.Obj = paramArray;
 
             return ReturnStatus.NORMAL;
@@ -809,7 +809,7 @@ namespace OsaDocument
             }
 
             msg.ID = 151;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
             msg.Obj = paramArray;
 
             return ReturnStatus.NORMAL;
@@ -876,7 +876,7 @@ namespace OsaDocument
                 paramArray.Add(swPop);
 
                 msg.ID = 152;
-                msg.SaDocMsgKind = DocMsgKind.SET;
+                msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
                 msg.Obj = paramArray;
 
                 return ReturnStatus.NORMAL;
@@ -914,7 +914,7 @@ namespace OsaDocument
             }
 
             msg.ID = 118;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
             paramArray = new ArrayList();
             paramArray.Add(sthr);
             msg.Obj = paramArray;
@@ -980,7 +980,7 @@ namespace OsaDocument
             }
 
             msg.ID = 153;
-            msg.SaDocMsgKind = DocMsgKind.SET;
+            msg.SaDocMsgKind = DocMsgKind.OTHERPROT;
             msg.Obj = paramArray;
 
             return ReturnStatus.NORMAL;
