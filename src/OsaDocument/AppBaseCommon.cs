@@ -1,4 +1,5 @@
 using System;
+using OsaClassLibrary;
 
 namespace OsaDocument
 {
@@ -7,16 +8,17 @@ namespace OsaDocument
     /// </summary>
     public class AppBaseCommon
     {
-        // Wavelength calibration (WCAL)
-        public const int MSG_CALMSA_PASS_EXEC = 20001;
-        public const int MSG_CALMSA_EXT_EXEC = 20002;
-        public const int MSG_CALMSA_INT_EXEC = 20003;
-        public const int MSG_CALMSA_ABORT_EXEC = 20004;
-        public const int MSG_CALMSA_EXTFROM_EXEC = 20005;
+        // Wavelength calibration (WCAL 0 preset, 1 external, 2 internal, 3 abort; WADJ): the calibrations
+        // CalParamMgr carries out (OsaParamMgr hands them over as its execute control messages)
+        public const int MSG_CALMSA_PASS_EXEC = (int)OSADocCtrlMsg_ID.OSA_DOC_MSG_CTRL_AUTOCAL_INIT;
+        public const int MSG_CALMSA_EXT_EXEC = (int)OSADocCtrlMsg_ID.OSA_DOC_MSG_CTRL_WAVE_AMPLITUDE_CALIB;
+        public const int MSG_CALMSA_INT_EXEC = (int)OSADocCtrlMsg_ID.OSA_DOC_MSG_CTRL_WAVE_LABMDA_CALIB;
+        public const int MSG_CALMSA_ABORT_EXEC = (int)OSADocCtrlMsg_ID.OSA_DOC_MSG_CTRL_CAL_CANCEL;
+        public const int MSG_CALMSA_EXTFROM_EXEC = (int)OSADocCtrlMsg_ID.OSA_DOC_MSG_CTRL_TRACEA_LOADFILE;
 
-        // Zero calibration (ZCAL)
-        public const int MSG_CALOTHER_AC_EXEC = 20011;
-        public const int MSG_CALOTHER_AOFF_EXEC = 20012;
+        // Zero calibration (ZCAL 1 execute, 2 cancel)
+        public const int MSG_CALOTHER_AC_EXEC = (int)OSADocCtrlMsg_ID.OSA_DOC_MSG_CTRL_CAL_ZERO_RESET_EXEC;
+        public const int MSG_CALOTHER_AOFF_EXEC = (int)OSADocCtrlMsg_ID.OSA_DOC_MSG_CTRL_CAL_ZERO_RESET_CANCEL;
 
         // Zone marker (ZMK)
         public const int MSG_CMD_ZONE_SPAN_WAVELENGTH = 20021;

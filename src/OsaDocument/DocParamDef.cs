@@ -37,10 +37,10 @@ namespace OsaClassLibrary
         static readonly string[] ITEM_OFF_ON = { "OFF", "ON" };
         static readonly string[] ITEM_AIR_VAC = { "AIR", "VACUUM" };
         static readonly string[] ITEM_LOG_LIN = { "LOG", "LIN" };
-        static readonly string[] ITEM_RESOLUTION = { "1.0", "0.5", "0.2", "0.1", "0.07", "0.05", "0.03" };
-        static readonly string[] ITEM_VBW = { "1MHZ", "100KHZ", "10KHZ", "1KHZ", "100HZ", "10HZ", "2KHZ", "200HZ", "1KHZFAST", "200HZFAST" };
-        static readonly string[] ITEM_SMOOTH = { "OFF", "3", "5", "7", "9", "11" };
-        static readonly string[] ITEM_POINTS = { "51", "101", "251", "501", "1001", "2001", "5001", "10001", "20001", "50001" };
+        static readonly string[] ITEM_RESOLUTION = { "1.0nm", "0.5nm", "0.2nm", "0.1nm", "0.07nm", "0.05nm", "0.03nm" };
+        static readonly string[] ITEM_VBW = { "1MHz", "100kHz", "10kHz", "1kHz", "100Hz", "10Hz", "2kHz", "200Hz", "1kHz Fast", "200Hz Fast" };
+        static readonly string[] ITEM_SMOOTH = { "OFF", "3pt", "5pt", "7pt", "9pt", "11pt" };
+        static readonly string[] ITEM_POINTS = { "51pt", "101pt", "251pt", "501pt", "1001pt", "2001pt", "5001pt", "10001pt", "20001pt", "50001pt" };
         static readonly string[] ITEM_DYNAMIC_RANGE = { "NORMAL", "HIGH" };
         static readonly string[] ITEM_TRIGGER = { "TRIGGER", "NORMAL" };
         static readonly string[] ITEM_TRACE = { "A", "B", "C", "D", "E", "F", "G", "H", "I", "J" };
@@ -343,6 +343,11 @@ namespace OsaClassLibrary
             NumTrace(paramArray, (long)ParamDef.WAVESPAN, 0.0, 1200.0, 1150.0, 100, "nm");
             NumTrace(paramArray, (long)ParamDef.WAVESTART, 600.0, 1800.0, 600.0, 100, "nm");
             NumTrace(paramArray, (long)ParamDef.WAVESTOP, 600.0, 1800.0, 1750.0, 100, "nm");
+            // the stop copies of the traces do not follow WAVESTOP (WAVESTOPFOR1)
+            for (long i = 0; i < TRACE_COUNT; i++)
+            {
+                Num(paramArray, (long)ParamDef.WAVESTOPFOR1 + i, 600.0, 1800.0, 1750.0, 100, "nm");
+            }
             ListTrace(paramArray, (long)ParamDef.WAVEAIRORVAC, ITEM_AIR_VAC, 1);
             Num(paramArray, ParamDef.MINWAVELENGTH, 600.0, 1750.0, 600.0, 100, "nm");
             Num(paramArray, ParamDef.MAXWAVELENGTH, 600.0, 1800.0, 1750.0, 100, "nm");
@@ -440,7 +445,7 @@ namespace OsaClassLibrary
             List(paramArray, ParamDef.PARAM_PEAKDIP_STATUS, null, 0);
             List(paramArray, ParamDef.PARAM_PEAKDIP_POSITION, null, 0);
             List(paramArray, ParamDef.PARAM_PEAKDIP_LAMBDA_SP_CALIBRATION, ITEM_OFF_ON, 0);
-            Num(paramArray, ParamDef.PARAM_PEAKDIP_LAMBDA_SP_STATUS_CWL, 600.0, 1750.0, 1175.0, 100, "nm");
+            Num(paramArray, ParamDef.PARAM_PEAKDIP_LAMBDA_SP_STATUS_CWL, 600.0, 1750.0, 1175.0, 10000, "nm");
             List(paramArray, ParamDef.PARAM_SEARCH_STATUS, null, 0);
             Num(paramArray, ParamDef.PARAM_SEARCH_RANGE_REPRESENT_WAVE_LEFT, 600.0, 1750.0, 600.0, 100, "nm");
             Num(paramArray, ParamDef.PARAM_SEARCH_RANGE_REPRESENT_WAVE_RIGHT, 600.0, 1750.0, 1750.0, 100, "nm");
@@ -484,15 +489,10 @@ namespace OsaClassLibrary
                 List(paramArray, (long)ParamDef.PRM_TRC_PAR_DISPLAY_1 + i, ITEM_ON_OFF, (i == 0) ? 0 : 1);
                 ListUnique(paramArray, (long)ParamDef.PRM_TRC_CAL_1_1 + i, ITEM_TRACE, 0);
                 ListUnique(paramArray, (long)ParamDef.PRM_TRC_CAL_1_2 + i, ITEM_TRACE, 1);
-                List(paramArray, (long)ParamDef.PRM_ACT_TRC_PAR_1 + i, ITEM_OFF_ON, 0);
                 // sweep writes into the trace (SweepStatusControl.HasWriteTrace): the WRITE trace A
                 List(paramArray, (long)ParamDef.TRAW_A + i, ITEM_OFF_ON, (i == 0) ? 1 : 0);
             }
             List(paramArray, ParamDef.PRM_MEAS_PAR_NUMBER_OF_OVERAGE, null, 0);
-            // trace selection of the formula (A-B) and of the trace set messages
-            ListPerTrace(paramArray, (long)ParamDef.CalcFormulaA, ITEM_TRACE, 0);
-            ListPerTrace(paramArray, (long)ParamDef.CalcFormulaB, ITEM_TRACE, 1);
-            ListPerTrace(paramArray, (long)DocStateMessage.DOC_COM_TRACE_SET_TR_A, ITEM_TRACE_TYPE, 0);
         }
 
         public static void SetTraceParameter(ParamBase[] paramArray)
@@ -545,6 +545,14 @@ namespace OsaClassLibrary
             Num(paramArray, ParamDef.PARAM_CAL_HUMIDITY, 0.0, 100.0, 50.0, 10, "%");
             Num(paramArray, ParamDef.PARAM_AUTOCAL_INTERVAL, 0, 9999, 0, 1, "min");
             Trigger(paramArray, ParamDef.NeoReSweep);
+            // calibration states (DocParamLib.SetStatParam reads them as lists, values of the *CalStat enums)
+            List(paramArray, ParamDef.PARAM_APPLIED_WAVELENGTH_CALDATA, null, 0);
+            List(paramArray, ParamDef.PARAM_APPLIED_EXT_WAVELENGTH_CALDATA, null, 0);
+            List(paramArray, ParamDef.PARAM_APPLIED_RESOLUTION_CALDATA, null, 0);
+            List(paramArray, ParamDef.PARAM_APPLIED_AUTOALIGN_CALDATA, null, 0);
+            List(paramArray, ParamDef.PARAM_APPLIED_AUTO_CALDATA, null, 0);
+            List(paramArray, ParamDef.PARAM_APPLIED_TOPLEVEL_ALIGN_CALDATA, null, 0);
+            List(paramArray, ParamDef.PARAM_APPLIED_REFRESH_SWEEP_CALDATA, null, 0);
         }
 
         public static void SetCalibrationParameter(ParamBase[] paramArray)
@@ -702,6 +710,10 @@ namespace OsaClassLibrary
         public static void CreateWDM_AppParameter(ParamBaseDoc[] paramArray)
         {
             CreateApplicationParameter(paramArray);
+            // AP WDM,SLV / STHR / TCL scale their dB values by these resolutions (0.1 dB, as the measuring unit takes levels)
+            Num(paramArray, (long)ParamDef.OSA_DOC_PARAM_POWER_LEVEL, 10);
+            Num(paramArray, (long)ParamDef.OSA_DOC_PARAM_LINE_THRESHOLD, 10);
+            Num(paramArray, (long)ParamDef.OSA_DOC_PARAM_PEAK_THRESHOLD, 10);
         }
 
         public static void SetWDM_AppParameter(ParamBase[] paramArray)

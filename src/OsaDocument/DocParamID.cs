@@ -30,6 +30,9 @@ namespace OsaDocument
         public const long DPARAM_ANALYSIS_THR = (long)ParamDef.THRESHOLD_LEVEL;
         public const long DPARAM_ANALYSIS_DB = (long)ParamDef.NDB_LEVEL;
         public const long DPARAM_ANALYSIS_SMSR_THRESHOLD = (long)ParamDef.SMSR;
+        public const long DPARAM_ANALYSIS_ENV = (long)ParamDef.ANALYS_ENVELOPE_CUTLEVEL;
+        public const long DPARAM_ANALYSIS_NPM = (long)ParamDef.ANALYS_RMS_KSIGMA;
+        public const long DPARAM_ANALYSIS_RMS_THR = (long)ParamDef.ANALYS_RMS_SLICELEVEL;
         #endregion
 
         #region Parameters of the document only (created by OsaParamMgr / OthersParamMgr)
@@ -44,7 +47,8 @@ namespace OsaDocument
         public const long PRM_ID_SWEEP_COUNT = PRM_ID_DOC_START + 6;
         public const long PRM_ID_COMMON_DRIVE = PRM_ID_DOC_START + 7;
         public const long PARAM_DEV_DRIVE = PRM_ID_COMMON_DRIVE;
-        public const long PARAM_DEV_TITLE_ASC = PRM_ID_DOC_START + 8;
+        /// <summary>Screen title: the platform's common parameter 0, where the remote parser also sends :DISPlay:TEXT:DATA</summary>
+        public const long PARAM_DEV_TITLE_ASC = 0;
         public const long PRM_ID_TD_MARKER_WAVELENGTH_A = PRM_ID_DOC_START + 9;
         public const long PRM_ID_TD_MARKER_WAVELENGTH_B = PRM_ID_DOC_START + 10;
         public const long PRM_ID_TD_MARKER_FREQUENCY_A = PRM_ID_DOC_START + 11;
@@ -57,9 +61,6 @@ namespace OsaDocument
         public const long PRM_ID_TDAPPL_THRESHOLD_LEVEL = PRM_ID_DOC_START + 18;
         public const long PARAM_CALC_STATUS = PRM_ID_DOC_START + 19;
         public const long PARAM_CALC_ANA_STATUS = PRM_ID_DOC_START + 20;
-        public const long DPARAM_ANALYSIS_ENV = PRM_ID_DOC_START + 21;
-        public const long DPARAM_ANALYSIS_NPM = PRM_ID_DOC_START + 22;
-        public const long DPARAM_ANALYSIS_RMS_THR = PRM_ID_DOC_START + 23;
         /// <summary>Trace attribute of trace A (one per trace, TraceIndex.MAXTRACE of them)</summary>
         public const long PRM_ID_TRACE_ATTRIBUTE_A = PRM_ID_DOC_START + 30;
         /// <summary>Size of the document parameter array</summary>
@@ -78,8 +79,9 @@ namespace OsaDocument
         public const long PRM_ID_PARSE_OFFSET = 10000;
         /// <summary>End of the parse table; IDs from here to PRM_ID_COMMAND_TEXT are answered empty</summary>
         public const long PRM_ID_OSDFBLD_APPLI = 10262;
-        /// <summary>SCPI save trace command (:MMEMory:STORe:TRACe)</summary>
-        public const long PID_SCPI_MMEM_STOR_TRAC = 10260;
+        /// <summary>SCPI save trace command (:MMEMory:STORe:TRACe): saves the trace it made active, as the
+        /// waveform save of the active trace (the ID its parse class is built with, 10)</summary>
+        public const long PID_SCPI_MMEM_STOR_TRAC = OSADocAppMsg_ID.ID_TA_WAVEFORM_SAVE_AS_BIN;
 
         // CALC/APP messages answered by SCPISyncMgr (each group from its first to its last member)
         public const long PRM_ID_CALC_APP_QCNT_SETSOURCE = 30001;

@@ -528,7 +528,8 @@ namespace OsaDocument
         /// </summary>
         private void OnTrace(MeasDocInterfaceWrapperOSA.OSA_MEAS_NOTICE notice)
         {
-            if (!IsCurrentSweep(notice.SweepID))
+            // SweepID -1: a trace the unit calculated (trace math) outside a sweep
+            if (notice.SweepID != -1 && !IsCurrentSweep(notice.SweepID))
             {
                 return;
             }
@@ -582,6 +583,14 @@ namespace OsaDocument
             MeasDocInterfaceWrapperOSA.OSA_SEARCH_RESULT result = bDip ? notice.DipList : notice.PeakList;
             Send(DocMsgKind.OSA_KIND_DOC_DATA_MSG, DocMsgType.OSA_DOC_MSG_TRACE_ANALYSIS_UPDATE,
                 (long)OSADocMsgDataMsg_ID.OSA_DOC_MSG_PEAKDIP_UPDATE, result);
+
+            // the signal search (peak -> center / level) takes the peak list as its measure callback
+            DocMsg callback = new DocMsg();
+            callback.Obj = notice.PeakList;
+            if (!SignalSearchControl.Instance().OnMeasureCallback(0, 0, ref callback))
+            {
+                m_OSADoc.SaPlatform.SendToDocument(callback);
+            }
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace OsaDocument
     /// <summary>
     /// Parameter manager of the model-level OSA parameters (measurement phase, sweep count, synchronisation, ...).
     /// It also carries out the document commands that the SCPI parsers send as DocMsgKind.SA messages
-    /// (per-trace average / peak hold / math state and count, zone marker span and zoom).
+    /// (per-trace average / peak hold / math state and count, zone marker span and zoom; the calibrations go to CalParamMgr).
     /// </summary>
     public class OsaParamMgr : OsaParamMgrBase
     {
@@ -81,6 +81,22 @@ namespace OsaDocument
                     return SetDouble(DocParamID.PRM_ID_SPAN_WAVELENGTH, m_ParamSys.GetParamDouble(AppMainCommon.CEnumParameter1.AMK_Wavelength_Span));
                 case AppBaseCommon.MSG_CMD_ZONE_SPAN_ZOOM:              // 0: out, 1: in
                     return SetParam(AppMainCommon.CEnumParameter1.AMK_Zoom, Convert.ToInt64(obj[0]));
+                case AppBaseCommon.MSG_CALMSA_PASS_EXEC:                // WCAL, WADJ, ZCAL: the calibration manager's execute request
+                case AppBaseCommon.MSG_CALMSA_EXT_EXEC:
+                case AppBaseCommon.MSG_CALMSA_INT_EXEC:
+                case AppBaseCommon.MSG_CALMSA_ABORT_EXEC:
+                case AppBaseCommon.MSG_CALMSA_EXTFROM_EXEC:
+                case AppBaseCommon.MSG_CALOTHER_AC_EXEC:
+                case AppBaseCommon.MSG_CALOTHER_AOFF_EXEC:
+                    {
+                        DocMsg cal = new DocMsg();
+                        cal.SaDocMsgKind = DocMsgKind.SA_DOC_MSG_CTRL;
+                        cal.Type = (DocMsgType)OSADocMsgAppCtrl_Type.OSA_DOC_MSG_CTRL_EXEC;
+                        cal.ID = msg.ID;
+                        cal.Obj = msg.Obj;
+                        cal.Sender = msg.Sender;
+                        return m_OSADoc.CalPrmMgr.MessageHandler(cal);
+                    }
                 default:
                     return base.MessageHandler(msg);
             }

@@ -53,7 +53,7 @@ namespace OsaDocument
         /// </summary>
         protected ParamArrayAccessor m_SaParamArray;
         /// <summary>
-        /// Parameter library (created by the document after the managers)
+        /// Parameter library (created with the first manager, the document takes the same instance)
         /// </summary>
         DocParamLib m_ParamLib;
 
@@ -84,6 +84,8 @@ namespace OsaDocument
             m_OSADoc = (OSADocument)basedoc;
             m_MeasureCtrl = m_OSADoc.MeasureCtrl;
             m_SaParamArray = new ParamArrayAccessor(basedoc);
+            // the result managers built by the managers keep the parameter library from their constructors
+            DocParamLib.GetInstance(basedoc.SaParamArray);
         }
 
         /// <summary>

@@ -423,8 +423,8 @@ namespace OsaDocument
 					long lResolution2 = DocParamLib.GetInstance().GetResolution(ParamDef.PARAM_ANALYSIS_RMS_THR_LEVEL);
 					lParam2 = (long)(npm2 * lResolution2);
 
-					alSenderParam.Add(lParam1);
 					alSenderParam.Add(lParam2);
+					alSenderParam.Add(lParam1);
 				}
                 }
                 catch (System.Exception)

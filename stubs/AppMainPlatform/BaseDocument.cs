@@ -229,6 +229,7 @@ namespace AppMainPlatform
             SaPlatform = platform;
             SaParamArray = new ParamBaseDoc[m_ParamNum > 0 ? m_ParamNum : 0];
             platform.AttachDocument(this);
+            platform.PutCommonParameters(SaParamArray);
 
             InitializeParameter();
 
@@ -378,7 +379,8 @@ namespace AppMainPlatform
         }
 
         /// <summary>
-        /// true while asynchronous messages wait or run
+        /// true while asynchronous messages wait or run, or the measuring unit has work that ends by itself
+        /// (a single sweep, a calibration) whose results come back as messages
         /// </summary>
         public bool IsMessagePending
         {
@@ -386,8 +388,12 @@ namespace AppMainPlatform
             {
                 lock (m_MsgQueue)
                 {
-                    return m_MsgQueue.Count > 0 || m_MsgProcessing;
+                    if (m_MsgQueue.Count > 0 || m_MsgProcessing)
+                    {
+                        return true;
+                    }
                 }
+                return global::OsaClassLibrary.MeasDocInterfaceWrapperOSA.Busy;
             }
         }
 

@@ -167,6 +167,10 @@ namespace AppMainPlatform
             {
                 return ReportError(text.Trim(), new ArrayList(), PARSE_SYNTAX_ERROR);
             }
+            if (ExecuteCommon(cmd, param))
+            {
+                return 0;
+            }
 
             InputCommand = cmd;
             InputCommandParams = (ArrayList)param.Clone();
@@ -197,6 +201,14 @@ namespace AppMainPlatform
             {
                 msg.Obj = param;
             }
+            if (tbl != null && msg.Obj is ArrayList)
+            {
+                ret = ConvertParams(tbl, cmd.EndsWith("?"), (ArrayList)msg.Obj);
+                if (ret != PARSE_OK)
+                {
+                    return ReportError(cmd, InputCommandParams, ret);
+                }
+            }
 
             ReturnStatus status;
             try
@@ -217,6 +229,33 @@ namespace AppMainPlatform
                 return ReportError(cmd, InputCommandParams, QUERY_ERROR);
             }
             return CompleteCommand(cmd, 0);
+        }
+
+        /// <summary>
+        /// The platform's own common commands on the registers the application writes: *ESR? reads and
+        /// clears the standard event status register (SendESR, SetESR), *CLS clears it and the SCPI
+        /// error/event queue. Other headers go to the command table.
+        /// </summary>
+        private bool ExecuteCommon(string cmd, ArrayList param)
+        {
+            if (param.Count != 0)
+            {
+                return false;
+            }
+            switch (cmd)
+            {
+                case "*ESR?":
+                    m_platForm.WriteResponse(m_platForm.ReadEsr().ToString(CultureInfo.InvariantCulture) + m_platForm.RemoteTermString);
+                    return true;
+                case "*CLS":
+                    m_platForm.ReadEsr();
+                    while (m_platForm.ReadScpiErrorEventCode() != 0)
+                    {
+                    }
+                    return true;
+                default:
+                    return false;
+            }
         }
 
         private int CompleteCommand(string cmd, int errorCode)
@@ -443,9 +482,9 @@ namespace AppMainPlatform
         /// <summary>
         /// Turns a command into a document message: finds its row (Platform.RmtLangMode: native keyword or
         /// SCPI pattern; a header found only in the other language switches the language when
-        /// Platform.AutoLanguage), checks access and argument count, converts the arguments in place
-        /// (keyword → long, number with unit → long × mul, string), and builds the message with
-        /// Obj = param. Returns 0, or 1 syntax, 2 count, 3 value.
+        /// Platform.AutoLanguage), checks access and argument count, and builds the message with
+        /// Obj = param (the tokens; Execute converts them after OnParse: keyword → long, number with
+        /// unit → long × mul, string). Returns 0, or 1 syntax, 2 count, 3 value.
         /// </summary>
         protected virtual int OnParse(string cmd, ArrayList param, out DocMsg msg, out RemoteCommandTable cmdTbl)
         {
@@ -498,23 +537,6 @@ namespace AppMainPlatform
                 return PARSE_COUNT_ERROR;
             }
 
-            int kind = query ? RemoteCommandParam.KIND_QUERY : RemoteCommandParam.KIND_SET;
-            for (int i = 0; i < param.Count; i++)
-            {
-                RemoteCommandParam def = row.GetParam(kind, i);
-                if (def == null)
-                {
-                    continue;
-                }
-                object value;
-                int ret = ConvertParam(row, def, (string)param[i], out value);
-                if (ret != PARSE_OK)
-                {
-                    return ret;
-                }
-                param[i] = value;
-            }
-
             msg = new DocMsg();
             msg.ID = row.ID;
             msg.SaDocMsgKind = query ? DocMsgKind.DocMsgKindQuery : DocMsgKind.DocMsgKindSetup;
@@ -522,6 +544,33 @@ namespace AppMainPlatform
             msg.Sender = SenderName.SEN_REMOTE;
             msg.Obj = param;
             msg.Sync = true;
+            return PARSE_OK;
+        }
+
+        /// <summary>
+        /// Converts the arguments in place by the row's definitions once the application's OnParse has
+        /// seen them as tokens (it compares keywords as text and replaces raw tokens by values);
+        /// an argument the application already replaced by a value is kept
+        /// </summary>
+        private int ConvertParams(RemoteCommandTable row, bool query, ArrayList param)
+        {
+            int kind = query ? RemoteCommandParam.KIND_QUERY : RemoteCommandParam.KIND_SET;
+            for (int i = 0; i < param.Count; i++)
+            {
+                RemoteCommandParam def = row.GetParam(kind, i);
+                string token = param[i] as string;
+                if (def == null || token == null)
+                {
+                    continue;
+                }
+                object value;
+                int ret = ConvertParam(row, def, token, out value);
+                if (ret != PARSE_OK)
+                {
+                    return ret;
+                }
+                param[i] = value;
+            }
             return PARSE_OK;
         }
 

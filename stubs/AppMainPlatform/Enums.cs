@@ -79,21 +79,14 @@ namespace AppMainPlatform
     /// </summary>
     public enum DocMsgKind
     {
-        NORMAL = 0,
         // setting; the parse classes of the variants also hand a parameter setting to the document
-        // under NORMAL_DOC ... KindDocMsg (ID = parameter ID, Obj = values)
+        // under KindDocMsg (ID = parameter ID, Obj = values)
         DocMsgKindSetup = 1,
         PARAM_SET = 1,
         SET = 1,
         Execute = 1,
-        NORMAL_DOC = 1,
-        m_SETVALUE = 1,
         Param = 1,
-        Parameter = 1,
-        MSG_KIND_REMOTE2DOC = 1,
-        KindWorkerMsg = 1,
         Panel = 1,
-        COM = 1,
         KindDocMsg = 1,
         // query
         DocMsgKindQuery = 2,
@@ -116,8 +109,25 @@ namespace AppMainPlatform
         DocParameterMessage = 3,
         Post = 3,
         USER_DIRECT_MSG = 3,
+        // the OSA_C_version parse classes hand their commands (ERASE_OVERLAP, MKR_DELTA, auto alignment) on under NORMAL
+        NORMAL = 3,
+        // remote command for a document command class (trace marker: CommandManager runs it from OnControl)
+        MSG_KIND_REMOTE2DOC = 3,
+        // peak -> center / level: the auto PKC / PKL of the sweep status and SignalSearchControl's results
+        DATA_DocToOtherDoc = 3,
+        DOC_CAL_MSG = 3,
+        // the trace-calculate and save parse classes hand command-class IDs (CommandManager) under m_SETVALUE
+        m_SETVALUE = 3,
+        // the SCPI parse classes (Model/ParseParam_SCPI_*) hand their command-class IDs (CommandManager) under COM
+        COM = 3,
+        // the mainmenuapp parse classes hand command-class IDs (formula CalcFormula, :INIT:IMM:SEQ 264) under NORMAL_DOC
+        NORMAL_DOC = 3,
         // control from the remote: the sweep status control reads start/stop under this name
         DATA_RemoteToDoc = 3,
+        // the scale and level-marker parse classes hand their command-class IDs (log 137, linear 0x88,
+        // level marker C/D 0x8C/0x8D) under these
+        Parameter = 3,
+        KindWorkerMsg = 3,
         // measurement data
         OSA_KIND_DOC_DATA_MSG = 4,
         MEASUREMENT_UPDATA = 4,
@@ -132,12 +142,10 @@ namespace AppMainPlatform
         DocMsgKindMainteStatus = 7,
         // the rest
         SA = 10,
-        DOC_CAL_MSG,
         MSG_KIND_DOC2DOC,
         BROAD,
         SA_APP,
         SA_SWEEP,
-        DATA_DocToOtherDoc,
         DOC_DRAW_MSG,
         EVENT,
         MKR,
@@ -164,20 +172,18 @@ namespace AppMainPlatform
     public enum DocMsgType
     {
         DocMsgView = 0,
+        // range check of a command's argument (OsaBaseCommand.CheckParam): refused when out of range, as from the view
+        PARAM_RANGE = 0,
         DocMsgRemote = 1,
         DocMsgRemoteDisconnect = 2,
         // read also as OsaClassLibrary.OSADocMsgAppCtrl_Type.DocMsgTestAutomationWaveformData (4)
         DocMsgTestAutomationWaveformData = 4,
-        CAL_COMPLETE = 100,
-        TYPE_EVENT_PARAM_SET,
+        TYPE_EVENT_PARAM_SET = 101,
         CtrlReq,
         DocMsgTestAutomationMeasureStart,
-        EXEC_WL_AUTO_ALIGNMENT,
         MSG_SA_CHANGEMODE_REQ,
-        REFRE,
         RESET_NOTIFY,
         ANALYSIS,
-        DATA_PeakSearch,
         DRAW_TRACE,
         DocMsgTestAutomation,
         DocMsgTestAutomationMeasureBatchStatus,
@@ -186,18 +192,15 @@ namespace AppMainPlatform
         MSG_Other2,
         MSG_SWEEP_START_EXECUTE,
         M_MEAS_START,
-        M_MEAS_WAVEDATA,
         OSA_DOC_MSG_TRACE_ANALYSIS_UPDATE,
         ParameterUpdate,
         SET,
         SPSPC,
-        AUTO_MEASURE_START,
         AUTO_MEASURE_STOP,
         CALCULATE_TRACE_ARRAY,
         CALIBRATION,
         CMD_FILE_WRITE,
         COMMAND,
-        CTRL_SIGNALSEARCH,
         CTRL_SglaSweep,
         DBG_FRAM_DATA,
         DocMsgSystemBusyReset,
@@ -205,7 +208,6 @@ namespace AppMainPlatform
         DocMsgTestAutomationMeasureStop,
         DocMsgTestAutomationMeasureX,
         ERAC,
-        EXEC_REPEAT,
         GpibCommand,
         INIT_IAMGE_SCAN,
         IS_SYSTEM_MESSAGE,
@@ -214,29 +216,43 @@ namespace AppMainPlatform
         M_MEAS_AUTOMEASURE,
         M_MEAS_STOP,
         M_MEAS_WAVEDATASTEP,
-        NOTIFY_SCPI,
         OSA,
         OSA_DATA_REQ_UPDATA_MSG,
         OSA_DOC_MSG_DATA_RECEIVED,
         OSA_DOC_MSG_REF_LMDLEVEL_FROM_PMD,
         OSA_DOC_MSG_SEND_QCNT,
-        PARAM_RANGE,
-        PEAKSRCH,
         READXML,
         SA_COMMON_SYSTEM_MSG_TYPE_ZONE_MKR_MEASURE,
-        STOP,
-        TYPE_EVENT_VIDEO_AMPLITUDE_OFFSET,
         UPDATE_DATA,
         USER_PNL_RC300,
         Update,
         VideoAmpOffsetCorrect,
-        m_SAVEWAVEFILE,
         // sweep start/stop as the sweep status control reads them (the parse table sends M_MEAS_START/STOP)
         CTRL_Start = M_MEAS_START,
         CTRL_Stop = M_MEAS_STOP,
+        // auto measure start and the stop it takes as "fetched" (AutoMeasureParamMgr), as the parse table sends them
+        AUTO_MEASURE_START = M_MEAS_AUTOMEASURE,
+        STOP = M_MEAS_STOP,
+        // peak/dip search requests of the parse classes: read as OsaClassLibrary.OSADocMsgAppCtrl_Type.OSA_DOC_MSG_APP_CTRL_INDIVIDUAL (608)
+        PEAKSRCH = 608,
+        EXEC_REPEAT = 608,
+        // peak -> center / level requests and results: read by WavelengthParamMgr as CTRL_SIGNALSEARCH and by
+        // LevelScaleParamMgr as OsaClassLibrary.OSADocMsgAppCtrl_Type.LogScale (605); the IDs tell them apart
+        M_MEAS_WAVEDATA = 605,
+        DATA_PeakSearch = 605,
+        CTRL_SIGNALSEARCH = 605,
+        CAL_COMPLETE = 605,
         // FRAM and protocol pass-through as the parse table sends them and their managers read them
         M_ARDBG_FRAMESIZE = DBG_FRAM_DATA,
         M_ARDBG_MCNT = OSA_DOC_MSG_SEND_QCNT,
+        // waveform save to file (SVCSV/SVCSVA, :MMEMory:STORe:TRACe) as the platform hands it to the document's test-automation handler
+        m_SAVEWAVEFILE = DocMsgTestAutomationWaveformData,
+        NOTIFY_SCPI = DocMsgTestAutomationWaveformData,
+        // calibration commands of the parse classes (ALIN, RCAL, REFRESH): CalParamMgr's execute request
+        EXEC_WL_AUTO_ALIGNMENT = (int)OsaClassLibrary.OSADocMsgAppCtrl_Type.OSA_DOC_MSG_CTRL_EXEC,
+        REFRE = (int)OsaClassLibrary.OSADocMsgAppCtrl_Type.OSA_DOC_MSG_CTRL_EXEC,
+        // VOFS: the video amplifier offset adjustment that ResVbwAvgParamMgr carries out
+        TYPE_EVENT_VIDEO_AMPLITUDE_OFFSET = VideoAmpOffsetCorrect,
         // system messages of the host (kind DocMsgKindSystem)
         DocMsgSystemBootEnd = 1000,
         DocMsgSystemPreset,
@@ -412,8 +428,9 @@ namespace AppMainPlatform
         REMOTE = 1,
         RC_REMOTE = 1,
         STAT_REMOTE = 1,
-        RemoteEnable = 2,
-        SCPI_REMOTE_MODE = 3,
+        // the variants' names of the remote state: ESR updates "only when remote" (PeakDipDatas, OsaRemote.SetAsyncCmdESR)
+        RemoteEnable = 1,
+        SCPI_REMOTE_MODE = 1,
     }
 
     /// <summary>

@@ -131,7 +131,44 @@ namespace AppMainPlatform
             {
                 return -1;
             }
+            // a command from the remote interface puts the instrument in the remote state
+            if (RemoteLocalStatus == RemoteLocalType.RC_LOCAL)
+            {
+                SendSystemMessage(DocMsgType.DocMsgSystemChangeRemote, null, true);
+            }
+            string[] words = line.Trim().Split(new char[] { ' ' }, 2);
+            string head = words[0].ToUpperInvariant();
+            if ((head == "SVPRM" || head == "RCPRM") && words.Length == 2)
+            {
+                return SaveRecallParameter(head == "SVPRM", words[1].Trim().Trim('"', '\''));
+            }
             return m_Remote.Execute(line);
+        }
+
+        /// <summary>
+        /// The platform's own save / recall of the settings (SVPRM file / RCPRM file; a relative name is taken
+        /// in the user folder), the system messages AppSend.SendCmdSvPrm / SendCmdRcPrm send, here waited for;
+        /// a failure is reported like a refused command (0: done)
+        /// </summary>
+        private int SaveRecallParameter(bool save, string name)
+        {
+            string file = GetUserFilePath(name);
+            if (m_Document != null)
+            {
+                m_Document.WaitMessageIdle(RemoteWaitIdleMs);
+            }
+            if (!save && !File.Exists(file))
+            {
+                SetLastError(new MessageInfo("File not found: " + name), true);
+                return 1;
+            }
+            ReturnStatus ret = SendSystemMessage(save ? DocMsgType.DocMsgSystemSaveParameter : DocMsgType.DocMsgSystemLoadParameter, file, true);
+            if (ret == ReturnStatus.RET_FAIL)
+            {
+                SetLastError(new MessageInfo((save ? "Save failed: " : "Recall failed: ") + name), true);
+                return 1;
+            }
+            return 0;
         }
         #endregion
 
@@ -425,6 +462,33 @@ namespace AppMainPlatform
         public byte ESR3 { get; set; }
 
         /// <summary>
+        /// Enable registers of ESR2 and ESR3
+        /// </summary>
+        public byte ESE2 { get; set; }
+        public byte ESE3 { get; set; }
+
+        /// <summary>
+        /// Puts the platform's common parameters into the document's table: the extended status registers,
+        /// parameters 15 (ESE2), 16 (ESE3), 19 (ESR2) and 20 (ESR3), which the document's remote parser sends
+        /// :STATus:EVENt:ENABle, :ERRor:ENABle, :CONDition? and :ERRor:CONDition? to
+        /// </summary>
+        public void PutCommonParameters(ParamBaseDoc[] table)
+        {
+            Put(table, new StatusRegisterParam(15, "ESE2", delegate { return ESE2; }, delegate (byte v) { ESE2 = v; }));
+            Put(table, new StatusRegisterParam(16, "ESE3", delegate { return ESE3; }, delegate (byte v) { ESE3 = v; }));
+            Put(table, new StatusRegisterParam(19, "ESR2", delegate { return ESR2; }, delegate (byte v) { ESR2 = v; }));
+            Put(table, new StatusRegisterParam(20, "ESR3", delegate { return ESR3; }, delegate (byte v) { ESR3 = v; }));
+        }
+
+        private static void Put(ParamBaseDoc[] table, ParamBaseDoc param)
+        {
+            if (table != null && param.ID < table.Length)
+            {
+                table[param.ID] = param;
+            }
+        }
+
+        /// <summary>
         /// Records an event log entry
         /// </summary>
         public void OutputEventLog(global::LogWrapperPlatform.EventType type, string title, string text)
@@ -688,6 +752,58 @@ namespace AppMainPlatform
                     info = m_CalRbw;
                 }
             }
+        }
+    }
+
+    /// <summary>
+    /// A status register of the platform seen as a parameter (0..255)
+    /// </summary>
+    public class StatusRegisterParam : ParamBaseDoc
+    {
+        private Func<byte> m_Get;
+        private Action<byte> m_Set;
+
+        public StatusRegisterParam(long id, string title, Func<byte> get, Action<byte> set)
+            : base(id, title, false, false)
+        {
+            m_Get = get;
+            m_Set = set;
+        }
+
+        public override object BaseValue
+        {
+            get { return (long)m_Get(); }
+            set { m_Set((byte)Convert.ToInt64(value, System.Globalization.CultureInfo.InvariantCulture)); }
+        }
+
+        public override long Value
+        {
+            get { return m_Get(); }
+            set { BaseValue = value; }
+        }
+
+        public override RangeErrCode RangeCheck(long id, ref object value)
+        {
+            long v;
+            if (!long.TryParse(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out v))
+            {
+                return RangeErrCode.Error_CONVERT;
+            }
+            if (v < 0)
+            {
+                return RangeErrCode.RANGE_NG_MIN;
+            }
+            if (v > 255)
+            {
+                return RangeErrCode.RANGE_NG_MAX;
+            }
+            value = v;
+            return RangeErrCode.RANGE_OK;
+        }
+
+        public override string[] GetQryString()
+        {
+            return new string[] { m_Get().ToString(System.Globalization.CultureInfo.InvariantCulture) };
         }
     }
 }

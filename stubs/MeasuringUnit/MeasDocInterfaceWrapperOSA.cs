@@ -115,6 +115,10 @@ namespace OsaClassLibrary
 
         private readonly SpectrumSource m_Source = new SpectrumSource();
         private volatile int m_RunningSweepID = -1;
+        /// <summary>Requests queued or running that end by themselves (all but repeat and power-monitor sweeps).</summary>
+        private int m_FiniteJobs;
+        /// <summary>The units open in this process.</summary>
+        private static readonly List<MeasDocInterfaceWrapperOSA> s_OpenUnits = new List<MeasDocInterfaceWrapperOSA>();
         private volatile bool m_Sweeping;
         private int m_AmpSweepIndex;
         private double[] m_AmpInputLevel;
@@ -174,6 +178,10 @@ namespace OsaClassLibrary
                 m_Worker.Name = "MeasuringUnit";
                 m_Worker.Start();
             }
+            lock (s_OpenUnits)
+            {
+                s_OpenUnits.Add(this);
+            }
             return ERR_NONE;
         }
 
@@ -189,6 +197,7 @@ namespace OsaClassLibrary
                 m_Open = false;
                 m_RunningSweepID = -1;
                 m_Fifo.Clear();
+                m_FiniteJobs = 0;
                 Monitor.PulseAll(m_Lock);
                 worker = m_Worker;
                 m_Worker = null;
@@ -196,6 +205,10 @@ namespace OsaClassLibrary
             if (worker != null && worker != Thread.CurrentThread)
             {
                 worker.Join(2000);
+            }
+            lock (s_OpenUnits)
+            {
+                s_OpenUnits.Remove(this);
             }
             return ERR_NONE;
         }
@@ -217,7 +230,63 @@ namespace OsaClassLibrary
             {
                 m_TraceParams = param;
             }
+            Console.Error.WriteLine("DBG10 STP " + Environment.StackTrace.Split('\n')[3]);
+            // a trace set to CALC (or new operands) is calculated from the traces held
+            Post(delegate { NotifyCalcTraces(); });
             return ERR_NONE;
+        }
+
+        /// <summary>
+        /// Trace math: each CALC trace is its operand trace 1 over its operand trace 2 (linear; in dB:
+        /// trace 1 - trace 2), from the traces held; held and reported as a trace outside a sweep (SweepID -1).
+        /// </summary>
+        private void NotifyCalcTraces()
+        {
+            List<OSA_MEAS_NOTICE> notices = new List<OSA_MEAS_NOTICE>();
+            lock (m_Lock)
+            {
+                OSA_TRACE_PARAMS p = m_TraceParams;
+                Console.Error.WriteLine("DBG10 calc types=" + (p.nTraceType == null ? "null" : string.Join(",", p.nTraceType)) + " saved=" + string.Join(",", m_Saved.Keys));
+                if (p.nTraceType == null || p.nCalculateTrace1 == null || p.nCalculateTrace2 == null)
+                {
+                    return;
+                }
+                for (int t = 0; t < p.nTraceType.Length; t++)
+                {
+                    SavedTrace a, b;
+                    if (p.nTraceType[t] != (int)TraceType.CALCULATE
+                        || !m_Saved.TryGetValue(p.nCalculateTrace1[t], out a)
+                        || !m_Saved.TryGetValue(p.nCalculateTrace2[t], out b)
+                        || a.StopPoint != b.StopPoint)
+                    {
+                        continue;
+                    }
+                    OSA_TRACE_DATA[] data = new OSA_TRACE_DATA[a.Data.Length];
+                    for (int i = 0; i <= a.StopPoint && i < data.Length; i++)
+                    {
+                        data[i].bTraceDataValid = a.Data[i].bTraceDataValid && b.Data[i].bTraceDataValid && b.Data[i].dTraceData > 0;
+                        data[i].dTraceData = data[i].bTraceDataValid ? a.Data[i].dTraceData / b.Data[i].dTraceData : 0;
+                    }
+                    SavedTrace c = new SavedTrace();
+                    c.Data = (OSA_TRACE_DATA[])data.Clone();
+                    c.StopPoint = a.StopPoint;
+                    c.Error = a.Error || b.Error;
+                    m_Saved[t] = c;
+                    OSA_MEAS_NOTICE n = new OSA_MEAS_NOTICE();
+                    n.Kind = OSA_NOTICE_KIND.TRACE;
+                    n.SweepID = -1;
+                    n.TraceNo = t;
+                    n.StartPoint = 0;
+                    n.StopPoint = a.StopPoint;
+                    n.Error = c.Error;
+                    n.TraceData = data;
+                    notices.Add(n);
+                }
+            }
+            foreach (OSA_MEAS_NOTICE n in notices)
+            {
+                Raise(n);
+            }
         }
 
         public int SetGraphParams(ref OSA_GRAPH_PARAMS param)
@@ -381,7 +450,32 @@ namespace OsaClassLibrary
                 m_RunningSweepID = sweepID;
                 m_Sweeping = true;
             }
-            return Post(delegate { RunSweep(sweepID, mode); });
+            return Post(delegate { RunSweep(sweepID, mode); }, mode == OSA_SWEEP_MODE.SINGLE);
+        }
+
+        /// <summary>
+        /// true while an open unit has requests that end by themselves queued or running (a single sweep,
+        /// a calibration, a search); repeat and power-monitor sweeps run until stopped and do not count.
+        /// </summary>
+        public static bool Busy
+        {
+            get
+            {
+                lock (s_OpenUnits)
+                {
+                    foreach (MeasDocInterfaceWrapperOSA unit in s_OpenUnits)
+                    {
+                        lock (unit.m_Lock)
+                        {
+                            if (unit.m_FiniteJobs > 0)
+                            {
+                                return true;
+                            }
+                        }
+                    }
+                }
+                return false;
+            }
         }
 
         /// <summary>Stops the sweep run; also cancels the calibrations that sweep (wavelength, alignment).</summary>
@@ -540,6 +634,7 @@ namespace OsaClassLibrary
                     n.Result = MeasurementAnalysis.AutoMeasure(trace);
                     Raise(n);
                     NotifySearch(trace, sweepID);
+                    NotifyCalcTraces();
                     NotifyResults(trace, sweepID, true);
                 }
                 if (last)
@@ -876,6 +971,11 @@ namespace OsaClassLibrary
         #region Worker
         private int Post(Action job)
         {
+            return Post(job, true);
+        }
+
+        private int Post(Action job, bool finite)
+        {
             lock (m_Lock)
             {
                 if (!m_Open)
@@ -885,6 +985,28 @@ namespace OsaClassLibrary
                 if (m_Fifo.Count >= FIFO_SIZE)
                 {
                     return ERR_BUSY;
+                }
+                if (finite)
+                {
+                    m_FiniteJobs++;
+                    Action inner = job;
+                    job = delegate
+                    {
+                        try
+                        {
+                            inner();
+                        }
+                        finally
+                        {
+                            lock (m_Lock)
+                            {
+                                if (m_FiniteJobs > 0)
+                                {
+                                    m_FiniteJobs--;
+                                }
+                            }
+                        }
+                    };
                 }
                 m_Fifo.Enqueue(job);
                 Monitor.PulseAll(m_Lock);

@@ -2,7 +2,7 @@
 // application results, computed from the swept trace and the parameters the document sent,
 // in their plainest form.
 // Parameter scaling assumed here (integer parameters as MeasureSetParams passes them):
-//   levels/cut levels/slice levels/thresholds in 0.1 dB, K factors in 0.01,
+//   levels/cut levels/slice levels/thresholds in 0.1 dB (the analysis RMS slice level in 0.01 dB), K factors in 0.01,
 //   wavelengths in pm, actual resolution in 0.1 pm, search excursion in 0.01 dB.
 using System;
 using System.Collections.Generic;
@@ -46,6 +46,7 @@ namespace MeasuringUnit
     {
         private const double LEVEL_RES = 10.0;    // 0.1 dB
         private const double FACTOR_RES = 100.0;  // 0.01
+        private const double RMS_SLICE_RES = 100.0;  // 0.01 dB (the document's RMS slice level)
         private const double LIGHT_NM_PER_PS = 299792.458;        // c in nm/ps
         private const double PLANCK = 6.62607015e-34;
         private const double LIGHT_M_PER_S = 299792458.0;
@@ -351,17 +352,34 @@ namespace MeasuringUnit
             {
                 r = new ResultEnvelope();
                 // envelope: the line through the modes; its outermost crossings of peak - cut
+                // (beyond the outermost mode the trace itself)
                 double cut = pk - p.Envelope.nCutLevel / LEVEL_RES;
                 List<int> modes = Modes(t, cut, 0.0);
+                List<int> peaks = Extremes(t.Level, 0.0, false);
                 double l = t.Wavelength[modes[0]], rr = t.Wavelength[modes[modes.Count - 1]];
                 int first = modes[0], last = modes[modes.Count - 1];
-                for (int i = first - 1; i >= 0; i--)
+                int k = peaks.IndexOf(first), m = peaks.IndexOf(last);
+                if (k > 0)
                 {
-                    if (t.Level[i] < cut) { l = Cross(t, i, i + 1, cut); break; }
+                    l = Cross(t, peaks[k - 1], first, cut);
                 }
-                for (int i = last + 1; i < t.Count; i++)
+                else
                 {
-                    if (t.Level[i] < cut) { rr = Cross(t, i - 1, i, cut); break; }
+                    for (int i = first - 1; i >= 0; i--)
+                    {
+                        if (t.Level[i] < cut) { l = Cross(t, i, i + 1, cut); break; }
+                    }
+                }
+                if (m >= 0 && m < peaks.Count - 1)
+                {
+                    rr = Cross(t, last, peaks[m + 1], cut);
+                }
+                else
+                {
+                    for (int i = last + 1; i < t.Count; i++)
+                    {
+                        if (t.Level[i] < cut) { rr = Cross(t, i - 1, i, cut); break; }
+                    }
                 }
                 SetWidth(r, l, rr);
             }
@@ -369,7 +387,7 @@ namespace MeasuringUnit
             {
                 r = new ResultRMS();
                 double mean, sigma, total;
-                Moments(t, pk - p.RMS.nSliceLevel / LEVEL_RES, out mean, out sigma, out total);
+                Moments(t, pk - p.RMS.nSliceLevel / RMS_SLICE_RES, out mean, out sigma, out total);
                 r.DoubleLambdaCenter = mean;
                 r.LambdaCenter = (int)Math.Round(mean * 10000.0);
                 r.DoubleSigma = sigma;
@@ -558,8 +576,9 @@ namespace MeasuringUnit
         private static ResultPMD Pmd(SweptTrace t, ref MeasDocInterfaceWrapperOSA.OSA_TEST_PMD_PARAMS p)
         {
             ResultPMD r = new ResultPMD();
-            double a = p.nLambdaA > 0 ? p.nLambdaA / 1000.0 : t.Wavelength[0];
-            double b = p.nLambdaB > 0 ? p.nLambdaB / 1000.0 : t.Wavelength[t.Count - 1];
+            // the range is the wavelength markers A/B (0.1 pm)
+            double a = p.nLambdaA > 0 ? p.nLambdaA / 10000.0 : t.Wavelength[0];
+            double b = p.nLambdaB > 0 ? p.nLambdaB / 10000.0 : t.Wavelength[t.Count - 1];
             List<int> peaks = new List<int>();
             foreach (int i in Extremes(t.Level, 0.0, false))
             {

@@ -143,7 +143,8 @@ namespace OsaClassLibrary
         public const long DCMSG_PARAM_ANALYSIS_ENV = (long)IDOfOSADocCommands.OSA_CMD_ANALYSIS_ENVELOPE;
         public const long DCMSG_PARAM_ANALYSIS_RMS = (long)IDOfOSADocCommands.OSA_CMD_ANALYSIS_RMS;
         public const long DCMSG_PARAM_ANALYSIS_PWR = (long)IDOfOSADocCommands.OSA_CMD_ANALYSIS_PWR;
-        public const long DCMSG_PARAM_ANALYSIS_ON_OFF = 300;
+        // ANA OFF sets the analysis type itself (value PARAM_ANALYSIS_ONOFF_OFF)
+        public const long DCMSG_PARAM_ANALYSIS_ON_OFF = (long)ParamDef.ANALYSIS_TYPE;
         public const long DCMSG_INVALID_PEAKWORD_MARKER = 301;
         public const long GuardBandInfo_UPDATE = 302;
     }
@@ -152,17 +153,19 @@ namespace OsaClassLibrary
     {
         DOC_COM_TRACE_ERASE_OVERLAP = (long)IDOfOSADocCommands.OSA_CMD_ERASE_OVERLAP_TRACE,
         DOC_COM_ANALYSIS_NORMALIZING = 310,
-        DOC_COM_TRACE_SET_TR_A = 311,
+        // display on/off of trace A.. (TMD sets it as a parameter; TraceParamMgr.OnChangeDisplay watches it)
+        DOC_COM_TRACE_SET_TR_A = (long)ParamDef.PRM_TRC_PAR_DISPLAY_1,
     }
 
     public enum DocNormalMessage : long
     {
         DOC_COM_SWEEP_DELTA_MK_VALUE = (long)IDOfOSADocCommands.OSA_CMD_MKR_DELTA,
-        DOC_COM_SWEEP_DIP_EXEC = 320,
-        DOC_COM_SWEEP_LAST_EXEC = 321,
-        DOC_COM_SWEEP_LEFT_EXEC = 322,
-        DOC_COM_SWEEP_NEXT_EXEC = 323,
-        DOC_COM_SWEEP_RIGHT_EXEC = 324,
+        // dip search requests (ParseParamDipSearch): the peak/dip search messages of PeakDipSearchParamMgr
+        DOC_COM_SWEEP_DIP_EXEC = OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_BESTDIP,
+        DOC_COM_SWEEP_LAST_EXEC = OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_LASTMARKER,
+        DOC_COM_SWEEP_LEFT_EXEC = OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_LEFTLIMIT,
+        DOC_COM_SWEEP_NEXT_EXEC = OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_NEXTMARKER,
+        DOC_COM_SWEEP_RIGHT_EXEC = OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_RIGHTLIMIT,
         DOC_COM_WL_AUTO_ALIGNMENT_ABORT = 325,
         DOC_COM_WL_AUTO_ALIGNMENT_EXEC = 326,
         DOC_COM_WL_AUTO_ALIGNMENT_NORMAL = 327,
@@ -262,11 +265,12 @@ namespace OsaClassLibrary
         OSA_DOC_SET_EVENT_RESTART = 0x10000000000,
         OSA_DOC_SET_EVENT_START = 0x20000000000,
         OSA_DOC_SET_EVENT_WAIT = 0x40000000000,
-        OSA_DOC_SET_PARAMS_EVENT_ERR = 0x80000000000,
+        // trace settings changed (TraceParamMgr.SetMeasureParameter): the trace parameters go to the unit
+        OSA_DOC_SET_PARAMS_EVENT_ERR = TRACE_PARAMS,
         OSA_DOC_SET_PARAMS_EVENT_SPECIFIC = 0x100000000000,
         OSA_MEASCTRL = 0x200000000000,
         OSA_OPTIONMEAS = 0x400000000000,
-        PARAM_MEMORY_INITIALIZE = 0x800000000000,
+        PARAM_MEMORY_INITIALIZE = APPL_TYPE,
         SET_ACTIVE_TRACE_RUN_MODE = 0x1000000000000,
         SET_PARAMS_EXT_RESOLUTION = 0x2000000000000,
         SET_PARAMS_OPTION_DATA = 0x4000000000000,
@@ -279,7 +283,7 @@ namespace OsaClassLibrary
         SET_PARAMS_SWEEP_DETECTION_MODE = 0x200000000000000,
         SET_PARAMS_TESTSIG = 0x400000000000000,
         SET_WAVE_INFO = 0x800000000000000,
-        WDD_NOISE_UNIT = 0x1000000000000000,
+        WDD_NOISE_UNIT = WDM,
     }
 
     [System.Flags]
@@ -346,11 +350,13 @@ namespace OsaClassLibrary
 
     public enum CompleteStatList
     {
-        AUTOADJUST = 0,
+        // the completions CalParamMgr sends are the ones OsaRemote.SetAsyncCmdESR (ALIN; WCAL/WADJ/ZCAL/REFRESH; RCAL)
+        // and OSADocument.SetESR (ESR2 alignment / calibration bits) read
+        AUTOADJUST = AUTOLINK_CMP,
         AUTOLINK_CMP = 1,
         AUTOMSR_CMP = 2,
         AUTO_MEASURE = 3,
-        CAL = 4,
+        CAL = MEAS_CMP,
         CALC_CMP = 5,
         CFMNT_CMP = 6,
         ESR_OPC = 7,
@@ -364,16 +370,16 @@ namespace OsaClassLibrary
         PTN_CP_CMP = 15,
         PTN_CP_P_CMP = 16,
         PWRMSR_CMP = 17,
-        RESCAL = 18,
+        RESCAL = CALC_CMP,
         RESWEEP_CMP = 19,
         SPTH_CMP = 20,
-        ST_AUTOCAL_COMP = 21,
+        ST_AUTOCAL_COMP = MEAS_CMP,
         ST_AUTOMEAS_COMP = 22,
         ST_MEAS_BOOT_COMP = 23,
         ST_RATIO_EXTRA_COMP = 24,
-        ST_RATIO_RESCAL_COMP = 25,
+        ST_RATIO_RESCAL_COMP = CALC_CMP,
         ST_RATIO_ZEROCAL_COMP = 26,
-        ST_SUPER_COMP = 27,
+        ST_SUPER_COMP = AUTOLINK_CMP,
         ST_SWEEP_COMP = 28,
         ST_TD_COMP = 29,
     }

@@ -233,14 +233,15 @@ namespace OsaClassLibrary
         NORMALIZE = 1,
     }
 
+    // search status (PARAM_SEARCH_STATUS): 0 = no search, 1 = peak list, 2 = dip list (the parse classes send 1 / 2)
     public enum PeakDipList
     {
-        PEAK = 0,
-        Peak = 0,
-        BEST_PEAK_LIST = 0,
-        DIP = 1,
-        Dip = 1,
-        BEST_DIP_LIST = 1,
+        PEAK = 1,
+        Peak = 1,
+        BEST_PEAK_LIST = 1,
+        DIP = 2,
+        Dip = 2,
+        BEST_DIP_LIST = 2,
     }
 
     public enum LevelScaleKind
@@ -413,7 +414,7 @@ namespace OsaClassLibrary
 
     public static class ON_OFF
     {
-        public const int OFF = 1;
+        public const int OFF = 0;
     }
 
     public static class TrivialData_OnOffMode
@@ -484,36 +485,42 @@ namespace OsaClassLibrary
         ID_TA_SAVE_RECALL_DELETE_DIR = 5011,
         ID_TA_SAVE_RECALL_DELETE_FILE = 5012,
         MSG_CTRL_SET_UP_MENU_STEP_UP = 5013,
-        OSADOC_CTRL_MSG_MOV_SAERCH_BEFORE_PEAK = 5014,
-        OSADOC_CTRL_MSG_MOV_SAERCH_BEFORE_WL = 5015,
-        OSADOC_CTRL_MSG_MOV_SAERCH_NEXT_PEAK = 5016,
-        OSADOC_CTRL_MSG_MOV_SAERCH_NEXT_WL = 5017,
-        OSA_DOC_MSG_CTRL_AUTOADJUST_CAL_CANCEL = 5018,
+        // the marker moves of the peak/dip lists: the same requests as the search messages below
+        OSADOC_CTRL_MSG_MOV_SAERCH_BEFORE_PEAK = OSA_DOC_MSG_SEARCH_LASTMARKER,
+        OSADOC_CTRL_MSG_MOV_SAERCH_BEFORE_WL = OSA_DOC_MSG_SEARCH_LEFTLIMIT,
+        OSADOC_CTRL_MSG_MOV_SAERCH_NEXT_PEAK = OSA_DOC_MSG_SEARCH_NEXTMARKER,
+        OSADOC_CTRL_MSG_MOV_SAERCH_NEXT_WL = OSA_DOC_MSG_SEARCH_RIGHTLIMIT,
+        // the calibration commands as the parse classes send them (ALIN, RCAL, REFRESH) are the ones CalParamMgr carries out
+        OSA_DOC_MSG_CTRL_AUTOADJUST_CAL_CANCEL = (int)DocNormalMessage.DOC_COM_WL_AUTO_ALIGNMENT_ABORT,
         OSA_DOC_MSG_CTRL_AUTOCAL_INIT = 5019,
-        OSA_DOC_MSG_CTRL_AUTO_ADJUST_CHECK = 5020,
-        OSA_DOC_MSG_CTRL_AUTO_ADJUST_CHECK_INIT = 5021,
+        OSA_DOC_MSG_CTRL_AUTO_ADJUST_CHECK = (int)DocNormalMessage.DOC_COM_WL_AUTO_ALIGNMENT_EXEC,
+        OSA_DOC_MSG_CTRL_AUTO_ADJUST_CHECK_INIT = (int)DocNormalMessage.DOC_COM_WL_AUTO_ALIGNMENT_NORMAL,
         OSA_DOC_MSG_CTRL_CAL_CANCEL = 5022,
-        OSA_DOC_MSG_CTRL_CAL_RES = 5023,
+        OSA_DOC_MSG_CTRL_CAL_RES = (int)ParamDef.ResoEquivCalGo,
         OSA_DOC_MSG_CTRL_CAL_RES_CANCEL = 5024,
-        OSA_DOC_MSG_CTRL_CAL_RES_INIT = 5025,
+        OSA_DOC_MSG_CTRL_CAL_RES_INIT = (int)ParamDef.ResoAddedCalGo,
         OSA_DOC_MSG_CTRL_CAL_ZERO_RESET_CANCEL = 5026,
         OSA_DOC_MSG_CTRL_CAL_ZERO_RESET_EXEC = 5027,
-        OSA_DOC_MSG_CTRL_REFRESH_EXEC = 5028,
+        OSA_DOC_MSG_CTRL_REFRESH_EXEC = (int)ParamDef.NeoReSweep,
         OSA_DOC_MSG_CTRL_TRACEA_LOADFILE = 5029,
         OSA_DOC_MSG_CTRL_WAVE_AMPLITUDE_CALIB = 5030,
         OSA_DOC_MSG_CTRL_WAVE_LABMDA_CALIB = 5031,
-        OSA_DOC_MSG_SEARCH_BESTDIP = 5032,
-        OSA_DOC_MSG_SEARCH_BESTPEAK = 5033,
-        OSA_DOC_MSG_SEARCH_LASTMARKER = 5034,
-        OSA_DOC_MSG_SEARCH_LEFTLIMIT = 5035,
-        OSA_DOC_MSG_SEARCH_NEXTMARKER = 5036,
-        OSA_DOC_MSG_SEARCH_RIGHTLIMIT = 5037,
-        OSA_SIGNAL_SEARCH_COMPLETE = 5038,
-        OSA_SIGNAL_SEARCH_ERROR = 5039,
-        OSA_SIGNAL_SEARCH_PEAK = 5040,
-        PEAKLEVEL_COMPLETE = 5041,
-        PEAKLEVEL_ERROR = 5042,
-        PEAKLEVEL_MSG = 5043,
+        // peak/dip search requests: the bare IDs ParseParamPeakSearch sends (PEAK 2, DIP 3, NEXT 4, LAST 5, LEFT 6, RIGHT 7)
+        OSA_DOC_MSG_SEARCH_BESTDIP = 3,
+        OSA_DOC_MSG_SEARCH_BESTPEAK = 2,
+        OSA_DOC_MSG_SEARCH_LASTMARKER = 5,
+        OSA_DOC_MSG_SEARCH_LEFTLIMIT = 6,
+        OSA_DOC_MSG_SEARCH_NEXTMARKER = 4,
+        OSA_DOC_MSG_SEARCH_RIGHTLIMIT = 7,
+        // peak -> center / peak -> level: the requests are the IDs the PKC / PKL parse classes and the auto
+        // PKC / PKL of the sweep status send (ScpiBlockDef_unitaction), the results those SignalSearchControl's
+        // measure callback gives (DocMsgIDSub)
+        OSA_SIGNAL_SEARCH_COMPLETE = DocMsgIDSub.CAL_PEAK_CENTER,
+        OSA_SIGNAL_SEARCH_ERROR = DocMsgIDSub.CAL_PEAK_CENTER_NG,
+        OSA_SIGNAL_SEARCH_PEAK = ScpiBlockDef_unitaction.ActionPKC,
+        PEAKLEVEL_COMPLETE = DocMsgIDSub.CAL_PEAK_LEVEL,
+        PEAKLEVEL_ERROR = DocMsgIDSub.CAL_PEAK_LEVEL_NG,
+        PEAKLEVEL_MSG = ScpiBlockDef_unitaction.ActionPKL,
     }
 
     public enum OSADocMsgDataMsg_ID
@@ -545,8 +552,9 @@ namespace OsaClassLibrary
     public static class OSADocAppMsg_ID
     {
         public const int ID_TA_SAVE_RECALL_WFM_TYPE_DG = 7100;
-        public const int ID_TA_WAVEFORM_SAVE_AS_ASCII = 7101;
-        public const int ID_TA_WAVEFORM_SAVE_AS_BIN = 7102;
+        // the IDs the SVCSV / SVCSVA parser sends: 10 = active trace (CsvSaveType 1), 11 = all traces (CsvSaveType 2)
+        public const int ID_TA_WAVEFORM_SAVE_AS_ASCII = 11;
+        public const int ID_TA_WAVEFORM_SAVE_AS_BIN = 10;
     }
 
     public static class OsaRecallSetupAreaType
@@ -722,10 +730,11 @@ namespace OsaClassLibrary
         OPT_AMP_MULTI = 8,
     }
 
+    // marker display mode = the search status (PeakDipList)
     public static class DisplayMarker
     {
-        public const int Peak = 0;
-        public const int Dip = 1;
+        public const int Peak = 1;
+        public const int Dip = 2;
     }
 
     public static class ScpiBlockDef_unitaction
@@ -848,8 +857,9 @@ namespace OsaClassLibrary
 
     public static class Application
     {
-        public const int DFB = 0;
-        public const int LD_SNR = 1;
+        // compared with the application type parameter (AppTypeList): DFB-LD, and LD for its SNR/NDW/SBCO results
+        public const int DFB = (int)AppTypeList.DFB_LASER;
+        public const int LD_SNR = (int)AppTypeList.LD;
     }
 
     public static class AverageList
@@ -920,19 +930,20 @@ namespace OsaClassLibrary
         public const int MEAS_PARAM_CHANGE = 1;
     }
 
+    /// <summary>Bits of the extended event status register 2 (OSADocument.SetESR ORs them in; END sets none)</summary>
     public enum Esr2StatList
     {
-        ALIGNMENT_ERR = 0,
-        ALIGNMENT_OK = 1,
-        AUTOMEASURE_ERR = 2,
-        AUTOMEASURE_OK = 3,
-        CALIBRATION_ERR = 4,
-        CALIBRATION_OK = 5,
-        CAL_ERR = 6,
-        CAL_OK = 7,
-        END = 8,
-        MEASURE_ERR = 9,
-        MEASURE_OK = 10,
+        END = 0,
+        MEASURE_OK = 0x01,
+        MEASURE_ERR = 0x02,
+        AUTOMEASURE_OK = 0x04,
+        AUTOMEASURE_ERR = 0x08,
+        ALIGNMENT_OK = 0x10,
+        ALIGNMENT_ERR = 0x20,
+        CALIBRATION_OK = 0x40,
+        CAL_OK = 0x40,
+        CALIBRATION_ERR = 0x80,
+        CAL_ERR = 0x80,
     }
 
     public enum Esr3StatList
@@ -943,7 +954,8 @@ namespace OsaClassLibrary
 
     public static class FuctionAnalysisMode
     {
-        public const int ANALYZE_ER = 0;
+        // SET322_FUNC_ANALYZE_MODE: 0 (its default) is no analysis, 4 PMD, 5/6/8/9 pass/fail (OsaDocMkr)
+        public const int ANALYZE_ER = 7;
         public const int ANALYZE_REJECTION = 1;
         public const int ANALYZE_WDMPBG = 2;
         public const int ANALYZE_WDM_POWER_MONITOR = 3;
@@ -1045,9 +1057,11 @@ namespace OsaClassLibrary
 
     public static class OSA_CommonConstants
     {
-        public const int ARQT_AutoMarkerSweep = 0;
-        public const int ARQT_SingleSweep = 1;
-        public const int ARQT_StorageSweep = 2;
+        // sweep request type (ARQT) as the sweep parsers set it: SweepTypeList.SINGLE is the single sweep,
+        // any other value (SweepTypeList.RPT) a repeat sweep
+        public const int ARQT_AutoMarkerSweep = 3;
+        public const int ARQT_SingleSweep = (int)SweepTypeList.SINGLE;
+        public const int ARQT_StorageSweep = 4;
         public const int CMSR_FROM_REMOTE = 3;
         public const int CMSR_FRONT_KEY_SWEEP = 4;
         public const int MKRA_SPEC_OFF = 5;
@@ -1056,9 +1070,10 @@ namespace OsaClassLibrary
 
     public static class OSA_DOC_DFB_UPLEVEL
     {
-        public const int OSA_DOC_5DB_LEFT = 0;
-        public const int OSA_DOC_5DB_RIGHT = 1;
-        public const int OSA_DOC_5DB_TOP = 2;
+        // the DFB side mode as the AP DFB query prints it: 2NDPEAK, LEFT, RIGHT
+        public const int OSA_DOC_5DB_TOP = 0;
+        public const int OSA_DOC_5DB_LEFT = 1;
+        public const int OSA_DOC_5DB_RIGHT = 2;
     }
 
     public static class OSA_DOC_MATRIX_INPUT_PORT
@@ -1190,9 +1205,9 @@ namespace OsaClassLibrary
 
     public static class ScalarVectorMode
     {
-        public const int COMPLIANCE = 0;
-        public const int SCALAR = 1;
-        public const int VECTOR = 2;
+        public const int COMPLIANCE = 7;
+        public const int SCALAR = 0;
+        public const int VECTOR = 1;
     }
 
     public static class SpecAseModeInfo
@@ -1215,20 +1230,24 @@ namespace OsaClassLibrary
 
     public static class SweepMethod
     {
-        public const int MID_SMPL_SWEEP = 0;
-        public const int PEAK_SEARCH_HIGH_SPD = 1;
-        public const int ZERO_SPAN = 2;
+        // 0: normal sweep (PRM_MEAS_PAR_SMPL_MODE default); the special sweep methods follow
+        public const int MID_SMPL_SWEEP = 1;
+        public const int PEAK_SEARCH_HIGH_SPD = 2;
+        public const int ZERO_SPAN = 3;
     }
 
+    // sampling points (SYS_SWEEP_POINT = the points list 51 ... 50001) the auto measure sweeps with:
+    // 5001 for its wide first scan (0.24 nm steps over 1200 nm), then the preset's 1001
     public static class SweepPoint
     {
-        public const int AUTO_MEASURE = 0;
-        public const int NORMAL = 1;
+        public const int AUTO_MEASURE = 6;
+        public const int NORMAL = 4;
     }
 
+    // search status (PARAM_SWEEP_MODE = PARAM_SEARCH_STATUS) of a dip search
     public static class SweepType
     {
-        public const int PEAK = 0;
+        public const int PEAK = 2;
     }
 
     public static class SyncTriggerMode
@@ -1259,9 +1278,11 @@ namespace OsaClassLibrary
         public const int TRCATT_OVR = 0;
     }
 
+    // MarkerParamMgr refuses the markers (OSA_MSG_ERROR_60_TRACE_DISPLAY_OFF_FOR_MARKER) when the active trace's
+    // display value equals this: the value of a trace that is not displayed (display list ON = 0, OFF = 1)
     public static class TraceDisplaySwitch
     {
-        public const int TR_DISPLAY_ON = 0;
+        public const int TR_DISPLAY_ON = 1;
     }
 
     public static class TraceStatList
@@ -1289,10 +1310,11 @@ namespace OsaClassLibrary
         AUTO = 0,
     }
 
+    // as the point-average switch reads it (ResVbwAvgParamMgr sets 0 for on; WaveformManager writes 1 as "Off")
     public static class ValueOnOff
     {
-        public const int OFF = 0;
-        public const int ON = 1;
+        public const int OFF = 1;
+        public const int ON = 0;
     }
 
     public static class ViewID

@@ -116,7 +116,8 @@ namespace OsaClassLibrary
             REMOTE_TRACE_FEED_CONTROL = (long)IDOfOSADocCommands.OSA_CMD_SCPI_PARAM_OSA_CONTROL_FEED,
             REMOTE_FILE_WRITE = (long)IDOfOSADocCommands.OSA_CMD_SCPI_PARAM_OSA_CONTROL_MMEM_STORE_TRACE,
             REMOTE_TRACE_DSP_TRA = (long)ParamDef.PARAM_TRACE1_VIEW_SELECT,
-            REMOTE_TRACE_STORAGE_TRA = (long)ParamDef.TRACE1_STRAGE_MODE,
+            // trace type of trace A.. (the :TRAC:ATTR query reads WRITE/FIX/CALC/BLANK from it)
+            REMOTE_TRACE_STORAGE_TRA = (long)ParamDef.PARAM_TRACE_A_TYPE,
             REMOTE_TRACE_STORAGE_OFF = (long)ParamDef.TRACE1_STRAGE_MODE,
             REMOTE_DEV_SELECT = 1561,
         }
@@ -126,7 +127,8 @@ namespace OsaClassLibrary
     {
         public enum RemoteID : long
         {
-            SCPI_CALC_SPV = 10182,
+            // :CALC:SOUR[:DATA]? answers the light-source test result: the APR slot
+            SCPI_CALC_SPV = 10074,
         }
     }
 
@@ -186,7 +188,8 @@ namespace OsaClassLibrary
         public const ParamDef SliceLevelAtdB = (ParamDef)1621;
         public const ParamDef SliceLevelBtdB = (ParamDef)1622;
         public const ParamDef Trace = ParamDef.PARAM_TRACE_SELECT;
-        public const ParamDef ValueInAirVacuum = ParamDef.PARAM_VALUE_IN_AIR_VACUUM;
+        // WaveformManager scales the saved levels by 10^(value/10): the level offset in dB (0 by default)
+        public const ParamDef ValueInAirVacuum = ParamDef.PRM_CMN_PAR_LEVEL_OFFSET;
         public const ParamDef WDMNoiseMode = (ParamDef)1623;
         public const ParamDef Waveformroughness = (ParamDef)1624;
     }

@@ -342,11 +342,13 @@ namespace OsaClassLibrary
             double[] wls = TraceWl(t);
             if (wls != null && wls.Length > 0)
             {
-                double lo = Math.Min(wls[0], wls[wls.Length - 1]);
-                double hi = Math.Max(wls[0], wls[wls.Length - 1]);
+                // the trace's array is longer than its sampling points
+                long n = Math.Max(1, Math.Min(wls.Length, GetSamplingPointsValue(t)));
+                double lo = Math.Min(wls[0], wls[n - 1]);
+                double hi = Math.Max(wls[0], wls[n - 1]);
                 long best = 0;
                 double bestDiff = double.MaxValue;
-                for (long i = 0; i < wls.Length; i++)
+                for (long i = 0; i < n; i++)
                 {
                     double diff = Math.Abs(wls[i] - wl);
                     if (diff < bestDiff)
@@ -432,10 +434,12 @@ namespace OsaClassLibrary
             }
             double max = double.MinValue;
             double min = double.MaxValue;
-            foreach (double level in levels)
+            // the trace's array is longer than its sampling points
+            long n = Math.Min(levels.Length, GetSamplingPointsValue(TraceIndex.TRACE_NOT_SPECIFY));
+            for (long i = 0; i < n; i++)
             {
-                max = Math.Max(max, level);
-                min = Math.Min(min, level);
+                max = Math.Max(max, levels[i]);
+                min = Math.Min(min, levels[i]);
             }
             return max - min;
         }
@@ -452,17 +456,16 @@ namespace OsaClassLibrary
             return LevelAt(TraceIndex.TRACE_NOT_SPECIFY, GetDoubleTraceWL());
         }
 
-        /// <summary>Delta marker: wavelength offset [nm] from the trace marker</summary>
+        /// <summary>Delta marker wavelength [nm] (the delta query subtracts the trace marker's)</summary>
         public double GetDoubleDeltaWL()
         {
             return GetParamDouble(ParamDef.SET473_MKR_DELTA_WL);
         }
 
-        /// <summary>Delta marker: level at the delta marker minus level at the trace marker</summary>
+        /// <summary>Level of the active trace at the delta marker (the delta query subtracts the trace marker's)</summary>
         public double GetDoubleDeltaLevel()
         {
-            double wl = GetDoubleTraceWL();
-            return LevelAt(TraceIndex.TRACE_NOT_SPECIFY, wl + GetDoubleDeltaWL()) - LevelAt(TraceIndex.TRACE_NOT_SPECIFY, wl);
+            return LevelAt(TraceIndex.TRACE_NOT_SPECIFY, GetDoubleDeltaWL());
         }
 
         public double GetDoubleLambdaAWl()

@@ -49,9 +49,9 @@ namespace OsaDocument
 			parse[10020 - dMin] = new ParseParamListQuery(10020, (DocParamList)m_ParamArray[378]);
 			parse[10019 - dMin] = new ParseParamListQuery(10019, (DocParamList)m_ParamArray[256]);
 			parse[10021 - dMin] = new ParseParamExecSweep(487, DocMsgKind.REQ_RSP,
-				DocMsgType.M_MEAS_START, SweepTypeList.RPT);
-			parse[10022 - dMin] = new ParseParamExecSweep(487, DocMsgKind.REQ_RSP,
 				DocMsgType.M_MEAS_START, SweepTypeList.SINGLE);
+			parse[10022 - dMin] = new ParseParamExecSweep(487, DocMsgKind.REQ_RSP,
+				DocMsgType.M_MEAS_START, SweepTypeList.RPT);
 			parse[10023 - dMin] = new ParseParamExec(0, DocMsgKind.REQ_RSP,
 				DocMsgType.M_MEAS_STOP);
 			parse[10024 - dMin] = new ParseParamAutoMeasure(487, DocMsgKind.REQ_RSP,

@@ -45,7 +45,7 @@ namespace OsaDocument
 		public ReturnStatus DoMeasurement()
 		{
 			ReturnStatus sRet = ReturnStatus.NoError;
-System.Console.Error.WriteLine("DBG9 DoMeasurement req="+m_IsSweepRequest+" tok="+m_OSADoc.GetToken+" write="+HasWriteTrace());
+
 			if (m_IsSweepRequest == false) {
 				m_OSADoc.SaPlatform.OutputEventLog(LogWrapperPlatform.EventType.UserEvent, "Stop Event Crossed",
 				                          "Stop Event Crossed");
@@ -65,7 +65,6 @@ System.Console.Error.WriteLine("DBG9 DoMeasurement req="+m_IsSweepRequest+" tok=
 			m_MeasureCtrl.SetParamsToMeasure(ReturnStatus.NoError);
 
 			sRet = m_MeasureCtrl.SweepStart(SweepControlType.CreateMode);
-System.Console.Error.WriteLine("DBG9 SweepStart="+sRet);
 
 			if (sRet == ReturnStatus.NoError) {
 				m_ParamLib.SetLastClearParamter();
@@ -367,7 +366,6 @@ System.Console.Error.WriteLine("DBG9 SweepStart="+sRet);
 		{
 			ReturnStatus sRet = ReturnStatus.NoError;
 			UpdateSweepRequest(msg);
-System.Console.Error.WriteLine("DBG9 MH kind="+msg.SaDocMsgKind+" type="+msg.Type+" st="+m_SweepStatus);
 			if ((DocMsgType)OSADocMsgConst.MSG_TYPE_MEASURED_LARGE == msg.Type) {
 				return sRet;
 			}

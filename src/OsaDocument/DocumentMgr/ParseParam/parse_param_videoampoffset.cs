@@ -20,7 +20,7 @@ namespace OsaDocument
                 this.OutputError(ErrorCode.EC_NUM_OF_ELEMENTS_ERR);
                 return ReturnStatus.rsFAIL;
             }
-            msg.SaDocMsgKind = DocMsgKind.MSG_KIND_REMOTE2DOC;
+            msg.SaDocMsgKind = DocMsgKind.Control;
             msg.Type = DocMsgType.TYPE_EVENT_VIDEO_AMPLITUDE_OFFSET;
             return ReturnStatus.rsCONTINUE;
         }

@@ -66,6 +66,11 @@ namespace OsaDocument
 
         public virtual void CrearResult()
         {
+            object obj = null;
+            if (GetRemoteMsg(ref obj) && obj is ResultAnalysisBase)
+            {
+                ((ResultAnalysisBase)obj).SaveValid = false;
+            }
         }
 
         // Viewに送るメッセージを作成して出力する。

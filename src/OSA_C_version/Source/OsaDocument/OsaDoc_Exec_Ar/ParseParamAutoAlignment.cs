@@ -96,7 +96,7 @@ namespace OsaDocument
 					return ReturnStatus.RS_ERROR;
 				}
 
-				msg.SaDocMsgKind	= DocMsgKind.NORMAL;
+				msg.SaDocMsgKind	= DocMsgKind.SA_DOC_MSG_CTRL;
 				msg.Type			= DocMsgType.EXEC_WL_AUTO_ALIGNMENT;
 				msg.ID				= (long)DocNormalMessage.DOC_COM_WL_AUTO_ALIGNMENT_NORMAL;
 			}
@@ -109,13 +109,13 @@ namespace OsaDocument
 					return ReturnStatus.RS_ERROR;
 				}
 
-				msg.SaDocMsgKind	= DocMsgKind.NORMAL;
+				msg.SaDocMsgKind	= DocMsgKind.SA_DOC_MSG_CTRL;
 				msg.Type			= DocMsgType.EXEC_WL_AUTO_ALIGNMENT;
 				msg.ID				= (long)DocNormalMessage.DOC_COM_WL_AUTO_ALIGNMENT_EXEC;
 			}
 			else if( nTemp == 2 )// Abort
 			{
-				msg.SaDocMsgKind	= DocMsgKind.NORMAL;
+				msg.SaDocMsgKind	= DocMsgKind.SA_DOC_MSG_CTRL;
 				msg.Type			= DocMsgType.EXEC_WL_AUTO_ALIGNMENT;
 				msg.ID				= (long)DocNormalMessage.DOC_COM_WL_AUTO_ALIGNMENT_ABORT;
 			}

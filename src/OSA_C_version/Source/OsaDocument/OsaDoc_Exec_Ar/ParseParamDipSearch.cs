@@ -96,11 +96,11 @@ namespace OsaDocument
 			}
 			else if( nTemp == 2 )
 			{
-				msg.ID = (long)DocNormalMessage.DOC_COM_SWEEP_LAST_EXEC;
+				msg.ID = (long)DocNormalMessage.DOC_COM_SWEEP_NEXT_EXEC;
 			}
 			else if( nTemp == 3 )
 			{
-				msg.ID = (long)DocNormalMessage.DOC_COM_SWEEP_NEXT_EXEC;
+				msg.ID = (long)DocNormalMessage.DOC_COM_SWEEP_LAST_EXEC;
 			}
 			else if( nTemp == 4 )
 			{

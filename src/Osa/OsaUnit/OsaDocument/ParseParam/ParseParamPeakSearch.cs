@@ -117,7 +117,7 @@ namespace OsaDocument
                 return result;
             }
 
-            msg.SaDocMsgKind = DocMsgKind.Panel;
+            msg.SaDocMsgKind = DocMsgKind.OSA_KIND_DOC_CONTROL_MSG;
             msg.Type = DocMsgType.PEAKSRCH;
             result = ReturnStatus.OK;
             return result;

@@ -36,7 +36,7 @@ namespace OsaDocument
             }
 
             msg.ID = (long)ParamDef.NeoReSweep;
-            msg.SaDocMsgKind = DocMsgKind.Panel;
+            msg.SaDocMsgKind = DocMsgKind.SA_DOC_MSG_CTRL;
             msg.Type = DocMsgType.REFRE;
             result = ReturnStatus.OK;
 

@@ -44,7 +44,7 @@ namespace OsaDocument
                     return result;
                 }
 
-                msg.SaDocMsgKind = DocMsgKind.Panel;
+                msg.SaDocMsgKind = DocMsgKind.SA_DOC_MSG_CTRL;
                 msg.Type = DocMsgType.REFRE;
                 msg.ID = (long)ParamDef.ResoEquivCalGo;
             }
@@ -57,7 +57,7 @@ namespace OsaDocument
                     return result;
                 }
 			
-                msg.SaDocMsgKind = DocMsgKind.Panel;
+                msg.SaDocMsgKind = DocMsgKind.SA_DOC_MSG_CTRL;
                 msg.Type = DocMsgType.REFRE;
 				msg.ID = (long)ParamDef.ResoAddedCalGo;
             }

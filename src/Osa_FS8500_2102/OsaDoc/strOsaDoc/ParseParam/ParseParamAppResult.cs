@@ -2272,8 +2272,8 @@ namespace OsaDocument
                 OutputError(ErrorCode.ERR_PARAM_WDM_INVALID_PEAK);
                 throw new Exception();
             }
-            if (result != null && result.bValid != false && result.Detail != null
-                && result.Detail.Length >= chNo)
+            if (result != null && result.bValid != false && result.FltDetail != null
+                && result.FltDetail.Length >= chNo)
             {
                 Int64 wkChno;
                 wkChno = chNo;

@@ -1,0 +1,156 @@
+using System;
+using Xunit;
+
+namespace OsaDocument.Tests
+{
+    /// <summary>
+    /// The spectrum analyses (issue 12, J25-J32): selection, parameters, the result of a sweep read back
+    /// natively (ANAR?) and by SCPI, from a laser line with side modes and from a broad LED-like spectrum.
+    /// </summary>
+    public class AnalysisTests
+    {
+        // laser at 1550 nm (0 dBm, 3 dB half width 0.03 nm), side modes at 1549.2 nm (-35 dBm) and 1550.8 nm (-30 dBm)
+        static string Laser()
+        {
+            return HostRunner.Spectrum(1545, 1555, 0.005, -70, 1550, 0, 0.03, 1549.2, -35, 0.03, 1550.8, -30, 0.03);
+        }
+
+        // LED-like spectrum at 1550 nm (-30 dBm, 3 dB half width 15 nm), swept at 0.1 nm steps (= resolution)
+        static string Led()
+        {
+            return HostRunner.Spectrum(1450, 1650, 0.1, -80, 1550, -30, 15);
+        }
+
+        static double Field(string answer, int index)
+        {
+            return HostRunner.Num(answer.Split(',')[index]);
+        }
+
+        // J25: no analysis, then threshold selected, swept and read back without naming it, then switched off
+        [Fact]
+        public void AnalysisIsSelectedItsResultReadAndSwitchedOff()
+        {
+            string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANAR?", "ANA THR,20", "ANAR?", "SSI", "ANAR?", "ANA OFF", "ANAR?");
+            Assert.Equal(new[] { "***", "-1,-1", "1550,0.155", "***" }, a);
+        }
+
+        // J25/J27 by SCPI: category and parameter, :CALC:DATA? after the sweep
+        [Fact]
+        public void ScpiCategoryParameterAndData()
+        {
+            string[] a = HostRunner.Run(Laser(), ":SENS:WAV:CENT 1550nm", ":SENS:WAV:SPAN 4nm", ":CALC:CAT?",
+                ":CALC:PAR:NDB 20", ":CALC:CAT?", ":CALC:PAR:NDB?", ":INIT", ":CALC:DATA?");
+            Assert.Equal("OFF", a[0]);
+            Assert.Equal("20", a[1]);
+            Assert.Equal(20.0, HostRunner.Num(a[2]), 6);
+            Assert.Equal(1550e-9, Field(a[3], 0), 12);
+            Assert.Equal(0.155e-9, Field(a[3], 1), 12);
+            Assert.Equal("1", a[3].Split(',')[2]);
+            Assert.Equal(4, a.Length);
+        }
+
+        // J26: width at 20 dB below the peak; wavelength markers A/B at its edges
+        [Fact]
+        public void ThresholdGivesCenterWidthAndSetsMarkers()
+        {
+            string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANA THR,20", "SSI", "ANAR? THR", "MKA?", "MKB?");
+            Assert.Equal("1550,0.155", a[0]);
+            Assert.Equal(1550 - 0.155 / 2, HostRunner.Num(a[1]), 0.001);
+            Assert.Equal(1550 + 0.155 / 2, HostRunner.Num(a[2]), 0.001);
+        }
+
+        // J27: ndB loss: width at n dB and the number of modes above that level
+        [Fact]
+        public void NdbLossCountsTheModesAboveTheLevel()
+        {
+            string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANA NDB,20", "SSI", "ANAR?", "ANA NDB,40", "SSI", "ANAR?");
+            Assert.Equal("1550,0.155,1", a[0]);
+            Assert.Equal("3", a[1].Split(',')[2]);
+        }
+
+        // J28: SMSR against the highest side mode, or the left one
+        [Fact]
+        public void SmsrOfTheHighestAndOfTheLeftSideMode()
+        {
+            string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANA SMSR", "SSI", "ANAR?", "ANA SMSR,LEFT", "SSI", "ANAR?");
+            Assert.Equal(new[] { "0.8,30.00", "0.8,35.00" }, a);
+        }
+
+        // J29: the envelope joins the mode peaks: it crosses 20 dB below the peak between the main and the side modes
+        [Fact]
+        public void EnvelopeCrossesBetweenTheModePeaks()
+        {
+            string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANA ENV,20", "SSI", "ANAR?");
+            double left = 1549.2 + 0.8 * 15.0 / 35.0, right = 1550 + 0.8 * 20.0 / 30.0;
+            Assert.Equal((left + right) / 2, Field(a[0], 0), 3);
+            Assert.Equal(right - left, Field(a[0], 1), 2);
+        }
+
+        // J30: RMS width: K times the power-weighted standard deviation above the slice level
+        [Fact]
+        public void RmsWidthIsKTimesSigma()
+        {
+            string[] a = HostRunner.Run(Led(), "CNT 1550", "SPN 100", "ANA RMS,2.35,20", "SSI", "ANAR?");
+            double sigma = Field(a[0], 2);
+            Assert.Equal(1550.0, Field(a[0], 0), 3);
+            Assert.Equal(2.35 * sigma, Field(a[0], 1), 0.01);
+            Assert.InRange(sigma, 12.0, 12.8);            // 15 nm / sqrt(0.6 ln 10) = 12.76 nm, less the tails below 20 dB
+        }
+
+        // J30 by SCPI: K and slice level, and the slice level alone
+        [Fact]
+        public void ScpiRmsParameters()
+        {
+            string[] a = HostRunner.Run(null, ":CALC:PAR:SWPK 2.5,15", ":CALC:CAT?", ":CALC:PAR:SWPK?");
+            Assert.Equal(new[] { "3", "+2.50000000E+000,+1.50000000E+001" }, a);
+        }
+
+        // J31: total power of the trace: -30 dBm x 15 nm x sqrt(pi / (0.3 ln 10)) per 0.1 nm = -4.95 dBm
+        [Fact]
+        public void SpectrumPowerIsTheTotalPower()
+        {
+            string[] a = HostRunner.Run(Led(), "CNT 1550", "SPN 100", "ANA PWR", "SSI", "ANAR?");
+            Assert.Equal(-4.95, Field(a[0], 0), 2);
+            Assert.Equal(1550.0, Field(a[0], 1), 3);
+        }
+
+        // J32: FWHM and TPOW states select the analysis; CENT state and SOUR:TEST the LED test, whose data :CALC:SOUR? reads
+        [Fact]
+        public void ScpiCalculateStatesAndSourceData()
+        {
+            string[] a = HostRunner.Run(Led(), ":CALC:FWHM:STAT ON", ":CALC:CAT?", ":CALC:PAR:SWTH:TH?", ":CALC:TPOW:STAT ON", ":CALC:CAT?",
+                ":CALC:TPOW:STAT OFF", ":CALC:CAT?", ":CALC:CENT:STAT ON", ":CALC:CAT?", ":CALC:CENT:STAT OFF", ":CALC:SOUR:TEST LED", ":CALC:CAT?",
+                ":SENS:WAV:CENT 1550nm", ":SENS:WAV:SPAN 100nm", ":INIT", ":CALC:SOUR?", ":CALC2:SOUR:TEST OFF", ":CALC:CAT?");
+            Assert.Equal(new[] { "0", "+3.00000000E+000", "9", "OFF", "7", "7" }, a[0..6]);
+            Assert.Equal(8, a[6].Split(',').Length);
+            Assert.Equal(30e-9, Field(a[6], 0), 11);       // 3 dB width of the LED
+            Assert.Equal(1550e-9, Field(a[6], 1), 11);
+            Assert.Equal("OFF", a[7]);
+            Assert.Equal(8, a.Length);
+        }
+
+        // rules: parameters out of range or unknown are refused and the last valid one stays; unknown result type refused
+        [Fact]
+        public void AnalysisParameterOutOfRangeIsRefused()
+        {
+            string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANA THR,5", "ANA THR,99", "ANA NDB,0.01", "ANA RMS,11,20",
+                "ANA SMSR,UP", "ANA THR,abc", "SSI", "ANAR?", "ANAR? XYZ");
+            Assert.StartsWith("ERROR ANA THR,99: Parameter error", a[0]);
+            Assert.StartsWith("ERROR ANA NDB,0.01: Parameter error", a[1]);
+            Assert.StartsWith("ERROR ANA RMS,11,20: Parameter error", a[2]);
+            Assert.StartsWith("ERROR ANA SMSR,UP", a[3]);
+            Assert.StartsWith("ERROR ANA THR,abc", a[4]);
+            Assert.Equal("1550,0.077", a[5]);
+            Assert.StartsWith("ERROR ANAR? XYZ", a[6]);
+            Assert.Equal(7, a.Length);
+        }
+
+        // rule: results read before any sweep answer the defaults of each analysis
+        [Fact]
+        public void ResultsBeforeAnySweepAreTheDefaults()
+        {
+            string[] a = HostRunner.Run(Laser(), "ANA NDB,3", "ANAR?", "ANAR? SMSR", "ANAR? RMS", "ANAR? PWR");
+            Assert.Equal(new[] { "-1,-1,-1", "-1,-999.99", "-1,-1,-1", "-999.99,-1" }, a);
+        }
+    }
+}

@@ -1,0 +1,127 @@
+using System.Linq;
+using Xunit;
+
+namespace OsaDocument.Tests
+{
+    /// <summary>
+    /// Issue 9: measurement setup and sweep (J5-J13), run through the host as a user does.
+    /// </summary>
+    public class SetupSweepTests
+    {
+        // J5: start, stop, span and center follow each other whichever is set
+        [Fact]
+        public void SweepRangeStaysConsistentWhicheverValueIsSet()
+        {
+            string[] a = HostRunner.Run(null,
+                "CNT 1550", "SPN 20", "STA?", "STO?",
+                "STA 1545", "CNT?", "SPN?",
+                "WSS 1500,1600", "CNT?", "SPN?",
+                ":SENS:WAV:SPAN:FULL", ":SENS:WAV:STAR?", ":SENS:WAV:STOP?");
+            Assert.Equal(new[] { "1540.00", "1560.00", "1552.50", "15.0", "1550.00", "100.0",
+                "+6.00000000E-007", "+1.75000000E-006" }, a);
+        }
+
+        // J5 rules: start/stop pair outside the range, reversed, or narrower than 0.2 nm; wrong argument count
+        [Fact]
+        public void StartStopPairOutsideItsRulesIsRefused()
+        {
+            string[] a = HostRunner.Run(null,
+                "WSS 1500,1600", "WSS 500,1600", "WSS 1600,1500", "WSS 1500,1500.1", "SPN 1,2", "STA?", "STO?");
+            Assert.StartsWith("ERROR WSS 500,1600: Invalid wavelength.", a[0]);
+            Assert.StartsWith("ERROR WSS 1600,1500:", a[1]);
+            Assert.StartsWith("ERROR WSS 1500,1500.1:", a[2]);
+            Assert.StartsWith("ERROR SPN 1,2: Wrong number of parameters", a[3]);
+            Assert.Equal(new[] { "1500.00", "1600.00" }, a.Skip(4));
+        }
+
+        // J6: air/vacuum, wavelength offset, level offset
+        [Fact]
+        public void MediumAndOffsetsAreSetAndQueried()
+        {
+            string[] a = HostRunner.Run(null,
+                "WDP AIR", "WDP?", "WOFS 0.5", "WOFS?", "LOFS 3.2", "LOFS?",
+                ":SENS:CORR:RVEL:MED VAC", ":SENS:CORR:RVEL:MED?");
+            Assert.Equal(new[] { "AIR", "0.50", "3.20", "VAC" }, a);
+        }
+
+        // J7: log scale and reference level
+        [Fact]
+        public void LogScaleAndReferenceLevelAreSetAndQueried()
+        {
+            string[] a = HostRunner.Run(null, "LOG 5", "LOG?", "RLV -20", "RLV?", "LVS?");
+            Assert.Equal(new[] { "5.0", "-20.0", "LOG" }, a);
+        }
+
+        // J8: resolution, VBW, smoothing, sampling points, dynamic range
+        [Fact]
+        public void ResolutionVbwSmoothingPointsAndDynamicRangeAreSetAndQueried()
+        {
+            string[] a = HostRunner.Run(null,
+                "RES 0.2", "RES?", "VBW 100HZ", "VBW?", "SMT 5", "SMT?", "MPT 501", "MPT?", "DRG HIGH", "DRG?");
+            Assert.Equal(new[] { "0.2", "100HZ", "5", "501", "HIGH" }, a);
+        }
+
+        // J9: each single sweep reads the next spectrum file into trace A
+        [Fact]
+        public void SingleSweepPutsTheFilesSpectrumIntoTraceA()
+        {
+            string first = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1530, -20, 0.5, 1550.2, -10, 0.5);
+            string second = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1540, -20, 0.5);
+            string[] a = HostRunner.Run(first + ";" + second, "CNT 1550.2", "SPN 40", "MPT 51", "SSI", "DMA?", "SSI", "DMA?");
+            Assert.Equal(102, a.Length);
+            double[] sweep1 = a.Take(51).Select(HostRunner.Num).ToArray();
+            double[] sweep2 = a.Skip(51).Select(HostRunner.Num).ToArray();
+            Assert.Equal(-10.0, sweep1.Max(), 2);
+            Assert.Equal(25, System.Array.IndexOf(sweep1, sweep1.Max()));
+            Assert.Equal(-20.48, sweep2.Max(), 2);
+            Assert.Equal(-70.0, sweep2[25], 2);
+        }
+
+        // J9: SCPI single sweep, repeat mode kept by the remote, stop
+        [Fact]
+        public void ScpiSweepModeIsKeptAndInitiateSweeps()
+        {
+            string spectrum = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1550.2, -10, 0.5);
+            string[] a = HostRunner.Run(spectrum,
+                ":INIT:SMOD?", ":INIT:SMOD REP", ":INIT:SMOD?", ":INIT:SMOD SING",
+                "CNT 1550.2", "SPN 40", "MPT 51", ":INIT", "DMA?", ":ABOR");
+            Assert.Equal(new[] { "1", "2" }, a.Take(2));
+            Assert.Equal(53, a.Length);
+            Assert.Equal(-10.0, a.Skip(2).Select(HostRunner.Num).Max(), 2);
+        }
+
+        // J9: with no spectrum the sweep ends in the document's error
+        [Fact]
+        public void SweepWithoutSpectrumEndsInTheDocumentsError()
+        {
+            string[] a = HostRunner.Run(null, "SSI", "SST");
+            Assert.Contains(a, l => l.Contains("General function"));
+        }
+
+        // J10: interval time and external trigger delay
+        [Fact]
+        public void IntervalAndTriggerDelayAreSetAndQueried()
+        {
+            string[] a = HostRunner.Run(null, "ITM 5", "ITM?", "TDL 100", "TDL?", ":TRIG:DEL?");
+            Assert.Equal(new[] { "5SEC", "100", "+1.00000000E-004" }, a);
+        }
+
+        // J11: auto measure narrows span and center onto the signal of the file
+        [Fact]
+        public void AutoMeasureCentersOnTheSignal()
+        {
+            string spectrum = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1540, -20, 0.5);
+            string[] a = HostRunner.Run(spectrum, "AUT", "CNT?", "SPN?");
+            Assert.Equal(new[] { "1540.00", "10.0" }, a);
+        }
+
+        // J12 and J13: multi-marker mode and the front-end switches
+        [Fact]
+        public void SwitchesAreSetAndQueried()
+        {
+            string[] a = HostRunner.Run(null,
+                "MMM ON", "MMM?", "ATT ON", "ATT?", "AOFS OFF", "AOFS?", "ACAL ON", "ACAL?");
+            Assert.Equal(new[] { "ON", "ON", "OFF", "ON" }, a);
+        }
+    }
+}
