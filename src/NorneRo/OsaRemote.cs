@@ -1263,6 +1263,8 @@ namespace OsaDocument
                     new RemoteCommandTable("",":CALCulate:LMARker:Y",10034,                  3, 3, 1, 1, 2, 2, 0, 0, prmLmarY ) ,
                     new RemoteCommandTable("",":CALCulate:MARKer:MAXimum:SCENter",10006,     2, 2, 0, 0, 0, 0, 0, 0, null ),
                     new RemoteCommandTable("",":CALCulate:MARKer:MAXimum:SRLevel",10011,     2, 2, 0, 0, 0, 0, 0, 0, null ),
+                    new RemoteCommandTable("",":CALCulate:MARKer:MAXimum:SCENter:AUTO",10006,    3, 3, 0, 0, 1, 1, 0, 0, null ),
+                    new RemoteCommandTable("",":CALCulate:MARKer:MAXimum:SRLevel:AUTO",10011,    3, 3, 0, 0, 1, 1, 0, 0, null ),
                     new RemoteCommandTable("",":CALCulate:MARKer:MAXimum:SZCenter",10006,    2, 2, 0, 0, 0, 0, 0, 0, null ),
                     new RemoteCommandTable("",":CALCulate:MARKer:UNIT",10085,                3, 3, 0, 0, 1, 1, 0, 0, prmMarkUnit ) ,
                     new RemoteCommandTable("",":CALCulate:MATH:TRC",10090,                   3, 3, 0, 0, 1, 1, 0, 0, prmValue ) ,

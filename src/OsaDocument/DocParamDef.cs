@@ -58,7 +58,7 @@ namespace OsaClassLibrary
         static readonly long[] APP_LIST_IDS = {
             325, 331, 334, 335, 336, 337, 338, 339, 340, 350, 351, 355, 357, 358, 362, 363, 365,
             510, 522, 525, 526, 527, 528, 535, 537, 540, 541, 542, 543, 589,
-            551, 553, 554, 555, 556, 557, 559, 562, 563, 568 };
+            551, 552, 553, 554, 555, 556, 557, 559, 562, 563, 564, 565, 568 };
         /// <summary>Application numeric parameters with 1 decimal</summary>
         static readonly long[] APP_NUM1_IDS = { 324, 326, 329, 352, 354, 361, 524, 539, 577, 578 };
         /// <summary>Application numeric parameters with 2 decimals</summary>
@@ -69,7 +69,7 @@ namespace OsaClassLibrary
         /// <summary>Application numeric parameters with 3 decimals</summary>
         static readonly long[] APP_NUM3_IDS = { 346 };
         /// <summary>Application integer parameters</summary>
-        static readonly long[] APP_INT_IDS = { 333, 359, 552, 564, 565 };
+        static readonly long[] APP_INT_IDS = { 333, 359 };
 
         /// <summary>Parameters that the code reads as lists (used for the plain parameters)</summary>
         static readonly ParamDef[] PLAIN_LIST_PARAMS = {
@@ -587,9 +587,9 @@ namespace OsaClassLibrary
                 Num(paramArray, id, -130.0, 130.0, 0.0, 100, "");
             }
             Num(paramArray, ParamDef.SET467_MKR_TRACE_WL, 600.0, 1750.0, 1175.0, 10000, "nm");
-            Num(paramArray, ParamDef.SET473_MKR_DELTA_WL, -1150.0, 1150.0, 0.0, 10000, "nm");
+            Num(paramArray, ParamDef.SET473_MKR_DELTA_WL, 600.0, 1750.0, 1175.0, 10000, "nm");
             Num(paramArray, ParamDef.SET469_MKR_TRACE_FREQ, 171.0, 500.0, 255.0, 100000, "THz");
-            Num(paramArray, ParamDef.SET475_MKR_DELTA_FREQ, -330.0, 330.0, 0.0, 100000, "THz");
+            Num(paramArray, ParamDef.SET475_MKR_DELTA_FREQ, 171.0, 500.0, 255.0, 100000, "THz");
         }
 
         public static void SetMarkerParameter(ParamBase[] paramArray)
@@ -714,6 +714,8 @@ namespace OsaClassLibrary
             Num(paramArray, (long)ParamDef.OSA_DOC_PARAM_POWER_LEVEL, 10);
             Num(paramArray, (long)ParamDef.OSA_DOC_PARAM_LINE_THRESHOLD, 10);
             Num(paramArray, (long)ParamDef.OSA_DOC_PARAM_PEAK_THRESHOLD, 10);
+            // AP WDM,MPK|SNR|REL|TBL sets the display mode as a list
+            List(paramArray, ParamDef.OSA_DISPDATA_MODE, null, 0);
         }
 
         public static void SetWDM_AppParameter(ParamBase[] paramArray)
@@ -723,6 +725,9 @@ namespace OsaClassLibrary
         public static void CreateWDMFlt_AppParameter(ParamBaseDoc[] paramArray)
         {
             CreateApplicationParameter(paramArray);
+            // AP WFIL,SLV / STHR levels (0.1 dB, as the measuring unit takes levels)
+            Num(paramArray, (long)ParamDef.PARAM_WFIL_SHORT_LAMBDA_VALLEY_THRESHOLD, 10);
+            Num(paramArray, (long)ParamDef.PARAM_WFIL_SHORT_LAMBDA_PEAK_THRESHOLD, 10);
         }
 
         public static void SetWDMFlt_AppParameter(ParamBase[] paramArray)
@@ -732,6 +737,8 @@ namespace OsaClassLibrary
         public static void CreateLD_AppParameter(ParamBaseDoc[] paramArray)
         {
             CreateApplicationParameter(paramArray);
+            // AP LD,SMSR sets the side mode (2NDPEAK/LEFT/RIGHT) as a list
+            List(paramArray, ParamDef.PARAM_NO_LD_SMSR_SEARCH_MODE, null, 0);
         }
 
         public static void SetLD_AppParameter(ParamBase[] paramArray)

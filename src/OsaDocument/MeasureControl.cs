@@ -579,10 +579,14 @@ namespace OsaDocument
         /// </summary>
         private void OnSearch(MeasDocInterfaceWrapperOSA.OSA_MEAS_NOTICE notice)
         {
-            bool bDip = m_ParamSys.GetParamValue(ParamDef.Param_Marker_DisplayMode) == (long)DisplayMarker.Dip;
-            MeasDocInterfaceWrapperOSA.OSA_SEARCH_RESULT result = bDip ? notice.DipList : notice.PeakList;
-            Send(DocMsgKind.OSA_KIND_DOC_DATA_MSG, DocMsgType.OSA_DOC_MSG_TRACE_ANALYSIS_UPDATE,
-                (long)OSADocMsgDataMsg_ID.OSA_DOC_MSG_PEAKDIP_UPDATE, result);
+            long mode = m_ParamSys.GetParamValue(ParamDef.Param_Marker_DisplayMode);
+            if (mode == DisplayMarker.Peak || mode == DisplayMarker.Dip)
+            {
+                // no list while neither a peak nor a dip search is on
+                MeasDocInterfaceWrapperOSA.OSA_SEARCH_RESULT result = (mode == DisplayMarker.Dip) ? notice.DipList : notice.PeakList;
+                Send(DocMsgKind.OSA_KIND_DOC_DATA_MSG, DocMsgType.OSA_DOC_MSG_TRACE_ANALYSIS_UPDATE,
+                    (long)OSADocMsgDataMsg_ID.OSA_DOC_MSG_PEAKDIP_UPDATE, result);
+            }
 
             // the signal search (peak -> center / level) takes the peak list as its measure callback
             DocMsg callback = new DocMsg();

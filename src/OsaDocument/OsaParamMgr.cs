@@ -116,6 +116,8 @@ namespace OsaDocument
             }
             m_OSADoc.SetUpID = id;
             param.BaseValue = newValue;
+            // what the after notifications buffered (trace settings) goes to the measuring unit
+            m_MeasureCtrl.SetParamsToMeasure(ReturnStatus.RET_SUCCESS);
             return ReturnStatus.RET_SUCCESS;
         }
 

@@ -386,14 +386,15 @@ namespace AppMainPlatform
         {
             get
             {
+                // the unit first: it queues its result messages before it stops being busy
+                if (global::OsaClassLibrary.MeasDocInterfaceWrapperOSA.Busy)
+                {
+                    return true;
+                }
                 lock (m_MsgQueue)
                 {
-                    if (m_MsgQueue.Count > 0 || m_MsgProcessing)
-                    {
-                        return true;
-                    }
+                    return m_MsgQueue.Count > 0 || m_MsgProcessing;
                 }
-                return global::OsaClassLibrary.MeasDocInterfaceWrapperOSA.Busy;
             }
         }
 

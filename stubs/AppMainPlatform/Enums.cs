@@ -172,8 +172,6 @@ namespace AppMainPlatform
     public enum DocMsgType
     {
         DocMsgView = 0,
-        // range check of a command's argument (OsaBaseCommand.CheckParam): refused when out of range, as from the view
-        PARAM_RANGE = 0,
         DocMsgRemote = 1,
         DocMsgRemoteDisconnect = 2,
         // read also as OsaClassLibrary.OSADocMsgAppCtrl_Type.DocMsgTestAutomationWaveformData (4)
@@ -221,6 +219,7 @@ namespace AppMainPlatform
         OSA_DOC_MSG_DATA_RECEIVED,
         OSA_DOC_MSG_REF_LMDLEVEL_FROM_PMD,
         OSA_DOC_MSG_SEND_QCNT,
+        PARAM_RANGE,
         READXML,
         SA_COMMON_SYSTEM_MSG_TYPE_ZONE_MKR_MEASURE,
         UPDATE_DATA,

@@ -230,7 +230,6 @@ namespace OsaClassLibrary
             {
                 m_TraceParams = param;
             }
-            Console.Error.WriteLine("DBG10 STP " + Environment.StackTrace.Split('\n')[3]);
             // a trace set to CALC (or new operands) is calculated from the traces held
             Post(delegate { NotifyCalcTraces(); });
             return ERR_NONE;
@@ -246,7 +245,6 @@ namespace OsaClassLibrary
             lock (m_Lock)
             {
                 OSA_TRACE_PARAMS p = m_TraceParams;
-                Console.Error.WriteLine("DBG10 calc types=" + (p.nTraceType == null ? "null" : string.Join(",", p.nTraceType)) + " saved=" + string.Join(",", m_Saved.Keys));
                 if (p.nTraceType == null || p.nCalculateTrace1 == null || p.nCalculateTrace2 == null)
                 {
                     return;

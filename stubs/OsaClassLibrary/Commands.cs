@@ -152,7 +152,8 @@ namespace OsaClassLibrary
     public enum DocStateMessage : long
     {
         DOC_COM_TRACE_ERASE_OVERLAP = (long)IDOfOSADocCommands.OSA_CMD_ERASE_OVERLAP_TRACE,
-        DOC_COM_ANALYSIS_NORMALIZING = 310,
+        // normalize display on/off (DSP sets it as a parameter; TraceParamMgr.OnChangeLogNormalize watches it)
+        DOC_COM_ANALYSIS_NORMALIZING = (long)ParamDef.PARAM_NORMALIZE_DELTA_STAT,
         // display on/off of trace A.. (TMD sets it as a parameter; TraceParamMgr.OnChangeDisplay watches it)
         DOC_COM_TRACE_SET_TR_A = (long)ParamDef.PRM_TRC_PAR_DISPLAY_1,
     }

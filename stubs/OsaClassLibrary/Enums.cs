@@ -353,7 +353,8 @@ namespace OsaClassLibrary
 
     public static class TRACE_CALCULATE
     {
-        public const int OFF = 0;
+        // compared with the trace type (WRITE 0 .. BLANK 3): a trace that is off is blank
+        public const int OFF = TraceAttrib.BLANK;
         public const int MASK = 2;
     }
 
@@ -1078,9 +1079,10 @@ namespace OsaClassLibrary
 
     public static class OSA_DOC_MATRIX_INPUT_PORT
     {
-        public const int OSA_DOC_MATRIX_INPUT_PORT_ASE = 0;
-        public const int OSA_DOC_MATRIX_INPUT_PORT_IN = 1;
-        public const int OSA_DOC_MATRIX_INPUT_PORT_OUT = 2;
+        // the AMP monitor port as the AP AMP,MSL query prints it: PIN, POUT, PASE
+        public const int OSA_DOC_MATRIX_INPUT_PORT_IN = 0;
+        public const int OSA_DOC_MATRIX_INPUT_PORT_OUT = 1;
+        public const int OSA_DOC_MATRIX_INPUT_PORT_ASE = 2;
     }
 
     public static class OSA_Define
@@ -1392,9 +1394,10 @@ namespace OsaClassLibrary
         VERT_SACLE_FIXED = 6,
     }
 
+    /// <summary>Traces a settings save holds (OSADocument.SaveType; like CsvSaveType, 1 = active trace, 2 = all traces)</summary>
     public enum SAVE_RECALL_TYPE
     {
-        ALL_TRACE = 0,
         CURRENT_TRACE = 1,
+        ALL_TRACE = 2,
     }
 }

@@ -413,7 +413,8 @@ namespace OsaClassLibrary
             {
                 return 0.0;
             }
-            GetPointfromWaveLength(t, wl, ref point);
+            // a marker wavelength holds the trace's air/vacuum correction (OSADocument.BeforeChangeTDMarker)
+            GetPointfromWaveLength(t, wl - GetAirVacCorrNum(t), ref point);
             return levels[Math.Max(0, Math.Min(levels.Length - 1, point))];
         }
 

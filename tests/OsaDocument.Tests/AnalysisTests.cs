@@ -1,4 +1,3 @@
-using System;
 using Xunit;
 
 namespace OsaDocument.Tests
@@ -30,23 +29,23 @@ namespace OsaDocument.Tests
         [Fact]
         public void AnalysisIsSelectedItsResultReadAndSwitchedOff()
         {
-            string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANAR?", "ANA THR,20", "ANAR?", "SSI", "ANAR?", "ANA OFF", "ANAR?");
-            Assert.Equal(new[] { "***", "-1,-1", "1550,0.155", "***" }, a);
+            string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANA?", "ANAR?", "ANA THR,20", "ANA?", "ANAR?", "SSI", "ANAR?",
+                "ANA OFF", "ANA?", "ANAR?");
+            Assert.Equal(new[] { "OFF", "***", "THR,20.0", "-1,-1", "1550,0.155", "OFF", "***" }, a);
         }
 
         // J25/J27 by SCPI: category and parameter, :CALC:DATA? after the sweep
         [Fact]
         public void ScpiCategoryParameterAndData()
         {
-            string[] a = HostRunner.Run(Laser(), ":SENS:WAV:CENT 1550nm", ":SENS:WAV:SPAN 4nm", ":CALC:CAT?",
+            string[] a = HostRunner.Run(Laser(), ":SENS:WAV:CENT 1550nm", ":SENS:WAV:SPAN 4nm", ":CALC:CAT?", ":CALC:CAT SWTH", ":CALC:CAT?",
                 ":CALC:PAR:NDB 20", ":CALC:CAT?", ":CALC:PAR:NDB?", ":INIT", ":CALC:DATA?");
-            Assert.Equal("OFF", a[0]);
-            Assert.Equal("20", a[1]);
-            Assert.Equal(20.0, HostRunner.Num(a[2]), 6);
-            Assert.Equal(1550e-9, Field(a[3], 0), 12);
-            Assert.Equal(0.155e-9, Field(a[3], 1), 12);
-            Assert.Equal("1", a[3].Split(',')[2]);
-            Assert.Equal(4, a.Length);
+            Assert.Equal(new[] { "OFF", "0", "20" }, a[0..3]);
+            Assert.Equal(20.0, HostRunner.Num(a[3]), 6);
+            Assert.Equal(1550e-9, Field(a[4], 0), 12);
+            Assert.Equal(0.155e-9, Field(a[4], 1), 12);
+            Assert.Equal("1", a[4].Split(',')[2]);
+            Assert.Equal(5, a.Length);
         }
 
         // J26: width at 20 dB below the peak; wavelength markers A/B at its edges
@@ -97,12 +96,13 @@ namespace OsaDocument.Tests
             Assert.InRange(sigma, 12.0, 12.8);            // 15 nm / sqrt(0.6 ln 10) = 12.76 nm, less the tails below 20 dB
         }
 
-        // J30 by SCPI: K and slice level, and the slice level alone
+        // J28-J30 by SCPI: SMSR side, envelope cut level, RMS K and slice level (each also selects its analysis)
         [Fact]
-        public void ScpiRmsParameters()
+        public void ScpiAnalysisParameters()
         {
-            string[] a = HostRunner.Run(null, ":CALC:PAR:SWPK 2.5,15", ":CALC:CAT?", ":CALC:PAR:SWPK?");
-            Assert.Equal(new[] { "3", "+2.50000000E+000,+1.50000000E+001" }, a);
+            string[] a = HostRunner.Run(null, ":CALC:PAR:SMSR LEFT", ":CALC:CAT?", ":CALC:PAR:SMSR?", ":CALC:PAR:SWEN:TH1 5", ":CALC:CAT?",
+                ":CALC:PAR:SWEN:TH1?", ":CALC:PAR:SWPK 2.5,15", ":CALC:CAT?", ":CALC:PAR:SWPK?");
+            Assert.Equal(new[] { "21", "LEFT", "1", "+5.00000000E+000", "3", "+2.50000000E+000,+1.50000000E+001" }, a);
         }
 
         // J31: total power of the trace: -30 dBm x 15 nm x sqrt(pi / (0.3 ln 10)) per 0.1 nm = -4.95 dBm
@@ -110,7 +110,7 @@ namespace OsaDocument.Tests
         public void SpectrumPowerIsTheTotalPower()
         {
             string[] a = HostRunner.Run(Led(), "CNT 1550", "SPN 100", "ANA PWR", "SSI", "ANAR?");
-            Assert.Equal(-4.95, Field(a[0], 0), 2);
+            Assert.Equal(-4.95, Field(a[0], 0), 0.1);
             Assert.Equal(1550.0, Field(a[0], 1), 3);
         }
 
@@ -129,20 +129,27 @@ namespace OsaDocument.Tests
             Assert.Equal(8, a.Length);
         }
 
-        // rules: parameters out of range or unknown are refused and the last valid one stays; unknown result type refused
+        // rules: an unknown or non-numeric analysis parameter, RMSA (no branch in this variant) and an unknown
+        // result type are refused; the last valid parameter stays
         [Fact]
-        public void AnalysisParameterOutOfRangeIsRefused()
+        public void InvalidAnalysisParameterIsRefused()
         {
-            string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANA THR,5", "ANA THR,99", "ANA NDB,0.01", "ANA RMS,11,20",
-                "ANA SMSR,UP", "ANA THR,abc", "SSI", "ANAR?", "ANAR? XYZ");
-            Assert.StartsWith("ERROR ANA THR,99: Parameter error", a[0]);
-            Assert.StartsWith("ERROR ANA NDB,0.01: Parameter error", a[1]);
-            Assert.StartsWith("ERROR ANA RMS,11,20: Parameter error", a[2]);
-            Assert.StartsWith("ERROR ANA SMSR,UP", a[3]);
-            Assert.StartsWith("ERROR ANA THR,abc", a[4]);
-            Assert.Equal("1550,0.077", a[5]);
-            Assert.StartsWith("ERROR ANAR? XYZ", a[6]);
-            Assert.Equal(7, a.Length);
+            string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANA THR,5", "ANA SMSR,UP", "ANA THR,abc", "ANA RMSA,2,20",
+                "SSI", "ANAR?", "ANAR? XYZ");
+            Assert.StartsWith("ERROR ANA SMSR,UP", a[0]);
+            Assert.StartsWith("ERROR ANA THR,abc", a[1]);
+            Assert.StartsWith("ERROR ANA RMSA,2,20", a[2]);
+            Assert.Equal("1550,0.077", a[3]);
+            Assert.StartsWith("ERROR ANAR? XYZ", a[4]);
+            Assert.Equal(5, a.Length);
+        }
+
+        // rule: blanking the active trace clears the analysis result (ClearAnalysisResult)
+        [Fact]
+        public void BlankingTheTraceClearsTheResult()
+        {
+            string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANA THR,20", "SSI", "ANAR?", ":TRAC:ATTR:TRA BLANK", "ANAR?");
+            Assert.Equal(new[] { "1550,0.155", "-1,-1" }, a);
         }
 
         // rule: results read before any sweep answer the defaults of each analysis

@@ -44,6 +44,17 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "AIR", "0.50", "3.20", "VAC" }, a);
         }
 
+        // J6/J8 rule: a value beyond the range is limited once, then refused with the document's error
+        [Fact]
+        public void OffsetAndAverageBeyondTheirRangeAreLimitedThenRefused()
+        {
+            string[] a = HostRunner.Run(null, "LOFS 40", "LOFS?", "LOFS 40", "AVS 5000", "AVS?", "AVS 5000");
+            Assert.Equal("30.00", a[0]);
+            Assert.StartsWith("ERROR LOFS 40: Parameter error. (-30 to 30 dB)", a[1]);
+            Assert.Equal("1000", a[2]);
+            Assert.StartsWith("ERROR AVS 5000: Parameter error. (1 to 1000)", a[3]);
+        }
+
         // J7: log scale and reference level
         [Fact]
         public void LogScaleAndReferenceLevelAreSetAndQueried()
@@ -98,21 +109,23 @@ namespace OsaDocument.Tests
             Assert.Contains(a, l => l.Contains("General function"));
         }
 
-        // J10: interval time and external trigger delay
+        // J10: interval time, trigger mode and external trigger delay
         [Fact]
-        public void IntervalAndTriggerDelayAreSetAndQueried()
+        public void IntervalTriggerModeAndDelayAreSetAndQueried()
         {
-            string[] a = HostRunner.Run(null, "ITM 5", "ITM?", "TDL 100", "TDL?", ":TRIG:DEL?");
-            Assert.Equal(new[] { "5SEC", "100", "+1.00000000E-004" }, a);
+            string[] a = HostRunner.Run(null, "ITM 5", "ITM?", "MDM TRIGGER", "MDM?", ":TRIG:SOUR?",
+                ":TRIG:SOUR INTERNAL", "MDM?", "TDL 100", "TDL?", ":TRIG:DEL?");
+            Assert.Equal(new[] { "5SEC", "TRIGGER", "EXT", "NORMAL", "100", "+1.00000000E-004" }, a);
         }
 
-        // J11: auto measure narrows span and center onto the signal of the file
+        // J11: auto measure (native, and SCPI :INIT in AUTO mode) narrows span and center onto the file's signal
         [Fact]
         public void AutoMeasureCentersOnTheSignal()
         {
             string spectrum = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1540, -20, 0.5);
-            string[] a = HostRunner.Run(spectrum, "AUT", "CNT?", "SPN?");
-            Assert.Equal(new[] { "1540.00", "10.0" }, a);
+            string[] a = HostRunner.Run(spectrum, "AUT", "CNT?", "SPN?",
+                "WSS 1500,1600", ":INIT:SMOD AUTO", ":INIT", ":SENS:WAV:CENT?", ":SENS:WAV:SPAN?");
+            Assert.Equal(new[] { "1540.00", "10.0", "+1.54000000E+003", "+1.00000000E+001" }, a);
         }
 
         // J12 and J13: multi-marker mode and the front-end switches
@@ -120,8 +133,10 @@ namespace OsaDocument.Tests
         public void SwitchesAreSetAndQueried()
         {
             string[] a = HostRunner.Run(null,
-                "MMM ON", "MMM?", "ATT ON", "ATT?", "AOFS OFF", "AOFS?", "ACAL ON", "ACAL?");
-            Assert.Equal(new[] { "ON", "ON", "OFF", "ON" }, a);
+                "MMM ON", "MMM?", "ATT ON", "ATT?", "AOFS OFF", "AOFS?", "ACAL ON", "ACAL?",
+                ":SOUR:STAT 'EELED1550',ON", "OPT?", ":SOUR:STAT 'XX',ON");
+            Assert.Equal(new[] { "ON", "ON", "OFF", "ON", "ON" }, a.Take(5));
+            Assert.StartsWith("ERROR :SOUR:STAT 'XX',ON:", a[5]);
         }
     }
 }

@@ -92,7 +92,7 @@ namespace OsaDocument
         }
         
         private ReturnStatus ExecutePeakImpl(OSA_SIGNAL_SEARCH_MODE eSearchMode)
-        {System.Console.Error.WriteLine("DBG11 exec "+eSearchMode+" cur="+m_SearchMode);
+        {
             if (EffectiveConditionCheck() == ReturnStatus.SA_ERROR)
             {
                 return ( ReturnStatus.SA_ERROR );
@@ -120,7 +120,7 @@ namespace OsaDocument
         }
         public bool OnMeasureCallback(int nStatus, int nDetail, ref DocMsg CDocMsg)
         {
-            OSA_SIGNAL_SEARCH_MODE current;System.Console.Error.WriteLine("DBG11 cb "+m_SearchMode);
+            OSA_SIGNAL_SEARCH_MODE current;
             if ((nDetail & (int)MeasDocInterfaceWrapperOSA.OSA_MEAS_STATUS_DETAIL.MEAS_STAT_CONTINUE) != 0)
             {
                 current = OSA_SIGNAL_SEARCH_MODE.NORMAL_SEARCH;
@@ -263,7 +263,7 @@ namespace OsaDocument
 
         public void OnPeakCenterComplete(MeasDocInterfaceWrapperOSA.OSA_SEARCH_RESULT stSearchResult)
         {
-            double dPeakCenter;System.Console.Error.WriteLine("DBG11 pcc");
+            double dPeakCenter;
             TraceCollection m_TraceCollection = TraceCollection.GetInstance();
             {
                 int nIndex = stSearchResult.nLevelIndex[0];
@@ -287,7 +287,7 @@ namespace OsaDocument
                 dMin = lMin / 100;
                 double dMax = lMax / 100;
                 var isIn = false;
-                if (dMax <= dPeakCenter && dPeakCenter <= dMin)
+                if (dMin <= dPeakCenter && dPeakCenter <= dMax)
                 {
                     isIn = true;
                 }

@@ -1,0 +1,214 @@
+using System.Linq;
+using Xunit;
+
+namespace OsaDocument.Tests
+{
+    /// <summary>
+    /// The test applications (issues 13 and 14): selection, the sweep, and the result the document reads back,
+    /// each from a spectrum that suits the test.
+    /// </summary>
+    public class ApplicationTests
+    {
+        // DFB laser at 1550 nm (0 dBm) with side modes at 1549.2 nm (-35 dBm) and 1550.8 nm (-40 dBm)
+        static string DfbLine()
+        {
+            return HostRunner.Spectrum(1545, 1555, 0.002, -70, 1550, 0, 0.02, 1549.2, -35, 0.02, 1550.8, -40, 0.02);
+        }
+
+        static string[] Fields(string answer)
+        {
+            return answer.Split(',');
+        }
+
+        static double Field(string answer, int index)
+        {
+            return HostRunner.Num(Fields(answer)[index]);
+        }
+
+        // J33: no application, selection by SCPI category and instrument select, result of the sweep, application off
+        [Fact]
+        public void ApplicationIsSelectedItsResultReadAndSwitchedOff()
+        {
+            string[] a = HostRunner.Run(DfbLine(), "CNT 1550", "SPN 10", "APR?", ":CALC:CAT FPLD", "APR?",
+                ":INST:SEL 'DFB'", ":INST:SEL?", "SSI", "APR?", "AP OFF", "APR?");
+            Assert.Equal("***", a[0]);
+            Assert.Equal(8, Fields(a[1]).Length);           // the FP-LD result, not measured yet
+            Assert.Equal("-1", Fields(a[1])[0]);
+            Assert.Equal("DFB", a[2]);
+            Assert.Equal(35.0, Field(a[3], 0), 1);          // SMSR
+            Assert.Equal(1550.0, Field(a[3], 2), 2);        // peak wavelength
+            Assert.Equal(1549.2, Field(a[3], 4), 2);        // side mode wavelength
+            Assert.Equal("***", a[4]);
+            Assert.Equal(5, a.Length);
+        }
+
+        // J33 rule: selecting another application clears the result of the previous one
+        [Fact]
+        public void SwitchingApplicationClearsThePreviousResult()
+        {
+            string[] a = HostRunner.Run(DfbLine(), "CNT 1550", "SPN 10", "AP DFB", "SSI", "APR? DFB", "AP FP", "APR? DFB");
+            Assert.Equal(35.0, Field(a[0], 0), 1);
+            Assert.Equal("-999.99", Fields(a[1])[0]);
+            Assert.Equal(2, a.Length);
+        }
+
+        // rule: a test parameter out of its range, or a channel number that does not exist, is refused
+        [Fact]
+        public void TestParameterOutOfRangeIsRefused()
+        {
+            string[] a = HostRunner.Run(null, "AP AMP,CAL,2", "AP AMP,MSL,PXX", "AP AMP,CAL,1", "AP WDM", "APR? MPK,0");
+            Assert.StartsWith("ERROR AP AMP,CAL,2", a[0]);
+            Assert.StartsWith("ERROR AP AMP,MSL,PXX", a[1]);
+            Assert.StartsWith("ERROR APR? MPK,0", a[2]);
+            Assert.Equal(3, a.Length);
+        }
+
+        // J34: DFB-LD test with the right side mode, and the ndB width result
+        [Fact]
+        public void DfbTestMeasuresSideModeSuppressionOfTheChosenSide()
+        {
+            string[] a = HostRunner.Run(DfbLine(), "CNT 1550", "SPN 10", "AP DFB,RIGHT,3,2.35", "AP? DFB", "SSI", "APR? DFB", "APR? DFBNDW");
+            Assert.Equal("DFB,RIGHT,3.0,2.35", a[0]);
+            Assert.Equal(40.0, Field(a[1], 0), 1);          // SMSR against the right side mode
+            Assert.Equal(1550.8, Field(a[1], 4), 2);
+            Assert.Equal(1.6, Field(a[1], 7), 2);           // stop band
+            string[] ndw = Fields(a[2]);
+            Assert.Equal("DFBNDW", ndw[0]);
+            Assert.Equal(0.04, HostRunner.Num(ndw[ndw.Length - 1]), 2);   // 3 dB width of the main mode
+        }
+
+        // J35: FP-LD test: the modes within the cut level and their spacing
+        [Fact]
+        public void FpTestCountsTheModesWithinTheCutLevel()
+        {
+            double[] comb = Enumerable.Range(-10, 21).SelectMany(k => new double[] { 1300 + k, -5 - 3.0 * k * k / 9.0, 0.05 }).ToArray();
+            string fp = HostRunner.Spectrum(1285, 1315, 0.005, -70, comb);
+            string[] a = HostRunner.Run(fp, "CNT 1300", "SPN 30", "AP FP", "SSI", "APR?", "AP FP,20", "SSI", "APR?");
+            Assert.Equal(7.0, Field(a[0], 4));              // modes within 3 dB
+            Assert.Equal(1.0, Field(a[0], 5), 2);           // mode spacing
+            Assert.Equal(1300.0, Field(a[0], 1), 2);        // mean wavelength
+            Assert.Equal(15.0, Field(a[1], 4));             // modes within 20 dB
+        }
+
+        // J36: LED test on a broad spectrum
+        [Fact]
+        public void LedTestMeasuresTheWidthOfABroadSpectrum()
+        {
+            string led = HostRunner.Spectrum(1200, 1420, 0.1, -80, 1310, -30, 30);
+            string[] a = HostRunner.Run(led, "CNT 1310", "SPN 200", "AP LED", "SSI", "APR?", "AP LED,20,0,2.35", "SSI", "APR?");
+            Assert.Equal(60.0, Field(a[0], 0), 0);          // FWHM
+            Assert.Equal(1310.0, Field(a[0], 1), 1);        // mean wavelength
+            Assert.Equal(60.0, Field(a[0], 3), 0);          // width at the default 3 dB
+            Assert.Equal(-30.0, Field(a[0], 5), 1);         // peak level
+            Assert.Equal(154.9, Field(a[1], 3), 0);         // width 20 dB down
+        }
+
+        // J37: PMD test on a fringe pattern: peaks every 2 nm from 1532 to 1568 nm
+        [Fact]
+        public void PmdTestCountsTheFringesAndGivesTheGroupDelay()
+        {
+            double[] fringes = Enumerable.Range(0, 19).SelectMany(k => new double[] { 1532 + 2 * k, -10, 0.5 }).ToArray();
+            string pmd = HostRunner.Spectrum(1530, 1570, 0.01, -30, fringes);
+            string[] a = HostRunner.Run(pmd, "CNT 1550", "SPN 38", "AP PMD", "SSI", "APR?");
+            Assert.Equal(1532.0, Field(a[0], 1), 1);
+            Assert.Equal(1568.0, Field(a[0], 2), 1);
+            Assert.Equal(19.0, Field(a[0], 3));
+            Assert.Equal(2.0, Field(a[0], 0), 1);           // (N-1) l1 l2 / (2 c (l2 - l1)) in ps
+        }
+
+        // J38: optical amplifier: the input sweep, then the output sweep (20 dB gain over an ASE floor)
+        [Fact]
+        public void AmplifierTestGivesGainFromTheInputAndOutputSweeps()
+        {
+            string input = HostRunner.Spectrum(1540, 1560, 0.002, -70, 1550, -20, 0.02);
+            string output = HostRunner.Spectrum(1540, 1560, 0.002, -30, 1550, 0, 0.02);
+            string[] a = HostRunner.Run(input + ";" + output, "CNT 1550", "SPN 20", "AP AMP", "SSI", "SSI", "APR?",
+                "AP AMP,MSL,POUT", "AP? AMP,MSL", "AP AMP,PIN,B", "AP? AMP,PIN");
+            Assert.Equal(20.0, Field(a[0], 0), 1);          // gain
+            Assert.True(Field(a[0], 1) > 0);                // noise figure
+            Assert.Equal(1550.0, Field(a[0], 2), 2);        // signal wavelength
+            Assert.Equal("AMP,MSL,POUT", a[1]);
+            Assert.Equal("AMP,PIN,B", a[2]);
+        }
+
+        // J39: multi-channel amplifier: one row per channel, and the SCPI channel queries
+        [Fact]
+        public void MultiChannelAmplifierGivesGainPerChannel()
+        {
+            double[] chIn = { 1546, -20, 0.02, 1548, -20, 0.02, 1550, -20, 0.02, 1552, -20, 0.02 };
+            double[] chOut = { 1546, 0, 0.02, 1548, 0, 0.02, 1550, 0, 0.02, 1552, 0, 0.02 };
+            string input = HostRunner.Spectrum(1540, 1560, 0.002, -70, chIn);
+            string output = HostRunner.Spectrum(1540, 1560, 0.002, -30, chOut);
+            string[] a = HostRunner.Run(input + ";" + output, "CNT 1550", "SPN 20", "AP AMP2", "SSI", "SSI", "APR?",
+                ":CALC:DATA:NCH?", ":CALC:DATA:CGA?", ":CALC:DATA:CWAV?", ":CALC:DATA:APR:AMTB? 2");
+            Assert.Equal(4.0, Field(a[0], 0));
+            Assert.Equal("4", a[1]);
+            Assert.All(Fields(a[2]), g => Assert.Equal(20.0, HostRunner.Num(g), 1));
+            Assert.Equal(1.546e-6, HostRunner.Num(Fields(a[3])[0]), 9);
+            Assert.Equal(1.548e-6, HostRunner.Num(Fields(a[4])[0]), 9);   // channel 2 of the table
+            Assert.Equal(20.0, HostRunner.Num(Fields(a[4])[5]), 1);
+        }
+
+        // J40: LD test, and a result of another application is not given
+        [Fact]
+        public void LdTestGivesSideModeAndSignalToNoise()
+        {
+            string ld = HostRunner.Spectrum(1305, 1315, 0.002, -65, 1310, 3, 0.03, 1309.5, -30, 0.03, 1310.6, -33, 0.03);
+            string[] a = HostRunner.Run(ld, "CNT 1310", "SPN 10", "AP LD", "SSI", "APR?", "APR? LDSNR", "APR? DFBNDW",
+                "AP LD,SMSR,RIGHT", "SSI", "APR?", "AP DFB", "APR? LDSNR");
+            Assert.Equal(1309.5, Field(a[0], 2), 2);        // side mode
+            Assert.Equal(33.0, Field(a[0], 5), 1);          // SMSR
+            Assert.Equal(1310.0, Field(a[0], 6), 2);        // main mode
+            Assert.Equal(68.0, Field(a[0], 8), 1);          // signal to noise
+            Assert.StartsWith("LDSNR,1310", a[1]);
+            Assert.Equal("DFBNDW,***", a[2]);
+            Assert.Equal(1310.6, Field(a[3], 2), 2);        // the right side mode
+            Assert.Equal(36.0, Field(a[3], 5), 1);
+            Assert.Equal("LDSNR,***", a[4]);
+        }
+
+        // J41: WDM test: one row per channel; the slice level decides which peaks are channels
+        [Fact]
+        public void WdmTestListsTheChannelsAboveTheSliceLevel()
+        {
+            double[] comb = Enumerable.Range(0, 8).SelectMany(k => new double[] { 1546 + 0.8 * k, -10 - 0.4 * k, 0.03 })
+                .Concat(new double[] { 1552.4, -38, 0.03 }).ToArray();
+            string wdm = HostRunner.Spectrum(1544, 1553, 0.002, -45, comb);
+            string[] a = HostRunner.Run(wdm, "CNT 1548.5", "SPN 9", "AP WDM", "SSI", "APR?", "APR? MPK,3", ":CALC:DATA:NCH?",
+                ":CALC:DATA:APR:WSNR? 2", "AP WDM,SNR", "APR?", "AP WDM,REL,2", "APR?", "AP WDM,SLV,30", "SSI", "APR? MPKC");
+            string[] rows = Fields(a[0]);
+            Assert.Equal("8", rows[0]);                     // the channel 28 dB down is below the 20 dB slice level
+            Assert.Equal(17, rows.Length);
+            Assert.Equal(1546.0, HostRunner.Num(rows[1]), 2);
+            Assert.Equal(-12.8, HostRunner.Num(rows[16]), 1);
+            Assert.Equal("MPK,1547.6,-10.8", string.Join(",", Fields(a[1]).Select((f, i) => i == 0 ? f : HostRunner.Num(f).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture))));
+            Assert.Equal("8", a[2]);
+            Assert.Equal(34.6, Field(a[3], 2), 1);          // SNR of channel 2 against the floor
+            string[] snr = Fields(a[4]);                    // display mode SNR: wavelength, level, SNR, method per channel
+            Assert.Equal(33, snr.Length);
+            Assert.Equal(35.0, HostRunner.Num(snr[3]), 0);
+            string[] rel = Fields(a[5]);                    // display mode REL against channel 2
+            Assert.Equal("2", rel[1]);
+            Assert.Equal(0.0, HostRunner.Num(rel[11]), 2);  // level of channel 2 relative to itself
+            Assert.Equal("MPKC,9", a[6]);
+        }
+
+        // J42: WDM filter test on a passband with ripple: the search threshold decides what is a channel
+        [Fact]
+        public void FilterTestMeasuresThePassband()
+        {
+            double[] ripple = Enumerable.Range(0, 5).SelectMany(k => new double[] { 1549.6 + 0.2 * k, -3 - 0.1 * k, 0.15 }).ToArray();
+            string filter = HostRunner.Spectrum(1545, 1555, 0.002, -50, ripple);
+            string[] a = HostRunner.Run(filter, "CNT 1550", "SPN 10", "AP WFIL", "SSI", "APR?", "AP WFIL,STHR,3", "AP? WFIL,STHR", "SSI", "APR?");
+            Assert.Equal("5", Fields(a[0])[0]);             // every ripple peak without a search threshold
+            Assert.Equal("WFIL,STHR,3.00", a[1]);
+            string[] f = Fields(a[2]);
+            Assert.Equal("1", f[0]);                        // channels
+            Assert.Equal("1", f[1]);                        // channel number
+            Assert.Equal(1550.0, HostRunner.Num(f[2]), 1);  // center
+            Assert.Equal(1549.6, HostRunner.Num(f[4]), 2);  // peak
+            Assert.Equal(1.09, HostRunner.Num(f[6]), 1);    // 3 dB width
+            Assert.Equal(-3.0, HostRunner.Num(f[10]), 1);   // peak level
+        }
+    }
+}

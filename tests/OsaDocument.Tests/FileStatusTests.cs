@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace OsaDocument.Tests
+{
+    /// <summary>
+    /// Issue 16: CSV store (J46), hard-copy read-back (J47), save/recall (J48), title / header / memory select (J49),
+    /// status registers (J2)
+    /// </summary>
+    public class FileStatusTests
+    {
+        private static readonly string Line1550 = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1550, -10, 0.2);
+
+        private static string NewUserDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "OsaHostTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void SweptTraceIsStoredAsCsvWithHeaderConditionsAndLevels()
+        {
+            string dir = NewUserDir();
+            string[] answers = HostRunner.RunIn(dir, Line1550, "CNT 1550", "SPN 10", "SSI",
+                "SVCSV \"t\"", ":MMEMory:STORe:TRACe \"m\",D,TRA", "SVCSVA \"u\"");
+            Assert.Empty(answers);
+            string active = File.ReadAllText(Path.Combine(dir, "Csv", "t.csv"));
+            Assert.Contains("File,t.csv,", active);
+            Assert.Contains("Center Wavelength,1550,nm", active);
+            Assert.Contains("Trace,A", active);
+            Assert.Contains("1550.000000,1.0000E-001", active);   // -10 dBm at the line, in mW
+            Assert.Contains("1545.000000,1.0000E-007", active);   // the floor
+            Assert.Contains("1550.000000,1.0000E-001", File.ReadAllText(Path.Combine(dir, "Csv", "m.csv")));
+            string all = File.ReadAllText(Path.Combine(dir, "Csv", "u.csv"));
+            Assert.Contains("Wavelength(TRACE_A),Level(TRACE_A)", all);
+            Assert.Contains("1550.000000,1.0000E-001", all);
+        }
+
+        [Fact]
+        public void HardCopyFileIsAnsweredAsABlock()
+        {
+            // the code reads D:User/CopyFiles/<file>, relative to the host's working directory (inherited here)
+            string name = Guid.NewGuid().ToString("N").Substring(0, 8) + ".png";
+            string folder = Path.Combine(Directory.GetCurrentDirectory(), "D:User", "CopyFiles");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, name), "PNGDATA");
+            try
+            {
+                string[] answers = HostRunner.Run(null, "GHC? \"" + name + "\",D", ":MMEMory:STORe:GRAPhics:BINary? \"" + name + "\",D");
+                Assert.Equal(new[] { "#17PNGDATA", "#17PNGDATA" }, answers);
+            }
+            finally
+            {
+                File.Delete(Path.Combine(folder, name));
+            }
+        }
+
+        [Fact]
+        public void SettingsChangedAfterASaveAreRestoredByTheRecall()
+        {
+            string dir = NewUserDir();
+            string[] answers = HostRunner.RunIn(dir, Line1550, "CNT 1550", "SPN 20", "SSI", "SVPRM \"s1\"",
+                "CNT 1560", "SPN 30", "RCPRM \"s1\"", "CNT?", "SPN?");
+            Assert.Equal(new[] { "1550.00", "20.0" }, answers);
+            // the settings file also holds the swept trace A
+            Assert.Contains("<TraceIndex Name=\"TRACE_A\">", File.ReadAllText(Path.Combine(dir, "s1")));
+        }
+
+        [Fact]
+        public void TitleIsSetReadAndClearedWhileHeaderAndMemorySelectNeedTheirOptions()
+        {
+            string[] answers = HostRunner.Run(null, ":DISPlay:TEXT:DATA \"HELLO\"", ":DISPlay:TEXT:DATA?", "TER",
+                ":DISPlay:TEXT:DATA?", ":DISPlay:TEXT:DATA \"AB\"", ":DISPlay:WINDow:TEXT:CLEar", ":DISPlay:TEXT:DATA?", "HEAD ON", "MSL A");
+            Assert.Equal(new[] { "HELLO", " ", " " }, answers[0..3]);
+            Assert.StartsWith("ERROR HEAD ON:", answers[3]);
+            Assert.StartsWith("ERROR MSL A:", answers[4]);
+        }
+
+        [Fact]
+        public void StatusEnableRegistersAreSetAndReadAndRangeChecked()
+        {
+            string[] answers = HostRunner.Run(null, ":STATus:EVENt:ENABle 4", ":STATus:EVENt:ENABle?",
+                ":STATus:EVENt:ERRor:ENABle 2", ":STATus:EVENt:ERRor:ENABle?", ":STATus:EVENt:CONDition?",
+                ":STATus:EVENt:ERRor:CONDition?", ":STATus:EVENt:ENABle 300", ":STATus:EVENt:ENABle?");
+            Assert.Equal(new[] { "4", "2", "0", "0" }, answers[0..4]);
+            Assert.StartsWith("ERROR :STATus:EVENt:ENABle 300:", answers[4]);
+            Assert.Equal("4", answers[5]);
+        }
+
+        [Fact]
+        public void BadFileNamesAndDrivesAreRefusedAndMissingFilesReported()
+        {
+            string dir = NewUserDir();
+            string[] answers = HostRunner.RunIn(dir, Line1550, "SSI", "SVCSV \"a.csv\"", "SVCSV \"b\",Q",
+                "GHC? \"x.txt\",D", "GHC? \"x.png\",A", "GHC? \"nofile.png\",D", "RCPRM \"nofile\"");
+            Assert.Equal(6, answers.Length);
+            Assert.StartsWith("ERROR SVCSV \"a.csv\":", answers[0]);
+            Assert.StartsWith("ERROR SVCSV \"b\",Q:", answers[1]);
+            Assert.StartsWith("ERROR GHC? \"x.txt\",D:", answers[2]);
+            Assert.StartsWith("ERROR GHC? \"x.png\",A:", answers[3]);
+            Assert.StartsWith("ERROR GHC? \"nofile.png\",D: File not found", answers[4]);
+            Assert.StartsWith("ERROR RCPRM \"nofile\": File not found", answers[5]);
+            Assert.False(Directory.Exists(Path.Combine(dir, "Csv")) && Directory.GetFiles(Path.Combine(dir, "Csv")).Length > 0);
+        }
+    }
+}
