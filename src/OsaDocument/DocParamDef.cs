@@ -663,6 +663,8 @@ namespace OsaClassLibrary
         public static void CreateDFBLD_AppParameter(ParamBaseDoc[] paramArray)
         {
             CreateApplicationParameter(paramArray);
+            // AP DFB,NDW level (0.1 dB, as the measuring unit takes levels)
+            Num(paramArray, (long)ParamDef.DFB_NDWIDTH, 10);
         }
 
         public static void SetDFBLD_AppParameter(ParamBase[] paramArray)
@@ -739,6 +741,8 @@ namespace OsaClassLibrary
             CreateApplicationParameter(paramArray);
             // AP LD,SMSR sets the side mode (2NDPEAK/LEFT/RIGHT) as a list
             List(paramArray, ParamDef.PARAM_NO_LD_SMSR_SEARCH_MODE, null, 0);
+            // AP LD,NDW level (0.1 dB, as the measuring unit takes levels)
+            Num(paramArray, (long)ParamDef.PARAM_NO_LD_SIGNAL_NDB_WIDTH, 10);
         }
 
         public static void SetLD_AppParameter(ParamBase[] paramArray)

@@ -67,7 +67,8 @@ namespace OsaDocument.Tests
         [Fact]
         public void DfbTestMeasuresSideModeSuppressionOfTheChosenSide()
         {
-            string[] a = HostRunner.Run(DfbLine(), "CNT 1550", "SPN 10", "AP DFB,RIGHT,3,2.35", "AP? DFB", "SSI", "APR? DFB", "APR? DFBNDW");
+            string[] a = HostRunner.Run(DfbLine(), "CNT 1550", "SPN 10", "AP DFB,RIGHT,3,2.35", "AP? DFB", "SSI", "APR? DFB", "APR? DFBNDW",
+                "AP DFB,NDW,20", "SSI", "APR? DFBNDW");
             Assert.Equal("DFB,RIGHT,3.0,2.35", a[0]);
             Assert.Equal(40.0, Field(a[1], 0), 1);          // SMSR against the right side mode
             Assert.Equal(1550.8, Field(a[1], 4), 2);
@@ -75,6 +76,8 @@ namespace OsaDocument.Tests
             string[] ndw = Fields(a[2]);
             Assert.Equal("DFBNDW", ndw[0]);
             Assert.Equal(0.04, HostRunner.Num(ndw[ndw.Length - 1]), 2);   // 3 dB width of the main mode
+            ndw = Fields(a[3]);
+            Assert.Equal(0.103, HostRunner.Num(ndw[ndw.Length - 1]), 3);  // 20 dB width
         }
 
         // J35: FP-LD test: the modes within the cut level and their spacing

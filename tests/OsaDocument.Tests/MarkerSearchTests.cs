@@ -51,8 +51,10 @@ namespace OsaDocument.Tests
         [Fact]
         public void TraceMarkerSnapsToASamplePointAndReadsItsLevel()
         {
-            string[] answers = RunAfterSweep("TMK 1530.04", "TMK?", ":CALC:MARK:X 1550.02NM", ":CALC:MARK:X?", ":CALC:MARK:Y?");
-            Assert.Equal(new[] { "1530.0000,-10.00DBM", "+1.55000000E-006", "-5.00000000E+000" }, answers);
+            // a new sweep without a peak/dip search leaves the marker where it was set
+            string[] answers = RunAfterSweep("TMK 1530.04", "TMK?", "SSI", "TMK?",
+                ":CALC:MARK:X 1550.02NM", ":CALC:MARK:X?", ":CALC:MARK:Y?");
+            Assert.Equal(new[] { "1530.0000,-10.00DBM", "1530.0000,-10.00DBM", "+1.55000000E-006", "-5.00000000E+000" }, answers);
         }
 
         [Fact]
@@ -95,6 +97,15 @@ namespace OsaDocument.Tests
                 "PKS LEFT", "TMK?", "PKS RIGHT", "TMK?", "PKS?");
             Assert.Equal(new[] { "ERR", "1550.0000,-5.00DBM", "1530.0000,-10.00DBM", "1570.0000,-20.00DBM",
                 "1550.0000,-5.00DBM", "1570.0000,-20.00DBM", "RIGHT" }, answers);
+        }
+
+        [Fact]
+        public void InVacuumTheMarkerHoldsTheCorrectedWavelengthAndReadsThePeakLevel()
+        {
+            string[] answers = HostRunner.Run(PeaksAndDips(), "CNT 1550", "SPN 100", "SSI", "PKS PEAK", "TMK?");
+            string[] marker = answers[0].Split(',');
+            Assert.InRange(HostRunner.Num(marker[0]), 1550.3, 1550.5);
+            Assert.Equal("-5.00DBM", marker[1]);
         }
 
         [Fact]
