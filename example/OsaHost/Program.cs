@@ -3,6 +3,8 @@
 // then hands each line of standard input to the platform's remote parser and prints each answer.
 // A refused line prints "ERROR <line>: <message>". Files go to the platform's user folder (OSA_USER_DIR).
 using System;
+using System.IO;
+using System.Text;
 using AppMainPlatform;
 
 namespace OsaHost
@@ -19,9 +21,20 @@ namespace OsaHost
                 Console.Error.WriteLine("the document did not start");
                 return 1;
             }
+            // as the instrument's view does: a preset's end shown, the document leaves its boot state
+            OsaDocument.OSADocument osaDoc = (OsaDocument.OSADocument)doc;
+            platform.ViewMessageSent += (sender, view) =>
+            {
+                if (view.SaViewMsgType == ViewMsgType.ViewMsgTypeSYS && view.ID == OsaClassLibrary.SysMsgID.SYS_ID_PRESET_END)
+                {
+                    osaDoc.BootStart = false;
+                }
+            };
             platform.SendSystemMessage(DocMsgType.DocMsgSystemPreset, null, true);
             platform.SendSystemMessage(DocMsgType.DocMsgSystemBootEnd, null, true);
 
+            // answers may carry a binary block (one byte a character)
+            TextWriter output = new StreamWriter(Console.OpenStandardOutput(), Encoding.Latin1) { AutoFlush = true };
             string line;
             while ((line = Console.In.ReadLine()) != null)
             {
@@ -34,12 +47,12 @@ namespace OsaHost
                 string answer;
                 while ((answer = platform.ReadResponse()) != null)
                 {
-                    Console.Write(answer.EndsWith(platform.RemoteTermString) ? answer : answer + platform.RemoteTermString);
+                    output.Write(answer.EndsWith(platform.RemoteTermString) ? answer : answer + platform.RemoteTermString);
                 }
                 if (ret != 0 || platform.ErrorLogCount > errors)
                 {
                     MessageInfo info = platform.LastError;
-                    Console.WriteLine("ERROR " + line.Trim() + ": " + (info != null ? info.ToString() : ret.ToString()));
+                    output.WriteLine("ERROR " + line.Trim() + ": " + (info != null ? info.ToString() : ret.ToString()));
                 }
             }
             platform.Document.WaitMessageIdle(platform.RemoteWaitIdleMs);

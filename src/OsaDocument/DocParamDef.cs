@@ -730,6 +730,18 @@ namespace OsaClassLibrary
             // AP WFIL,SLV / STHR levels (0.1 dB, as the measuring unit takes levels)
             Num(paramArray, (long)ParamDef.PARAM_WFIL_SHORT_LAMBDA_VALLEY_THRESHOLD, 10);
             Num(paramArray, (long)ParamDef.PARAM_WFIL_SHORT_LAMBDA_PEAK_THRESHOLD, 10);
+            // AP WFIL,CHDT / TCL / BWCL / LVL / RPS: the selections are lists, the values have the digits the AP WFIL query prints
+            List(paramArray, ParamDef.PARAM_WFIL_SHORT_LAMBDA_PEAK_CURVE_PARAM, null, 0);
+            List(paramArray, ParamDef.PARAM_WFIL_LARGE_LAMBDA_BW_PARAM, null, 0);
+            List(paramArray, ParamDef.PARAM_WFIL_LARGE_LAMBDA_LEVEL_PARAM, null, 0);
+            Num(paramArray, (long)ParamDef.PARAM_WFIL_SHORT_LAMBDA_PEAK_CURVE_THRESHOLD, 10);
+            Num(paramArray, (long)ParamDef.PARAM_WFIL_LARGE_LAMBDA_WIDTH, 10);
+            Num(paramArray, (long)ParamDef.PARAM_WFIL_LARGE_LAMBDA_THRESHOLD, 10);
+            Num(paramArray, (long)ParamDef.PARAM_WFIL_LARGE_LAMBDA_BW_THRESHOLDLEVEL, 10);
+            Num(paramArray, (long)ParamDef.PARAM_WFIL_LARGE_LAMBDA_I_THRESHOLDLEVEL, 10);
+            Num(paramArray, (long)ParamDef.PARAM_WFIL_LARGE_LAMBDA_BW_PASSBAND, 100);
+            Num(paramArray, (long)ParamDef.PARAM_WFIL_LARGE_LAMBDA_LEVEL_THRESHOLD, 100);
+            Num(paramArray, (long)ParamDef.PARAM_WFIL_LARGE_LAMBDA_RMS_THRESHOLD, 100);
         }
 
         public static void SetWDMFlt_AppParameter(ParamBase[] paramArray)

@@ -202,7 +202,8 @@ namespace OsaDocument.Tests
         {
             double[] ripple = Enumerable.Range(0, 5).SelectMany(k => new double[] { 1549.6 + 0.2 * k, -3 - 0.1 * k, 0.15 }).ToArray();
             string filter = HostRunner.Spectrum(1545, 1555, 0.002, -50, ripple);
-            string[] a = HostRunner.Run(filter, "CNT 1550", "SPN 10", "AP WFIL", "SSI", "APR?", "AP WFIL,STHR,3", "AP? WFIL,STHR", "SSI", "APR?");
+            string[] a = HostRunner.Run(filter, "CNT 1550", "SPN 10", "AP WFIL", "SSI", "APR?", "AP WFIL,STHR,3", "AP? WFIL,STHR", "SSI", "APR?",
+                "AP WFIL,BWCL,BW,10,20", "AP? WFIL,BWCL", "SSI", "APR?");
             Assert.Equal("5", Fields(a[0])[0]);             // every ripple peak without a search threshold
             Assert.Equal("WFIL,STHR,3.00", a[1]);
             string[] f = Fields(a[2]);
@@ -212,6 +213,8 @@ namespace OsaDocument.Tests
             Assert.Equal(1549.6, HostRunner.Num(f[4]), 2);  // peak
             Assert.Equal(1.09, HostRunner.Num(f[6]), 1);    // 3 dB width
             Assert.Equal(-3.0, HostRunner.Num(f[10]), 1);   // peak level
+            Assert.Equal("WFIL,BWCL,BW,10.0,20.0", a[3]);
+            Assert.Equal(1.402, Field(a[4], 6), 2);         // 10 dB width
         }
     }
 }

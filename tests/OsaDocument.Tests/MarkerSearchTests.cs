@@ -76,8 +76,8 @@ namespace OsaDocument.Tests
         [Fact]
         public void ZoneMarkerSetsZoomsAndCopiesItsSpanToTheSweep()
         {
-            string[] answers = RunAfterSweep("ZMK WL,1530,1550", "ZMK? WL", "ZMK ZOOM,IN", "ZMK? ZOOM", "ZMK SPN", "CNT?", "SPN?");
-            Assert.Equal(new[] { "WL,1540.000,20.000", "ZOOM,IN", "1540.00", "20.0" }, answers);
+            string[] answers = RunAfterSweep("ZMK WL,1530,1550", "ZMK? WL", "ZMK SPN", "CNT?", "SPN?", "ZMK ZOOM,IN", "ZMK? ZOOM");
+            Assert.Equal(new[] { "WL,1540.000,20.000", "1540.00", "20.0", "ZOOM,IN" }, answers);
         }
 
         [Fact]
