@@ -214,7 +214,7 @@ namespace OsaDocument.Tests
             Assert.Equal(1.09, HostRunner.Num(f[6]), 1);    // 3 dB width
             Assert.Equal(-3.0, HostRunner.Num(f[10]), 1);   // peak level
             Assert.Equal("WFIL,BWCL,BW,10.0,20.0", a[3]);
-            Assert.Equal(1.402, Field(a[4], 6), 2);         // 10 dB width
+            Assert.Equal(1.342, Field(a[4], 6), 2);         // 10 dB width: 1549.326 to 1550.668
         }
     }
 }
