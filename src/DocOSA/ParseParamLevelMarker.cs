@@ -138,7 +138,7 @@ namespace OsaDocument
             //日本語対応条件追加
             if (DocParamLib.GetInstance().IsLogScale())
             {
-                if (DocParamLib.GetInstance().GetLevelScaleKind() == LevelScaleKind.POW)
+                if (DocParamLib.GetInstance().GetLevelScaleKind() == LevelScaleKind.DBM)
                 {
                     if (strUnit != "DBM")
                     {
@@ -308,7 +308,7 @@ namespace OsaDocument
 			LevelScaleKind Kind = DpL.GetLevelScaleKind();
 			if (isLog)
 			{
-				if (Kind == LevelScaleKind.POW)
+				if (Kind == LevelScaleKind.DBM)
 				{
 					format = "0.000";
 					unit = "DBM";
@@ -359,7 +359,7 @@ namespace OsaDocument
             bool isLog = DpL.IsLogScale();
 			LevelScaleKind Kind = DpL.GetLevelScaleKind();
 			if ( isLog ) {
-				if (Kind == LevelScaleKind.POW)
+				if (Kind == LevelScaleKind.DBM)
 				{
 					format = "0.000";
 					unit = "DBM";

@@ -63,7 +63,7 @@ namespace OsaDocument
                     {
                         LevelScaleKind kind = DocParamLib.GetInstance().GetLevelScaleKind();
                         string strValue2 = "";
-                        if (kind == LevelScaleKind.POW)
+                        if (kind == LevelScaleKind.POW || kind == LevelScaleKind.DBM)
                         {
                             strValue2 = "1MW";
                         }
@@ -100,7 +100,7 @@ namespace OsaDocument
 			str = str.ToUpper();
 
 			LevelScaleKind lvlScaleKind = DocParamLib.GetInstance().GetLevelScaleKind();
-			if (lvlScaleKind == LevelScaleKind.POW)
+			if (lvlScaleKind == LevelScaleKind.POW || lvlScaleKind == LevelScaleKind.DBM)
 			{
 				strUnit = "";
 			}
@@ -127,7 +127,7 @@ namespace OsaDocument
 				}
 			}
 
-			if (lvlScaleKind == LevelScaleKind.POW)
+			if (lvlScaleKind == LevelScaleKind.POW || lvlScaleKind == LevelScaleKind.DBM)
 			{
 				if (strUnit == "W" || strUnit == "MW" || strUnit == "UW" ||
 							strUnit == "NW" || strUnit == "PW")
@@ -200,7 +200,7 @@ namespace OsaDocument
 			
 
 			LevelScaleKind mode = DocParamLib.GetInstance().GetLevelScaleKind();
-			if (mode == LevelScaleKind.POW)
+			if (mode == LevelScaleKind.POW || mode == LevelScaleKind.DBM)
 			{
 				DocParamLib param = DocParamLib.GetInstance();
 				strRet = OsaClassLibrary.OSACommonDef.GetDesignatedDispResoString(param.GetParamDouble(ParamDef.PWRLVLSCL_PW_PER_DIV), ref strUnits, 1);

@@ -20,10 +20,10 @@ namespace OsaDocument
         public const int MSG_CALOTHER_AC_EXEC = (int)OSADocCtrlMsg_ID.OSA_DOC_MSG_CTRL_CAL_ZERO_RESET_EXEC;
         public const int MSG_CALOTHER_AOFF_EXEC = (int)OSADocCtrlMsg_ID.OSA_DOC_MSG_CTRL_CAL_ZERO_RESET_CANCEL;
 
-        // Zone marker (ZMK)
-        public const int MSG_CMD_ZONE_SPAN_WAVELENGTH = 20021;
-        public const int MSG_CMD_ZONE_SPAN_COPY_SPAN = 20022;
-        public const int MSG_CMD_ZONE_SPAN_ZOOM = 20023;
+        // Zone marker (ZMK): the keys of the command classes CommandZoneMkrWl/Spn/Zoom (CommandManager)
+        public const int MSG_CMD_ZONE_SPAN_WAVELENGTH = (int)IDOfOSADocCommands.OSA_CMD_ZONE_MKR_WL;
+        public const int MSG_CMD_ZONE_SPAN_COPY_SPAN = (int)IDOfOSADocCommands.OSA_CMD_ZONE_MKR_SPN;
+        public const int MSG_CMD_ZONE_SPAN_ZOOM = (int)IDOfOSADocCommands.OSA_CMD_ZONE_MKR_ZOOM;
 
         // Per-trace commands: ID of the remote command of trace A (:CALCulate1:...).
         // The remote command without a number is the ID before it and means the active trace.
@@ -34,10 +34,11 @@ namespace OsaDocument
         public const int MSG_CMD_TRACE_A_COUNT_STATE_ON = 10213;
         public const int MSG_CMD_TRACE_A_COUNT = 10220;
 
-        // Per-trace settings (Obj = trace index, value)
-        public const int MSG_CMD_PARAM_TRACE_MATH_MODE = 20031;
-        public const int MSG_CMD_PARM_TRACE_PEAK_MODE = 20032;
-        public const int MSG_CMD_PARAM_AVERAGE_TRACE_MODE = 20033;
-        public const int MSG_CMD_PARAM_AVERAGE_TRACE_COUNT = 20034;
+        // Per-trace settings (Obj = trace index, value; the count: count, trace): the keys of the command classes
+        // Command_SCPI_CALCulateMathState/MaximumState/AverageState/AverageCount (CommandManager)
+        public const int MSG_CMD_PARAM_TRACE_MATH_MODE = (int)IDOfOSADocCommands.OSA_CMD_SCPI_PARAM_CALC_MATH_STATE;
+        public const int MSG_CMD_PARM_TRACE_PEAK_MODE = (int)IDOfOSADocCommands.OSA_CMD_SCPI_PARAM_CALC_MAXIMUM_STATE;
+        public const int MSG_CMD_PARAM_AVERAGE_TRACE_MODE = (int)IDOfOSADocCommands.OSA_CMD_SCPI_PARAM_CALC_AVERAGE_STATE;
+        public const int MSG_CMD_PARAM_AVERAGE_TRACE_COUNT = (int)IDOfOSADocCommands.OSA_CMD_SCPI_PARAM_CALC_AVERAGE_COUNT;
     }
 }

@@ -40,7 +40,7 @@ namespace OsaDocument
                 }
                 else
                 {
-                    if (LevelScaleType == LevelScaleKind.LOG)
+                    if (LevelScaleType == LevelScaleKind.POW)
                         currentParam = ParamDef.AP_PARAM_LINEAR_MARKER_LEVEL_A;
                     else if (LevelScaleType == LevelScaleKind.LDEG)
                         currentParam = ParamDef.AP_PARAM_LINEAR_MARKER_LEVEL_B;

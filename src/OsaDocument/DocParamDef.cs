@@ -60,12 +60,12 @@ namespace OsaClassLibrary
             510, 522, 525, 526, 527, 528, 535, 537, 540, 541, 542, 543, 589,
             551, 552, 553, 554, 555, 556, 557, 559, 562, 563, 564, 565, 568 };
         /// <summary>Application numeric parameters with 1 decimal</summary>
-        static readonly long[] APP_NUM1_IDS = { 324, 326, 329, 352, 354, 361, 524, 539, 577, 578 };
+        static readonly long[] APP_NUM1_IDS = { 324, 326, 329, 352, 354, 361, 524, 539, 566, 569, 577, 578 };
         /// <summary>Application numeric parameters with 2 decimals</summary>
         static readonly long[] APP_NUM2_IDS = {
             323, 328, 330, 332, 341, 342, 343, 344, 345, 347, 348, 353, 356, 366, 369, 521, 523,
             529, 530, 531, 532, 533, 534, 538, 544, 545, 546, 547, 548, 549, 550,
-            558, 560, 561, 566, 567, 569, 570, 571, 572, 574, 575 };
+            558, 560, 561, 567, 570, 571, 572, 574, 575 };
         /// <summary>Application numeric parameters with 3 decimals</summary>
         static readonly long[] APP_NUM3_IDS = { 346 };
         /// <summary>Application integer parameters</summary>
@@ -275,7 +275,7 @@ namespace OsaClassLibrary
         #region OSA (model) parameters
         public static void CreateOsaParameter(ParamBaseDoc[] paramArray)
         {
-            State(paramArray, ParamDef.OSA_MDL_MEASUREMENT_PHASE, 0, 7, (long)MeasPhase.STOP);
+            List(paramArray, ParamDef.OSA_MDL_MEASUREMENT_PHASE, ITEM_MEASURE_MODE, (long)MeasPhase.STOP);
             State(paramArray, ParamDef.OSA_MDL_SWEEPCOUNT_MEAS, 0, long.MaxValue, 0);
             State(paramArray, ParamDef.OSA_MDL_SWEEP_REPEAT, 0, 1, 0);
             State(paramArray, ParamDef.PD_MeasureControlActual, MEAS_IDLE, MEAS_REPEATABILITY_RUNNING, MEAS_IDLE);
@@ -417,7 +417,8 @@ namespace OsaClassLibrary
         {
             List(paramArray, ParamDef.MEAS_SCALE_ALLDIV, ITEM_LOG_LIN, 0);
             Num(paramArray, ParamDef.REF_LEVEL_LOG, -90.0, 30.0, 0.0, 10, "dBm");
-            Num(paramArray, ParamDef.REF_LEVEL_LIN, 0.0, 1000.0, 1.0, 1000, "mW");
+            Num(paramArray, ParamDef.REF_LEVEL_LIN, 1e-13, 1.0, 1e-3, 10000000000000, "W");
+            Num(paramArray, ParamDef.PWRLVLSCL_PW_PER_DIV, 1e-13, 999.9, 1e-3, 10000000000000, "W");
             Num(paramArray, ParamDef.REF_LEVEL_DFB, -90.0, 30.0, 0.0, 10, "dBm");
             Num(paramArray, ParamDef.DISP_TRAC_Y_SPAC_BOT, 0.1, 10.0, 10.0, 10, "dB/div");
             for (long id = (long)ParamDef.MARKER_1_LEVEL; id <= (long)ParamDef.MARKER_10_LEVEL; id++)
@@ -503,9 +504,8 @@ namespace OsaClassLibrary
         #region Measure mode, spectrum measurement
         public static void CreateMeasureModeParameter(ParamBaseDoc[] paramArray)
         {
-            List(paramArray, 485, ITEM_MEASURE_MODE, 0);
             List(paramArray, ParamDef.MM_MODE, ITEM_ON_OFF, 1);
-            List(paramArray, ParamDef.LMELM_SW, ITEM_POWER_MONITOR, 3);
+            List(paramArray, ParamDef.LMELM_SW, ITEM_OFF_ON, 0);
             List(paramArray, 433, ITEM_POWER_MONITOR, 3);
             List(paramArray, ParamDef.OPTICALATT_SW_HIGH, ITEM_OFF_ON, 0);
             List(paramArray, ParamDef.SWEEP_LOOP, ITEM_OFF_ON, 0);
@@ -582,9 +582,11 @@ namespace OsaClassLibrary
             List(paramArray, ParamDef.SET465_MKR_LEVEL_ONOFF, ITEM_OFF_ON, 0);
             List(paramArray, ParamDef.SET471_MKR_TRACE, ITEM_OFF_ON, 0);
             List(paramArray, ParamDef.SET477_MKR_DELTA, ITEM_OFF_ON, 0);
+            Num(paramArray, ParamDef.SET456_MKR_LIN_ABS_C, 0.0, 1.0, 0.0, 10000000000000000, "W");
+            Num(paramArray, ParamDef.SET462_MKR_LIN_ABS_D, 0.0, 1.0, 0.0, 10000000000000000, "W");
             for (long id = (long)ParamDef.SET453_MKR_LOG_ABS_C; id <= (long)ParamDef.SET464_MKR_LIN_NOR_D; id++)
             {
-                Num(paramArray, id, -130.0, 130.0, 0.0, 100, "");
+                Num(paramArray, id, -130.0, 130.0, 0.0, 1000, "");
             }
             Num(paramArray, ParamDef.SET467_MKR_TRACE_WL, 600.0, 1750.0, 1175.0, 10000, "nm");
             Num(paramArray, ParamDef.SET473_MKR_DELTA_WL, 600.0, 1750.0, 1175.0, 10000, "nm");

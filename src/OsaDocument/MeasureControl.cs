@@ -82,11 +82,25 @@ namespace OsaDocument
             m_MeasureWrapper.Open();
             m_SetParams = new MeasureSetParams(m_MeasureWrapper);
             m_Enabled = m_MeasureWrapper.IsOpen;
+            // the signal search (peak -> center / level) asks the unit for its peak search by the measure speed
+            m_ParamSys.GetParameter(ParamDef.MEASURE_SPEED).AddAfterNotification(OnChangeMeasureSpeed);
             if (m_PendingDocEvent != 0 || m_PendingMeasEvent != 0)
             {
                 m_SetParams.SetParamsToBuffer(m_PendingDocEvent, m_PendingMeasEvent);
                 m_PendingDocEvent = 0;
                 m_PendingMeasEvent = 0;
+            }
+        }
+
+        /// <summary>
+        /// High-accuracy measure speed (SignalSearchControl): the unit searches the latest trace; its peak
+        /// list reaches the signal search through OnSearch.
+        /// </summary>
+        private void OnChangeMeasureSpeed(long id, object newvalue)
+        {
+            if (Convert.ToInt64(newvalue) == SWEEP_SPEED.HIGH_ACCURACY)
+            {
+                m_MeasureWrapper.CalculateMeasure();
             }
         }
 
@@ -296,6 +310,11 @@ namespace OsaDocument
                 m_SweepStopped = true;
             }
             ReturnStatus ret = ToStatus(m_MeasureWrapper.SweepStop());
+            if (ret == ReturnStatus.NOERROR && m_ParamSys.IsPowerMonitorExec())
+            {
+                // the power monitor's continuous sweep ended: its measurement phase ends with it
+                m_ParamSys.SetParamValue(ParamDef.OSA_MDL_MEASUREMENT_PHASE, (long)MeasPhase.STOP);
+            }
             if (bCalcMeas && ret == ReturnStatus.NOERROR)
             {
                 m_MeasureWrapper.CalculateMeasure();

@@ -7,8 +7,8 @@ namespace OsaDocument
 {
     /// <summary>
     /// Parameter manager of the model-level OSA parameters (measurement phase, sweep count, synchronisation, ...).
-    /// It also carries out the document commands that the SCPI parsers send as DocMsgKind.SA messages
-    /// (per-trace average / peak hold / math state and count, zone marker span and zoom; the calibrations go to CalParamMgr).
+    /// It also hands the calibration requests that the parsers send as DocMsgKind.SA messages to CalParamMgr
+    /// (the other SA document commands run in their command classes, CommandManager).
     /// </summary>
     public class OsaParamMgr : OsaParamMgrBase
     {
@@ -42,7 +42,7 @@ namespace OsaDocument
         }
 
         /// <summary>
-        /// Document commands of the SCPI parsers
+        /// Calibration requests of the parsers
         /// </summary>
         /// <param name="msg">Document message</param>
         /// <returns>RET_FAIL when a value is refused</returns>
@@ -56,31 +56,6 @@ namespace OsaDocument
 
             switch (msg.ID)
             {
-                case AppBaseCommon.MSG_CMD_PARAM_AVERAGE_TRACE_COUNT:   // count, trace
-                    return SetParam(SweepAveCountP.ID, Convert.ToInt64(obj[0]));
-                case AppBaseCommon.MSG_CMD_PARAM_AVERAGE_TRACE_MODE:    // trace, storage mode
-                case AppBaseCommon.MSG_CMD_PARM_TRACE_PEAK_MODE:
-                    return SetParam(AppDocCommon.ParamIDBase.DB_MEMORY_IDBase + Convert.ToInt64(obj[0]), Convert.ToInt64(obj[1]));
-                case AppBaseCommon.MSG_CMD_PARAM_TRACE_MATH_MODE:       // trace, trace type
-                    return SetParam(AppDocCommon.ParamIDBase.DB_TRACE_Q_OUT + Convert.ToInt64(obj[0]), Convert.ToInt64(obj[1]));
-                case AppBaseCommon.MSG_CMD_ZONE_SPAN_WAVELENGTH:        // start, stop (pm)
-                    {
-                        double start = Convert.ToInt64(obj[0]) / 1000.0;
-                        double stop = Convert.ToInt64(obj[1]) / 1000.0;
-                        if (SetDouble(AppMainCommon.CEnumParameter1.AMK_Wavelength_Center, (start + stop) / 2) == ReturnStatus.RET_FAIL)
-                        {
-                            return ReturnStatus.RET_FAIL;
-                        }
-                        return SetDouble(AppMainCommon.CEnumParameter1.AMK_Wavelength_Span, stop - start);
-                    }
-                case AppBaseCommon.MSG_CMD_ZONE_SPAN_COPY_SPAN:         // zone → sweep center and span
-                    if (SetDouble(DocParamID.PRM_ID_CENTER_WAVELENGTH, m_ParamSys.GetParamDouble(AppMainCommon.CEnumParameter1.AMK_Wavelength_Center)) == ReturnStatus.RET_FAIL)
-                    {
-                        return ReturnStatus.RET_FAIL;
-                    }
-                    return SetDouble(DocParamID.PRM_ID_SPAN_WAVELENGTH, m_ParamSys.GetParamDouble(AppMainCommon.CEnumParameter1.AMK_Wavelength_Span));
-                case AppBaseCommon.MSG_CMD_ZONE_SPAN_ZOOM:              // 0: out, 1: in
-                    return SetParam(AppMainCommon.CEnumParameter1.AMK_Zoom, Convert.ToInt64(obj[0]));
                 case AppBaseCommon.MSG_CALMSA_PASS_EXEC:                // WCAL, WADJ, ZCAL: the calibration manager's execute request
                 case AppBaseCommon.MSG_CALMSA_EXT_EXEC:
                 case AppBaseCommon.MSG_CALMSA_INT_EXEC:
@@ -100,38 +75,6 @@ namespace OsaDocument
                 default:
                     return base.MessageHandler(msg);
             }
-        }
-
-        /// <summary>
-        /// Set a parameter after its range check and its before notifications
-        /// </summary>
-        private ReturnStatus SetParam(long id, long value)
-        {
-            ParamBaseDoc param = m_ParamSys.GetParameter(id);
-            object newValue = value;
-            if ((param == null) || (param.RangeCheck(id, ref newValue) != RangeErrCode.RANGE_OK) || !param.DoBeforeDelegates(newValue))
-            {
-                m_OSADoc.SetError(OSA_ErrorCode.ERRCODE_PARAM, param);
-                return ReturnStatus.RET_FAIL;
-            }
-            m_OSADoc.SetUpID = id;
-            param.BaseValue = newValue;
-            // what the after notifications buffered (trace settings) goes to the measuring unit
-            m_MeasureCtrl.SetParamsToMeasure(ReturnStatus.RET_SUCCESS);
-            return ReturnStatus.RET_SUCCESS;
-        }
-
-        /// <summary>
-        /// Set a numeric parameter given in its physical unit
-        /// </summary>
-        private ReturnStatus SetDouble(long id, double value)
-        {
-            DocParamNum param = m_ParamSys.GetParameter(id) as DocParamNum;
-            if (param == null)
-            {
-                return ReturnStatus.RET_FAIL;
-            }
-            return SetParam(id, (long)Math.Round(value * param.Resolution, MidpointRounding.AwayFromZero));
         }
     }
 }

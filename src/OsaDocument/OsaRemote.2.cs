@@ -100,6 +100,7 @@ namespace OsaDocument
                                 {
                                     return 3;
                                 }
+                                param[0] = (long)((double)param[0] * 10d);
                             }
                             else if (cmd.IndexOf("DISP") != -1
                                 && cmd.IndexOf(":TRAC") != -1
@@ -870,7 +871,7 @@ namespace OsaDocument
                             if (msg.SaDocMsgKind == DocMsgKind.PARAM_SET)
                             {
                                 // level scale check
-                                if (DocParamLib.GetInstance().GetLevelScaleKind() != LevelScaleKind.LINEAR)
+                                if (DocParamLib.GetInstance().GetLevelScaleKind() == LevelScaleKind.Linear_PCT)
                                 {
                                     return 3;
                                 }
@@ -897,7 +898,7 @@ namespace OsaDocument
                                     if (DocParamLib.GetInstance().IsLogScale())
                                     {
                                         // 相対値時
-                                        if (DocParamLib.GetInstance().GetLevelScaleKind() == LevelScaleKind.LINEAR)
+                                        if (DocParamLib.GetInstance().GetLevelScaleKind() != LevelScaleKind.Linear_PCT)
                                         { // dBmと仮定
                                             prm7 = SCPI_check_Unit_Db_S(prm7, msg, 1);
                                         }
@@ -941,7 +942,7 @@ namespace OsaDocument
                             else if (msg.SaDocMsgKind == DocMsgKind.PARAM_GET)
                             {
                                 // level scale check
-                                if (DocParamLib.GetInstance().GetLevelScaleKind() != LevelScaleKind.LINEAR)
+                                if (DocParamLib.GetInstance().GetLevelScaleKind() == LevelScaleKind.Linear_PCT)
                                 {
                                     return 6;
                                 }

@@ -477,10 +477,14 @@ namespace AppMainPlatform
                     break;
                 case DocMsgKind.SA:
                     // the SA parse classes send a parameter setting (ID of a parameter) or a document
-                    // command (any other ID, for the managers) under this kind
+                    // command (any other ID: the command classes of OnControl, then the managers) under this kind
                     if (SaParamArray != null && msg.ID >= 0 && msg.ID < SaParamArray.Length && SaParamArray[msg.ID] != null)
                     {
                         ret = OnSetup(msg);
+                    }
+                    else
+                    {
+                        ret = OnControl(msg);
                     }
                     break;
                 default:

@@ -589,7 +589,7 @@ namespace AppMainPlatform
                     {
                         foreach (RemoteCommandString s in def.StringTable)
                         {
-                            if (string.Compare(s.Keyword, key, StringComparison.OrdinalIgnoreCase) == 0)
+                            if (KeywordMatches(s.Keyword, key))
                             {
                                 value = s.Value;
                                 return PARSE_OK;
@@ -631,6 +631,27 @@ namespace AppMainPlatform
                     }
                     return PARSE_OK;
             }
+        }
+
+        /// <summary>
+        /// Whether an argument (upper case) names a keyword: its full spelling, or, for a keyword written in
+        /// SCPI's long/short notation ("EXTernal"), its short form, the upper-case part ("EXT")
+        /// </summary>
+        private static bool KeywordMatches(string keyword, string key)
+        {
+            if (string.Compare(keyword, key, StringComparison.OrdinalIgnoreCase) == 0)
+            {
+                return true;
+            }
+            StringBuilder shortForm = new StringBuilder();
+            foreach (char c in keyword)
+            {
+                if (!char.IsLower(c))
+                {
+                    shortForm.Append(c);
+                }
+            }
+            return shortForm.Length < keyword.Length && string.CompareOrdinal(shortForm.ToString(), key) == 0;
         }
 
         /// <summary>

@@ -128,6 +128,8 @@ namespace AppMainPlatform
         // level marker C/D 0x8C/0x8D) under these
         Parameter = 3,
         KindWorkerMsg = 3,
+        // erase markers (EMK, :CALCulate:MARKer:AOFF): MarkerParamMgr reads the control message under this name
+        SA_DOC1_CTRL_SYSTEM = 3,
         // measurement data
         OSA_KIND_DOC_DATA_MSG = 4,
         MEASUREMENT_UPDATA = 4,
@@ -135,7 +137,6 @@ namespace AppMainPlatform
         SA_DOC_MSG_DATA_UPDATA = 4,
         // system
         DocMsgKindSystem = 5,
-        DOC_MSG_KIND_SYSTEM = 5,
         DocMsgKindMeasureStatus = 6,
         // measurement data to the sweep status control (the document routes it by DocMsgKindMeasureStatus)
         DATA_OtherDocToDoc = 6,
@@ -158,9 +159,10 @@ namespace AppMainPlatform
         DOC_UPDATE_MESSAGE,
         DocInternalMessage,
         FromAppOrApp,
+        // zone marker -> sweep condition (CommandZoneMkrSpn): ZoneMarkerParamMgr reads it under FromAppOrApp
+        DOC_MSG_KIND_SYSTEM = FromAppOrApp,
         OUTSIDE_CONTROL,
         SA_DOC1_CTRL_SPECTROGRAM,
-        SA_DOC1_CTRL_SYSTEM,
         SCPI,
         Slave,
         USER_UPDATE,
@@ -213,7 +215,6 @@ namespace AppMainPlatform
         MSG_SWEEP_STOP_EXECUTE,
         M_MEAS_AUTOMEASURE,
         M_MEAS_STOP,
-        M_MEAS_WAVEDATASTEP,
         OSA,
         OSA_DATA_REQ_UPDATA_MSG,
         OSA_DOC_MSG_DATA_RECEIVED,
@@ -221,7 +222,6 @@ namespace AppMainPlatform
         OSA_DOC_MSG_SEND_QCNT,
         PARAM_RANGE,
         READXML,
-        SA_COMMON_SYSTEM_MSG_TYPE_ZONE_MKR_MEASURE,
         UPDATE_DATA,
         USER_PNL_RC300,
         Update,
@@ -241,6 +241,12 @@ namespace AppMainPlatform
         DATA_PeakSearch = 605,
         CTRL_SIGNALSEARCH = 605,
         CAL_COMPLETE = 605,
+        // erase markers (EMK, :CALCulate:MARKer:AOFF as the parse table sends them): read by MarkerParamMgr as
+        // OsaClassLibrary.OSADocMsgAppCtrl_Type.MSG_CTRL_BOOT_FINISH (606), which turns every marker off
+        M_MEAS_WAVEDATASTEP = 606,
+        // zone marker -> sweep condition (CommandZoneMkrSpn): read by ZoneMarkerParamMgr as
+        // OsaClassLibrary.OSADocMsgAppCtrl_Type.APP_ZONE_MARKER_CTRL_SWEEP_CONDITION (601)
+        SA_COMMON_SYSTEM_MSG_TYPE_ZONE_MKR_MEASURE = 601,
         // FRAM and protocol pass-through as the parse table sends them and their managers read them
         M_ARDBG_FRAMESIZE = DBG_FRAM_DATA,
         M_ARDBG_MCNT = OSA_DOC_MSG_SEND_QCNT,

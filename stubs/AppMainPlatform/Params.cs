@@ -1,7 +1,7 @@
 // Stand-in for the host platform (AppMainPlatform): document parameters.
 // ParamBase holds a value with before notifications (may veto) and after notifications (fire when the
 // value changes); ParamBaseDoc adds ID, titles, default, range check, save/recall and query text;
-// DocParamNum holds a long in resolution units with min/max; DocParamList holds an item index;
+// DocParamNum holds a long in resolution units with min/max (Value limits to them); DocParamList holds an item index;
 // DocParamListUnique adds per-item enable flags.
 using System;
 using System.Collections;
@@ -545,10 +545,14 @@ namespace AppMainPlatform
             get { return m_Max; }
         }
 
+        /// <summary>
+        /// The value in resolution units; a value outside Min..Max is limited to it
+        /// (the correction ParameterRangeCheck makes for a PARAM_RANGE check, which command classes set through here)
+        /// </summary>
         public override long Value
         {
             get { return m_Value == null ? 0 : (long)m_Value; }
-            set { BaseValue = value; }
+            set { BaseValue = Math.Min(Math.Max(value, m_Min), m_Max); }
         }
 
         /// <summary>

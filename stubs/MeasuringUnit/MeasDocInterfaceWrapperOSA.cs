@@ -117,6 +117,9 @@ namespace OsaClassLibrary
         private volatile int m_RunningSweepID = -1;
         /// <summary>Requests queued or running that end by themselves (all but repeat and power-monitor sweeps).</summary>
         private int m_FiniteJobs;
+        /// <summary>A power-monitor run has not reported its first reading yet (the document completes the
+        /// power monitor's start with that reading).</summary>
+        private bool m_PowerMonitorPending;
         /// <summary>The units open in this process.</summary>
         private static readonly List<MeasDocInterfaceWrapperOSA> s_OpenUnits = new List<MeasDocInterfaceWrapperOSA>();
         private volatile bool m_Sweeping;
@@ -198,6 +201,7 @@ namespace OsaClassLibrary
                 m_RunningSweepID = -1;
                 m_Fifo.Clear();
                 m_FiniteJobs = 0;
+                m_PowerMonitorPending = false;
                 Monitor.PulseAll(m_Lock);
                 worker = m_Worker;
                 m_Worker = null;
@@ -447,13 +451,15 @@ namespace OsaClassLibrary
                 }
                 m_RunningSweepID = sweepID;
                 m_Sweeping = true;
+                m_PowerMonitorPending = mode == OSA_SWEEP_MODE.POWER_MONITOR;
             }
             return Post(delegate { RunSweep(sweepID, mode); }, mode == OSA_SWEEP_MODE.SINGLE);
         }
 
         /// <summary>
         /// true while an open unit has requests that end by themselves queued or running (a single sweep,
-        /// a calibration, a search); repeat and power-monitor sweeps run until stopped and do not count.
+        /// a calibration, a search); repeat and power-monitor sweeps run until stopped and do not count,
+        /// but for a power monitor's first reading.
         /// </summary>
         public static bool Busy
         {
@@ -465,7 +471,7 @@ namespace OsaClassLibrary
                     {
                         lock (unit.m_Lock)
                         {
-                            if (unit.m_FiniteJobs > 0)
+                            if (unit.m_FiniteJobs > 0 || unit.m_PowerMonitorPending)
                             {
                                 return true;
                             }
@@ -483,6 +489,7 @@ namespace OsaClassLibrary
             {
                 m_RunningSweepID = -1;
                 m_Sweeping = false;
+                m_PowerMonitorPending = false;
                 m_CalCancel[OSA_CAL_KIND.WAVELENGTH] = true;
                 m_CalCancel[OSA_CAL_KIND.AUTO_ALIGN] = true;
                 Monitor.PulseAll(m_Lock);
@@ -563,6 +570,14 @@ namespace OsaClassLibrary
                 sweepNo++;
                 bool last = mode == OSA_SWEEP_MODE.SINGLE;
                 SweptTrace trace = SweepOnce(start, stop, points, res);
+                lock (m_Lock)
+                {
+                    if (m_RunningSweepID != sweepID)
+                    {
+                        // stopped while sweeping: the unfinished sweep's data is dropped
+                        return;
+                    }
+                }
                 if (trace == null)
                 {
                     lock (m_Lock)
@@ -571,6 +586,7 @@ namespace OsaClassLibrary
                         {
                             m_Sweeping = false;
                             m_RunningSweepID = -1;
+                            m_PowerMonitorPending = false;
                         }
                     }
                     OSA_MEAS_NOTICE err = new OSA_MEAS_NOTICE();
@@ -596,6 +612,10 @@ namespace OsaClassLibrary
                     pm.SweepID = sweepID;
                     pm.Result = MeasurementAnalysis.PowerMonitor(trace);
                     Raise(pm);
+                    lock (m_Lock)
+                    {
+                        m_PowerMonitorPending = false;
+                    }
                 }
                 else
                 {

@@ -91,7 +91,7 @@ namespace MeasuringUnit
             for (int i = 0; i < n; i++)
             {
                 double v = sign * level[i];
-                bool leftOk = i == 0 || v > sign * level[i - 1];
+                bool leftOk = i == 0 ? (n == 1 || v > sign * level[1]) : v > sign * level[i - 1];
                 bool rightOk = i == n - 1 || v >= sign * level[i + 1];
                 if (!leftOk || !rightOk)
                 {
@@ -854,7 +854,7 @@ namespace MeasuringUnit
         public static ResultPowerMonitor PowerMonitor(SweptTrace t)
         {
             ResultPowerMonitor r = new ResultPowerMonitor();
-            r.TraceData = TotalPower(t, double.MinValue);
+            r.TraceData = TotalPower(t, double.MinValue) / 1000.0;
             r.TraceDataValid = r.TraceData > 0;
             r.bValid = true;
             r.SaveValid = true;

@@ -187,7 +187,7 @@ namespace OsaClassLibrary
         public bool bValid;
         public bool SaveValid;
         public bool TraceDataValid;
-        /// <summary>Total power in mW.</summary>
+        /// <summary>Total power in W (the document reads it with ConvertLinToLog).</summary>
         public double TraceData;
     }
 }

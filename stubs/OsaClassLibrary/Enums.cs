@@ -192,7 +192,7 @@ namespace OsaClassLibrary
         OSA_NF_COMPLETE_MEAS = 2,
         OSA_NF_STK_COMPLETE_MEAS = 3,
         OSA_NF_CPR_COMPLETE_MEAS = 4,
-        OSA_PWMTR_COMPLETE_MEAS = 8,
+        OSA_PWMTR_COMPLETE_MEAS = 7,
     }
 
     public enum OsaLockStat
@@ -1193,11 +1193,13 @@ namespace OsaClassLibrary
         public const int HIGH_SPEED = 2;
     }
 
+    // sweep request of the remote (TRIG_MODE = ARQT: single 0, repeat 1, auto 2, auto marker 3, storage 4);
+    // the repeating trigger modes of other models are none of those
     public static class SWEEP_TRIGGER
     {
-        public const int ONCE_SWEEP_TO_REPEAT = 0;
-        public const int REPEAT = 1;
-        public const int SINGLE_TO_REAPEAT = 2;
+        public const int ONCE_SWEEP_TO_REPEAT = 5;
+        public const int REPEAT = (int)SweepTypeList.RPT;
+        public const int SINGLE_TO_REAPEAT = 6;
     }
 
     public static class SWPMODE

@@ -201,31 +201,32 @@ namespace OsaClassLibrary
         public const long VideoAmpOffsetFlag = 1627;
     }
 
+    // the kinds ParseApp's AMP2 query table gives the bare indices 552-575 (its item strings and formats)
     public enum OsaDocumentParams
     {
-        AREA_INTERPOLATION = 551,
-        AREA_LOWER_WL = 553,
-        AREA_LOWER_WL_CONFIG = 554,
-        AREA_UPPER_WL = 555,
+        AREA_INTERPOLATION = (int)ParamDef.OPT_AMP_MULTI_FITTING_CURVE,
+        AREA_LOWER_WL = (int)ParamDef.OPT_AMP_MULTI_FITTING_SPAN,
+        AREA_LOWER_WL_CONFIG = (int)ParamDef.OPT_AMP_MULTI_FITTING_SPAN_MODE,
+        AREA_UPPER_WL = (int)ParamDef.OPT_AMP_MULTI_MASKED_SPAN,
         ASE_MODE = 556,
         CWL = 552,
         LINE_N_CONTROL = 565,
         MAX_WIDTH3 = 572,
-        MEASURE_PORT = 557,
-        OBPF_BW = 558,
-        OBPF_CWL = 559,
-        PEAKSEARCH_SPAN = 560,
+        MEASURE_PORT = 553,
+        OBPF_BW = 574,
+        OBPF_CWL = 575,
+        PEAKSEARCH_SPAN = 567,
         PEAK_SEARCH = 563,
-        PIN_PORT = 561,
-        POINT_WL = 562,
-        POINT_WL_CONFIG = 566,
-        POUT_PORT = 567,
+        PIN_PORT = 554,
+        POINT_WL = 558,
+        POINT_WL_CONFIG = 557,
+        POUT_PORT = 555,
         POWER_OFFSET = 570,
         REF_DIAGRAM = 568,
         SPAN = 571,
         STANDARD_THRESHOLD = 569,
         STORE_REF = 564,
-        THRESHOLD_LEVEL = 573,
+        THRESHOLD_LEVEL = (int)ParamDef.OPT_AMP_MULTI_SLICE_LEVEL,
     }
 
     public enum DocParamEnum

@@ -144,6 +144,19 @@ namespace OsaDocument.Tests
             Assert.Equal(5, a.Length);
         }
 
+        // rule: a threshold outside 0.1-50 dB is limited to the range (ParameterRangeCheck's correction of a command
+        // class's PARAM_RANGE check), and the analysis runs at the limit
+        [Fact]
+        public void OutOfRangeThresholdIsLimitedToItsRange()
+        {
+            string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANA THR,0", "ANA?", "ANA THR,99", "ANA?", "SSI", "ANAR?",
+                "ANA THR,50", "SSI", "ANAR?");
+            Assert.Equal(new[] { "THR,0.1", "THR,50.0" }, a[0..2]);
+            Assert.NotEqual("1550,0.155", a[2]);
+            Assert.Equal(a[3], a[2]);
+            Assert.Equal(4, a.Length);
+        }
+
         // rule: blanking the active trace clears the analysis result (ClearAnalysisResult)
         [Fact]
         public void BlankingTheTraceClearsTheResult()

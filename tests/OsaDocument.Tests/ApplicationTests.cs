@@ -98,25 +98,28 @@ namespace OsaDocument.Tests
         public void LedTestMeasuresTheWidthOfABroadSpectrum()
         {
             string led = HostRunner.Spectrum(1200, 1420, 0.1, -80, 1310, -30, 30);
-            string[] a = HostRunner.Run(led, "CNT 1310", "SPN 200", "AP LED", "SSI", "APR?", "AP LED,20,0,2.35", "SSI", "APR?");
+            string[] a = HostRunner.Run(led, "CNT 1310", "SPN 200", "AP LED", "SSI", "APR?", "AP LED,20,0,2.35", "AP? LED", "SSI", "APR?");
             Assert.Equal(60.0, Field(a[0], 0), 0);          // FWHM
             Assert.Equal(1310.0, Field(a[0], 1), 1);        // mean wavelength
             Assert.Equal(60.0, Field(a[0], 3), 0);          // width at the default 3 dB
             Assert.Equal(-30.0, Field(a[0], 5), 1);         // peak level
-            Assert.Equal(154.9, Field(a[1], 3), 0);         // width 20 dB down
+            Assert.Equal("LED,2.35,20.0,0.00", a[1]);       // k, ndB width, power cal as set
+            Assert.Equal(154.9, Field(a[2], 3), 0);         // width 20 dB down
         }
 
-        // J37: PMD test on a fringe pattern: peaks every 2 nm from 1532 to 1568 nm
+        // J37: PMD test on a fringe pattern: peaks every 2 nm from 1532 to 1568 nm, the sweep starting on the flat floor
         [Fact]
         public void PmdTestCountsTheFringesAndGivesTheGroupDelay()
         {
             double[] fringes = Enumerable.Range(0, 19).SelectMany(k => new double[] { 1532 + 2 * k, -10, 0.5 }).ToArray();
             string pmd = HostRunner.Spectrum(1530, 1570, 0.01, -30, fringes);
-            string[] a = HostRunner.Run(pmd, "CNT 1550", "SPN 38", "AP PMD", "SSI", "APR?");
-            Assert.Equal(1532.0, Field(a[0], 1), 1);
+            string[] a = HostRunner.Run(pmd + ";" + pmd, "CNT 1550", "SPN 40", "AP PMD", "SSI", "APR?", "AP PMD,1.00,0", "AP? PMD", "SSI", "APR?");
+            Assert.Equal(1532.0, Field(a[0], 1), 1);        // the flat floor at the sweep start is no fringe
             Assert.Equal(1568.0, Field(a[0], 2), 1);
             Assert.Equal(19.0, Field(a[0], 3));
             Assert.Equal(2.0, Field(a[0], 0), 1);           // (N-1) l1 l2 / (2 c (l2 - l1)) in ps
+            Assert.Equal("PMD,1.00,0,0", a[1]);
+            Assert.Equal(1.64, Field(a[2], 0), 2);          // with mode coupling: 0.82 times
         }
 
         // J38: optical amplifier: the input sweep, then the output sweep (20 dB gain over an ASE floor)
@@ -132,6 +135,45 @@ namespace OsaDocument.Tests
             Assert.Equal(1550.0, Field(a[0], 2), 2);        // signal wavelength
             Assert.Equal("AMP,MSL,POUT", a[1]);
             Assert.Equal("AMP,PIN,B", a[2]);
+        }
+
+        // J38: AP AMP,PRM sets the fitting and masked spans the unit reads the ASE with (output: signal on a broad ASE hump)
+        [Fact]
+        public void AmplifierParametersReachTheMeasuringUnit()
+        {
+            string input = HostRunner.Spectrum(1540, 1560, 0.002, -70, 1550, -20, 0.02);
+            string output = HostRunner.Spectrum(1540, 1560, 0.002, -60, 1550, 0, 0.02, 1550, -20, 3);
+            string[] a = HostRunner.Run(string.Join(";", input, output, input, output), "CNT 1550", "SPN 20", "AP AMP", "SSI", "SSI", "APR?",
+                "AP AMP,PRM,0,1,0,20.00,10.00,0.50,0.30,0.100,0.20,1.00,0.10", "AP? AMP,PRM", "SSI", "SSI", "APR?");
+            Assert.Equal("AMP,PRM,0,1,0,20.00,10.00,0.50,0.30,0.100,0.20,1.00,0.00", a[1]);   // pol loss only for method 2
+            Assert.True(Field(a[2], 3) < Field(a[0], 3) - 0.5);                                 // ASE read farther out on the hump
+            Assert.True(Field(a[2], 1) < Field(a[0], 1));                                       // so a lower noise figure
+        }
+
+        // J39: the slice level (AP AMP2,SLV and :CALC:THR) decides which peaks of the input are channels;
+        // the fitting and masked spans (AP AMP2,ASE,AREA) decide where the ASE is read (output: channels on a broad ASE hump)
+        [Fact]
+        public void MultiChannelAmplifierSettingsReachTheMeasuringUnit()
+        {
+            string input = HostRunner.Spectrum(1540, 1560, 0.002, -70, 1546, -20, 0.02, 1548, -24, 0.02, 1550, -28, 0.02, 1552, -32, 0.02);
+            string output = HostRunner.Spectrum(1540, 1560, 0.002, -60, 1546, 0, 0.02, 1548, -4, 0.02, 1550, -8, 0.02, 1552, -12, 0.02, 1549, -20, 4);
+            string io = input + ";" + output;
+            string[] a = HostRunner.Run(string.Join(";", io, io, io), "CNT 1550", "SPN 20", "AP AMP2", "SSI", "SSI", "APR?",
+                "AP AMP2,SLV,10", "AP? AMP2,SLV", "SSI", "SSI", ":CALC:DATA:NCH?", ":CALC:THR 5DB", ":CALC:THR?",
+                "AP AMP2,ASE,AREA,20.00,10.00", ":CALC:PAR:NF:MAR?", "SSI", "SSI", "APR?");
+            Assert.Equal("4", Fields(a[0])[0]);
+            Assert.Equal(new[] { "AMP2,SLV,10.0", "3", "+5.00000000E+000", "+1.00000000E-008" }, a[1..5]);
+            Assert.Equal("2", Fields(a[5])[0]);
+            Assert.True(Field(a[5], 6) < Field(a[0], 6) - 0.05);   // ASE of channel 1 read farther out on the hump
+        }
+
+        // J39: what AP AMP2 and :CALC:PAR:NF set is what the queries read (ports, ASE point, peak detection, parameters)
+        [Fact]
+        public void MultiChannelAmplifierSettingsAreReadBack()
+        {
+            string[] a = HostRunner.Run(null, "AP AMP2", "AP AMP2,PIN,C", "AP? AMP2,PIN", "AP AMP2,ASE,POINT,1.50", "AP? AMP2,ASE,POINT",
+                "AP AMP2,WL,THRESHOLD,0.50", "AP? AMP2,WL", "AP AMP2,PRM,1,2,3.00,4.00,0.500,6,OFF", ":CALC:PAR:NF:IOFF 1.5", "AP? AMP2,PRM");
+            Assert.Equal(new[] { "AMP2,PIN,C", "AMP2,ASE,POINT,1.50", "AMP2,WL,THRESHOLD,0.50", "AMP2,PRM,1,2,1.50,4.00,0.500,6,OFF" }, a);
         }
 
         // J39: multi-channel amplifier: one row per channel, and the SCPI channel queries
@@ -158,16 +200,17 @@ namespace OsaDocument.Tests
         {
             string ld = HostRunner.Spectrum(1305, 1315, 0.002, -65, 1310, 3, 0.03, 1309.5, -30, 0.03, 1310.6, -33, 0.03);
             string[] a = HostRunner.Run(ld, "CNT 1310", "SPN 10", "AP LD", "SSI", "APR?", "APR? LDSNR", "APR? DFBNDW",
-                "AP LD,SMSR,RIGHT", "SSI", "APR?", "AP DFB", "APR? LDSNR");
+                "AP LD,SMSR,RIGHT", "AP? LD,SMSR", "SSI", "APR?", "AP DFB", "APR? LDSNR");
             Assert.Equal(1309.5, Field(a[0], 2), 2);        // side mode
             Assert.Equal(33.0, Field(a[0], 5), 1);          // SMSR
             Assert.Equal(1310.0, Field(a[0], 6), 2);        // main mode
             Assert.Equal(68.0, Field(a[0], 8), 1);          // signal to noise
             Assert.StartsWith("LDSNR,1310", a[1]);
             Assert.Equal("DFBNDW,***", a[2]);
-            Assert.Equal(1310.6, Field(a[3], 2), 2);        // the right side mode
-            Assert.Equal(36.0, Field(a[3], 5), 1);
-            Assert.Equal("LDSNR,***", a[4]);
+            Assert.Equal("LD,SMSR,RIGHT", a[3]);
+            Assert.Equal(1310.6, Field(a[4], 2), 2);        // the right side mode
+            Assert.Equal(36.0, Field(a[4], 5), 1);
+            Assert.Equal("LDSNR,***", a[5]);
         }
 
         // J41: WDM test: one row per channel; the slice level decides which peaks are channels

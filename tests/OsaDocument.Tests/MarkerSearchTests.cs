@@ -73,11 +73,51 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "1530.0000", "1570.5000", "+1.56000000E-006", "FREQ", "195.94278" }, answers);
         }
 
+        // J20: level markers C/D in dBm on log scale, in W on linear scale; the unit must fit the scale
+        [Fact]
+        public void LevelMarkersCAndDFollowTheLevelScale()
+        {
+            string[] answers = HostRunner.Run(null, "MKC -10DBM", "MKD -30DBM", "MKC?", "MKD?",
+                ":CALC:LMAR:Y 4,-35", ":CALC:LMAR:Y? 4", "LLV 1MW", "MKC 0.5MW", "MKC?", ":CALC:LMAR:Y? 3", "MKC -10DBM");
+            Assert.Equal(new[] { "-10.000DBM", "-30.000DBM", "-3.50000000E+001", "500.000UW", "+5.00000000E-004" },
+                answers[..5]);
+            Assert.StartsWith("ERROR MKC -10DBM:", answers[5]);
+            Assert.Equal(6, answers.Length);
+        }
+
+        // J20: erase markers (EMK, :CALC:MARK:AOFF) turns the trace and delta markers off (MarkerParamMgr); no query
+        // reads the switches, the document keeps them in its last parameters
+        [Fact]
+        public void EraseMarkersTurnsTheMarkersOff()
+        {
+            foreach (string erase in new[] { "EMK", ":CALC:MARK:AOFF" })
+            {
+                string dir = Path.Combine(Path.GetTempPath(), "OsaHostTests", Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(dir);
+                Assert.Empty(HostRunner.RunIn(dir, PeaksAndDips(), "TMK 1550", "DMK 1530", erase));
+                string last = File.ReadAllText(Path.Combine(dir, "OSA_LastParam.xml"));
+                Assert.Contains("\"TRC_MARKER_ON\" Value=\"0\"", last);
+                Assert.Contains("\"SET477_MKR_DELTA\" Value=\"0\"", last);
+            }
+        }
+
+        // J21: ZMK WL takes center and width; with zoom in, the span copied to the sweep is still the zone's width
         [Fact]
         public void ZoneMarkerSetsZoomsAndCopiesItsSpanToTheSweep()
         {
-            string[] answers = RunAfterSweep("ZMK WL,1530,1550", "ZMK? WL", "ZMK SPN", "CNT?", "SPN?", "ZMK ZOOM,IN", "ZMK? ZOOM");
-            Assert.Equal(new[] { "WL,1540.000,20.000", "1540.00", "20.0", "ZOOM,IN" }, answers);
+            string[] answers = RunAfterSweep("ZMK WL,1540,20", "ZMK? WL", "ZMK ZOOM,IN", "ZMK? ZOOM", "ZMK SPN", "CNT?", "SPN?");
+            Assert.Equal(new[] { "WL,1540.000,20.000", "ZOOM,IN", "1540.00", "20.0" }, answers);
+        }
+
+        // rule: a trace marker outside its range (600-1750 nm) is limited to it; outside the sweep but within
+        // that range it stays where it is set (BeforeChangeTDMarker moves it onto the sweep only for test automation)
+        [Fact]
+        public void TraceMarkerOutsideItsRangeIsLimitedToIt()
+        {
+            string[] answers = RunAfterSweep("TMK 500", "TMK?", "TMK 1700", "TMK?");
+            Assert.Equal(2, answers.Length);
+            Assert.StartsWith("600.0000,", answers[0]);
+            Assert.StartsWith("1700.0000,", answers[1]);
         }
 
         [Fact]
@@ -137,6 +177,19 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "1550.00", "-5.0" }, new[] { answers[0], answers[1] });
             Assert.StartsWith("ERROR PKC: Not executable in zero span.", answers[2]);
             Assert.Equal(3, answers.Length);
+        }
+
+        // J23: PKC / PKL apply at once to the swept trace's peak; in SCPI auto mode after the next sweep
+        [Fact]
+        public void PeakToCenterAndLevelApplyAtOnceAndInAutoModeAfterTheSweep()
+        {
+            string second = HostRunner.Spectrum(1500, 1600, 0.01, -60, 1520, -12, 0.5);
+            string third = HostRunner.Spectrum(1500, 1600, 0.01, -60, 1580, -8, 0.5);
+            string[] answers = HostRunner.Run(PeaksAndDips() + ";" + second + ";" + third,
+                "WDP AIR", "CNT 1540", "SPN 100", "SSI", "PKC", "CNT?", "PKL", "RLV?",
+                ":CALC:MARK:MAX:SRL:AUTO ON", "SSI", "RLV?", ":CALC:MARK:MAX:SRL:AUTO OFF",
+                ":CALC:MARK:MAX:SCEN:AUTO ON", "SPN 100", "SSI", "CNT?");
+            Assert.Equal(new[] { "1550.00", "-5.0", "-12.0", "1580.00" }, answers);
         }
 
         [Fact]

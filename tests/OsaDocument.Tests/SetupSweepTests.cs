@@ -63,6 +63,28 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "5.0", "-20.0", "LOG" }, a);
         }
 
+        // J7: linear scale and back; the reference level is converted log -> linear -> log by the document
+        [Fact]
+        public void LinearScaleAndBackKeepTheReferenceLevel()
+        {
+            string[] a = HostRunner.Run(null, "RLV -10", "LLV 1MW", "LVS?", "LLV?", "LOG 2", "LVS?", "LOG?", "RLV?",
+                ":DISP:TRAC:Y1:SPAC LIN", ":DISP:TRAC:Y1:SPAC?", ":DISP:TRAC:Y1:BLEV?",
+                ":DISP:TRAC:Y:PDIV 5DB", ":DISP:TRAC:Y1:SPAC?", ":DISP:TRAC:Y:PDIV?");
+            Assert.Equal(new[] { "LIN", "1.0MW", "LOG", "2.0", "-10.0", "1", "+1.00000000E-003",
+                "0", "+5.00000000E+000" }, a);
+        }
+
+        // J7 rules: linear level outside 0.1 to 999.9 of its unit, wrong argument count
+        [Fact]
+        public void LinearLevelOutsideItsRangeIsRefused()
+        {
+            string[] a = HostRunner.Run(null, "LLV 500UW", "LLV 1000MW", "LLV 1MW,2", "LLV?");
+            Assert.StartsWith("ERROR LLV 1000MW: Value out of range. Max limit = 999.9", a[0]);
+            Assert.StartsWith("Min limit = 0.1", a[1]);
+            Assert.StartsWith("ERROR LLV 1MW,2: Wrong number of parameters", a[2]);
+            Assert.Equal(new[] { "500.0UW" }, a[3..]);
+        }
+
         // J8: resolution, VBW, smoothing, sampling points, dynamic range
         [Fact]
         public void ResolutionVbwSmoothingPointsAndDynamicRangeAreSetAndQueried()
@@ -116,6 +138,31 @@ namespace OsaDocument.Tests
             string[] a = HostRunner.Run(null, "ITM 5", "ITM?", "MDM TRIGGER", "MDM?", ":TRIG:SOUR?",
                 ":TRIG:SOUR INTERNAL", "MDM?", "TDL 100", "TDL?", ":TRIG:DEL?");
             Assert.Equal(new[] { "5SEC", "TRIGGER", "EXT", "NORMAL", "100", "+1.00000000E-004" }, a);
+        }
+
+        // J10: SCPI keyword arguments in their short form as in their long form; a partial keyword refused
+        [Fact]
+        public void TriggerSourceTakesTheShortAndLongKeyword()
+        {
+            string[] a = HostRunner.Run(null, ":TRIG:SOUR EXT", ":TRIG:SOUR?", "MDM?", ":TRIG:SOUR INT", "MDM?",
+                ":TRIG:SOUR EXTERNAL", ":TRIG:STAT?", ":TRIG:SOUR EXTE");
+            Assert.Equal(new[] { "EXT", "TRIGGER", "NORMAL", "1" }, a.Take(4));
+            Assert.StartsWith("ERROR :TRIG:SOUR EXTE: Illegal parameter value", a[4]);
+            Assert.Equal(5, a.Length);
+        }
+
+        // J12: PWR starts the power monitor on the file's total power, SPC ends it; MOD? follows; a wavelength
+        // outside the list is refused
+        [Fact]
+        public void PowerMonitorReadsTheTotalPowerUntilSpectrumModeReturns()
+        {
+            // flat -40 dBm, 1001 points at 0.1 nm step and resolution: 1001 x 0.1 uW = 0.1001 mW
+            string spectrum = HostRunner.Spectrum(1500, 1600, 0.01, -40);
+            string[] a = HostRunner.Run(spectrum, "WSS 1500,1600", "MPT 1001", "RES 0.1", "MOD?", "PWRR?",
+                "PWR 1000", "PWR 1300", "PWR?", "MOD?", "PWRR?", ":INIT:POW:DATA?", "SPC", "MOD?", "PWRR?");
+            Assert.Equal(new[] { "0", "***" }, a.Take(2));
+            Assert.StartsWith("ERROR PWR 1000: Illegal parameter value", a[2]);
+            Assert.Equal(new[] { "1300.0", "3", "-10", "-1.00000000E+001", "0", "***" }, a.Skip(3));
         }
 
         // J11: auto measure (native, and SCPI :INIT in AUTO mode) narrows span and center onto the file's signal

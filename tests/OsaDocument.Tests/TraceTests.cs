@@ -102,7 +102,8 @@ namespace OsaDocument.Tests
         }
 
         // J16: SCPI math state switches the trace to CALC (calculated at once) and back to WRITE;
-        // the formula of a trace that is not BLANK is refused
+        // the formula of a trace that is not BLANK is refused. The math state makes C the active trace, and the
+        // readout takes the active trace's point count, which a CALC trace gets at the next sweep: B is made active again
         [Fact]
         public void ScpiMathStateCalculatesTheTraceAndFormulaNeedsABlankTarget()
         {
@@ -110,7 +111,7 @@ namespace OsaDocument.Tests
             string fileB = HostRunner.Spectrum(1540, 1560, 0.01, -45);
             string[] a = Run(fileA + ";" + fileB,
                 "TTP A,FIX", "TTP B,WRITE", "TSL B", "SSI",
-                ":CALC3:MATH TRA-TRB", ":CALC3:MATH?", ":CALC3:MATH:STAT ON", ":CALC3:MATH:STAT?", ":TRAC:Y? TRC",
+                ":CALC3:MATH TRA-TRB", ":CALC3:MATH?", ":CALC3:MATH:STAT ON", ":CALC3:MATH:STAT?", "TSL B", ":TRAC:Y? TRC",
                 "FML C,B,-,A", ":CALC3:MATH:STAT OFF", "TTP? C");
             Assert.Equal(new[] { "TRC,TRA,/,TRB", "1" }, a.Take(2));
             Assert.All(Levels(a[2]), v => Assert.Equal(15.0, v, 0.02));

@@ -202,14 +202,14 @@ namespace OsaDocument
                 m_isSweepingZoneSpanChanging = bIsStop;
 
                 // 設定値記憶
-                double dTmpValue = m_ParamSys.GetParamDouble(ParamDef.ZONE_MARKER_CENTER);
+                double dTmpValue = m_ParamSys.GetParamDouble(ParamDef.ZONE_MARKER_CENTER), dTmpWidth = m_ParamSys.GetParamDouble(ParamDef.ZONE_MARKER_WIDTH);
 
                 long lTmpID = m_OSADoc.SetUpID;
                 m_OSADoc.SetUpID = (int)ParamDef.CENTER_WAVELEN; //中心波長
 
                 m_ParamSys.SetParamDouble(ParamDef.CENTER_WAVELEN, dTmpValue);
 
-                dTmpValue = m_ParamSys.GetParamDouble(ParamDef.ZONE_MARKER_WIDTH);
+                dTmpValue = dTmpWidth;
 
                 m_OSADoc.SetUpID = (int)ParamDef.SPAN;   //スパン
                 m_ParamSys.SetParamDouble(ParamDef.SPAN, dTmpValue);

@@ -102,6 +102,10 @@ namespace OsaDocument
 			SaParamArray[(long)ParamDef.LMELM_SW].AddBeforeNotification(
 				OnCheckAppllicationOn);
 
+			// 波長モニタ波長設定時 (PWR)
+			SaParamArray[(long)ParamDef.SpecBandTotalPwr].AddBeforeNotification(
+				OnSetPowerMonitorWl);
+
 			// Spectral Analysis 分解能切替時
 			SaParamArray[(long)ParamDef.SPECTERRANGE].AddAfterNotification(
 				OnChangeSpectDRange);
@@ -284,7 +288,7 @@ namespace OsaDocument
 			// 測定系のパラメータをハードにセットする
 			nErr = m_MeasureCtrl.SetParamsToMeasure(nErr);
 
-			if (nErr == ReturnStatus.NO_ERROR && (long)newvalue == (long)OFF_ON.SW_OFF)
+			if (nErr == ReturnStatus.NO_ERROR && (long)newvalue != (long)OFF_ON.SW_OFF)
 			{
 				// 測定を開始する
 				nErr = m_MeasureCtrl.SweepStart(SweepControlType.PWMTR_CONT_SWEEP);
@@ -432,6 +436,18 @@ namespace OsaDocument
 				m_OSADoc.SetError(OSA_ErrorCode.OSA_NFPMON_APP_ALREADY_ON);
 				return false;
 			}
+			return true;
+		}
+
+		/// <summary>
+		/// 波長モニタ波長の設定で波長モニタ測定を開始する
+		/// </summary>
+		/// <param name="Id">パラメータのID</param>
+		/// <param name="newvalue">新しい値</param>
+		/// <returns>可否</returns>
+		private bool OnSetPowerMonitorWl(long Id, object newvalue)
+		{
+			m_ParamSys.SetParamValue(ParamDef.LMELM_SW, 1);
 			return true;
 		}
 

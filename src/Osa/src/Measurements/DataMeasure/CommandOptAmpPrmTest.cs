@@ -11,17 +11,17 @@ namespace OsaDocument
     {
         private readonly ParamDef[] paramdef =
         {
-            ParamDef.OPTAMP_METHOD, // 0
-            ParamDef.OPTAMP_NF_CALIBRATION, // 1
-            ParamDef.OPTAMP_BPF_LEVEL_CALIBRATION, // 2
-            ParamDef.OPTAMP_BPF_BAND_WIDTH, // 3
-            ParamDef.OPTAMP_POL_LOSS, // 4
-            ParamDef.OPTAMP_ASE_FITTING_ALGORITHM, // 5
-            ParamDef.OPTAMP_FITTING_SPAN, // 6
-            ParamDef.OPTAMP_MASK_SPAN, // 7
-            ParamDef.OPTAMP_PIN_LOSS, // 8
-            ParamDef.OPTAMP_POUT_LOSS, // 9
-            ParamDef.OPTAMP_NF_METHOD, // 10
+            ParamDef.OPTAMP_NF_METHOD, // 0
+            ParamDef.OPTAMP_METHOD, // 1
+            ParamDef.OPTAMP_ASE_FITTING_ALGORITHM, // 2
+            ParamDef.OPTAMP_FITTING_SPAN, // 3
+            ParamDef.OPTAMP_MASK_SPAN, // 4
+            ParamDef.OPTAMP_PIN_LOSS, // 5
+            ParamDef.OPTAMP_POUT_LOSS, // 6
+            ParamDef.OPTAMP_NF_CALIBRATION, // 7
+            ParamDef.OPTAMP_BPF_LEVEL_CALIBRATION, // 8
+            ParamDef.OPTAMP_BPF_BAND_WIDTH, // 9
+            ParamDef.OPTAMP_POL_LOSS, // 10
         };
 
         private readonly ArrayList bSetEnabletbl = new ArrayList();

@@ -262,7 +262,7 @@ namespace OsaDocument
             }
             else // リニアスケール
             {
-                if (kind == LevelScaleKind.ABS) // 絶対値
+                if (kind == LevelScaleKind.POW) // 絶対値
                 {
                     this.LogToLinearAbsolute(m_ParamSys.GetRefIDLog(), m_ParamSys.GetRefIDLinear());
                 }
