@@ -25,12 +25,12 @@ namespace OsaDocument
         }
 
         /// <summary>
-        /// Parameter set by the marker X commands
+        /// Messages of the marker X commands: CommandWaveMarkerA/B set the wavelength or the frequency marker
         /// </summary>
         public class CEnumParam1MsgId
         {
-            public const long AMMI_175_InstMarker1 = (long)ParamDef.SET446_MKR_LAMBDA_A;
-            public const long AMMI_176_InstMarker2 = (long)ParamDef.SET447_MKR_LAMBDA_B;
+            public const long AMMI_175_InstMarker1 = (long)IDOfOSADocCommands.OSA_CMD_ANALYSIS_MKR1_WL;
+            public const long AMMI_176_InstMarker2 = (long)IDOfOSADocCommands.OSA_CMD_ANALYSIS_MKR2_WL;
         }
     }
 }

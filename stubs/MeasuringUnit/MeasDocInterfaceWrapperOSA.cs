@@ -130,6 +130,8 @@ namespace OsaClassLibrary
         private SweptTrace m_LastTrace;
         private int m_LastTraceNo;
         private readonly Dictionary<int, SavedTrace> m_Saved = new Dictionary<int, SavedTrace>();
+        /// <summary>Storage (MAX/MIN/AVS) per trace since it began or was cleared.</summary>
+        private readonly Dictionary<int, HeldTrace> m_Held = new Dictionary<int, HeldTrace>();
         private OSA_CALIB_RESULT m_CalibResult;
         private bool m_CalibValid;
         private readonly Dictionary<OSA_CAL_KIND, bool> m_CalCancel = new Dictionary<OSA_CAL_KIND, bool>();
@@ -149,6 +151,13 @@ namespace OsaClassLibrary
                 Size = size;
                 Words = words;
             }
+        }
+
+        private sealed class HeldTrace
+        {
+            public int Mode;
+            public double[] Level;
+            public int Count;
         }
 
         private sealed class SavedTrace
@@ -505,6 +514,7 @@ namespace OsaClassLibrary
                 if (flags == null)
                 {
                     m_Saved.Clear();
+                    m_Held.Clear();
                     m_LastTrace = null;
                     return ERR_NONE;
                 }
@@ -513,6 +523,7 @@ namespace OsaClassLibrary
                     if (flags[i])
                     {
                         m_Saved.Remove(i);
+                        m_Held.Remove(i);
                         if (i == m_LastTraceNo)
                         {
                             m_LastTrace = null;
@@ -619,6 +630,7 @@ namespace OsaClassLibrary
                 }
                 else
                 {
+                    HoldStorage(trace, traceNo);
                     OSA_TRACE_DATA[] data = trace.ToTraceData();
                     lock (m_Lock)
                     {
@@ -681,6 +693,56 @@ namespace OsaClassLibrary
                         return;
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// Storage of the trace swept into: MAX/MIN hold the point-wise maximum/minimum of the sweeps since the
+        /// storage began or was cleared, AVS their running average (linear) over the trace's sweep average count;
+        /// the swept levels become the held levels. OFF and OVL (overlap, a display of the sweeps) hold nothing.
+        /// </summary>
+        private void HoldStorage(SweptTrace trace, int traceNo)
+        {
+            lock (m_Lock)
+            {
+                OSA_TRACE_PARAMS p = m_TraceParams;
+                int mode = p.nStrageMode != null && traceNo < p.nStrageMode.Length ? p.nStrageMode[traceNo] : 0;
+                HeldTrace h;
+                if (mode != StrageMode.MAX_TRACE_HOLD && mode != StrageMode.MIN_TRACE_HOLD && mode != StrageMode.ENERGY_DENSITY_HOLD)
+                {
+                    m_Held.Remove(traceNo);
+                    return;
+                }
+                if (!m_Held.TryGetValue(traceNo, out h) || h.Mode != mode || h.Level.Length != trace.Count)
+                {
+                    h = new HeldTrace();
+                    h.Mode = mode;
+                    h.Level = (double[])trace.Level.Clone();
+                    h.Count = 1;
+                    m_Held[traceNo] = h;
+                    return;
+                }
+                int average = p.nSweepAverage != null && traceNo < p.nSweepAverage.Length ? p.nSweepAverage[traceNo] : 1;
+Console.Error.WriteLine("DBG avg=" + average + " count=" + h.Count);
+                h.Count = Math.Min(h.Count + 1, Math.Max(average, 1));
+                for (int i = 0; i < trace.Count; i++)
+                {
+                    if (mode == StrageMode.MAX_TRACE_HOLD)
+                    {
+                        h.Level[i] = Math.Max(h.Level[i], trace.Level[i]);
+                    }
+                    else if (mode == StrageMode.MIN_TRACE_HOLD)
+                    {
+                        h.Level[i] = Math.Min(h.Level[i], trace.Level[i]);
+                    }
+                    else
+                    {
+                        double held = DCntlLibraryCs.Utilities.DbmToMw(h.Level[i]);
+                        held += (DCntlLibraryCs.Utilities.DbmToMw(trace.Level[i]) - held) / h.Count;
+                        h.Level[i] = DCntlLibraryCs.Utilities.MwToDbm(held);
+                    }
+                }
+                Array.Copy(h.Level, trace.Level, trace.Count);
             }
         }
 

@@ -2,7 +2,7 @@
 // (CommandManager), the message IDs the parsers put into a control message for them, and the flag sets that
 // tell the measuring unit which settings changed. A parser's message ID equals the ID of the command that
 // handles it: DFB 101/144/145, FP 102, LED 103, PMD 104, AMP 105-110, WDM 111-118 and 146-153, AP type 124,
-// linear/log scale 136/137 (0x88, 137), level markers C/D 140/141 (0x8C/0x8D), :INIT:IMM:SEQ 264, LD 0x7001-0x700F
+// linear/log scale 136/137 (0x88, 137), wavelength markers A/B 138/139, level markers C/D 140/141 (0x8C/0x8D), :INIT:IMM:SEQ 264, LD 0x7001-0x700F
 // (OSA_DOC_SET_LDMEAS_REQ), zone marker and SCPI CALC 20021-20034 (AppBaseCommon), CALC STAT 4019/4020 (DocParamID).
 
 namespace OsaClassLibrary
@@ -30,6 +30,8 @@ namespace OsaClassLibrary
         OSA_CMD_APPLY_TYPE = 124,
         OSA_CMD_SCALE_LINEAR = 136,
         OSA_CMD_SCALE_LOG = 137,
+        OSA_CMD_ANALYSIS_MKR1_WL = 138,
+        OSA_CMD_ANALYSIS_MKR2_WL = 139,
         OSA_CMD_ANALYSIS_MKR3_WL = 140,
         OSA_CMD_ANALYSIS_MKR4_WL = 141,
         OSA_CMD_DFB_SRES_TEST = 144,
@@ -103,8 +105,6 @@ namespace OsaClassLibrary
         OSA_CMD_PARAM_LD_NOISE_UNIT_TEST = 28687,
         OSA_CMD_FORMULA = (long)ParamDef.CalcFormula,
         OSA_CMD_MKR_MARKER = (long)ParamDef.DOC_PARAM_TRMK_WL,
-        OSA_CMD_ANALYSIS_MKR1_WL = (long)ParamDef.SET446_MKR_LAMBDA_A,
-        OSA_CMD_ANALYSIS_MKR2_WL = (long)ParamDef.SET447_MKR_LAMBDA_B,
         OSA_CMD_OSA_POWER_MONITOR = (long)ParamDef.SpecBandTotalPwr,
     }
 
