@@ -543,7 +543,7 @@ namespace OsaDocument
         /// <summary>
         /// Trace of a sweep: stored in TraceCollection, then DATA_MeasureCmpt (TraceUpdateMsgInfo) to the
         /// sweep status control. A failed sweep (no spectrum) ends with an error trace and a failed
-        /// sweep completion.
+        /// sweep completion, a good sweep with a successful one.
         /// </summary>
         private void OnTrace(MeasDocInterfaceWrapperOSA.OSA_MEAS_NOTICE notice)
         {
@@ -590,6 +590,10 @@ namespace OsaDocument
                 // auto measure: peak list of the scan, then where the light is
                 Send(DocMsgKind.MEASUREMENT_UPDATA, (DocMsgType)OSADocMsgData_Type.SWEEP, (long)OSADocMsgDataMsg_ID.SCAN_END, notice.PeakList);
                 Send(DocMsgKind.MEASUREMENT_UPDATA, (DocMsgType)OSADocMsgData_Type.SWEEP, (long)OSADocMsgDataMsg_ID.STOP, notice.Result);
+            }
+            else if (notice.SweepID != -1)
+            {
+                m_OSADoc.SendCompleteStatus(CompleteStatList.ST_SWEEP_COMP, ReturnStatus.RET_SUCCESS);
             }
         }
 

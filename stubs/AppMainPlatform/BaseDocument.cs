@@ -41,35 +41,14 @@ namespace AppMainPlatform
     /// </summary>
     public class BaseParamMgr : BaseSAObj
     {
-        private BaseDocument m_BaseDoc;
-        private int m_LoopMax;
-
         public BaseParamMgr(BaseDocument basedoc, Platform platform, int loopMax)
         {
-            m_BaseDoc = basedoc;
-            m_LoopMax = loopMax;
             SaPlatform = platform;
             if (basedoc != null)
             {
                 SaParamArray = basedoc.SaParamArray;
                 basedoc.RegisterParamMgr(this);
             }
-        }
-
-        /// <summary>
-        /// Document the manager belongs to
-        /// </summary>
-        public BaseDocument BaseDoc
-        {
-            get { return m_BaseDoc; }
-        }
-
-        /// <summary>
-        /// Loop max given at construction
-        /// </summary>
-        public int LoopMax
-        {
-            get { return m_LoopMax; }
         }
 
         /// <summary>

@@ -57,15 +57,6 @@ namespace AppMainPlatform
         public PresetState PresetRecallState { get; set; }
 
         /// <summary>
-        /// Deepest nesting of after notifications
-        /// </summary>
-        public int LoopMax
-        {
-            get { return m_LoopMax; }
-            set { m_LoopMax = value < 1 ? 1 : value; }
-        }
-
-        /// <summary>
         /// The value; assigning a different value fires the after notifications
         /// </summary>
         public virtual object BaseValue
@@ -146,18 +137,6 @@ namespace AppMainPlatform
             if (func != null)
             {
                 m_BeforeList.Add(func);
-            }
-        }
-
-        public void SubtractBeforeNotification(BeforeFuncDelegate func)
-        {
-            for (int i = m_BeforeList.Count - 1; i >= 0; i--)
-            {
-                if (((BeforeFuncDelegate)m_BeforeList[i]).Equals(func))
-                {
-                    m_BeforeList.RemoveAt(i);
-                    break;
-                }
             }
         }
 
@@ -370,6 +349,32 @@ namespace AppMainPlatform
         }
 
         /// <summary>
+        /// Converts a new value to long; RANGE_NG_MIN / RANGE_NG_MAX when it is outside min..max
+        /// </summary>
+        protected RangeErrCode CheckRange(ref object value, long min, long max)
+        {
+            long v;
+            try
+            {
+                v = (long)NormalizeValue(value);
+            }
+            catch (Exception)
+            {
+                return RangeErrCode.Error_CONVERT;
+            }
+            value = v;
+            if (v < min)
+            {
+                return RangeErrCode.RANGE_NG_MIN;
+            }
+            if (v > max)
+            {
+                return RangeErrCode.RANGE_NG_MAX;
+            }
+            return RangeErrCode.RANGE_OK;
+        }
+
+        /// <summary>
         /// Query text of the current value
         /// </summary>
         public virtual string[] GetQryString()
@@ -555,14 +560,6 @@ namespace AppMainPlatform
             set { BaseValue = Math.Min(Math.Max(value, m_Min), m_Max); }
         }
 
-        /// <summary>
-        /// Physical value (Value / Resolution)
-        /// </summary>
-        public double DoubleValue
-        {
-            get { return (double)Value / m_Resolution; }
-        }
-
         protected override object NormalizeValue(object value)
         {
             if (value == null)
@@ -602,25 +599,7 @@ namespace AppMainPlatform
         /// </summary>
         public override RangeErrCode RangeCheck(long id, ref object value)
         {
-            long v;
-            try
-            {
-                v = (long)NormalizeValue(value);
-            }
-            catch (Exception)
-            {
-                return RangeErrCode.Error_CONVERT;
-            }
-            value = v;
-            if (v < m_Min)
-            {
-                return RangeErrCode.RANGE_NG_MIN;
-            }
-            if (v > m_Max)
-            {
-                return RangeErrCode.RANGE_NG_MAX;
-            }
-            return RangeErrCode.RANGE_OK;
+            return CheckRange(ref value, m_Min, m_Max);
         }
 
         /// <summary>
@@ -713,11 +692,6 @@ namespace AppMainPlatform
             m_Max = m_Items.Length > 0 ? m_Items.Length - 1 : long.MaxValue;
         }
 
-        public string[] Items
-        {
-            get { return m_Items; }
-        }
-
         public long Min
         {
             get { return m_Min; }
@@ -777,25 +751,7 @@ namespace AppMainPlatform
 
         public override RangeErrCode RangeCheck(long id, ref object value)
         {
-            long v;
-            try
-            {
-                v = (long)NormalizeValue(value);
-            }
-            catch (Exception)
-            {
-                return RangeErrCode.Error_CONVERT;
-            }
-            value = v;
-            if (v < m_Min)
-            {
-                return RangeErrCode.RANGE_NG_MIN;
-            }
-            if (v > m_Max)
-            {
-                return RangeErrCode.RANGE_NG_MAX;
-            }
-            return RangeErrCode.RANGE_OK;
+            return CheckRange(ref value, m_Min, m_Max);
         }
 
         /// <summary>
@@ -848,12 +804,6 @@ namespace AppMainPlatform
     public class DocParamListUnique : DocParamList
     {
         private bool[] m_ItemEnable;
-
-        public DocParamListUnique(long id, string title, bool isSave, bool isPreset)
-            : base(id, title, isSave, isPreset)
-        {
-            m_ItemEnable = new bool[0];
-        }
 
         public DocParamListUnique(long id, string title, string[] items, long defaultIndex)
             : base(id, title, items, defaultIndex)

@@ -30,18 +30,11 @@ namespace AppMainPlatform
     {
         private BaseDocument m_Document;
         private BaseRemote m_Remote;
-        private ArrayList m_ViewMessages = new ArrayList();
         private Queue m_Responses = new Queue();
-        private ArrayList m_ErrorLog = new ArrayList();
-        private ArrayList m_EventLog = new ArrayList();
+        private readonly object m_ErrorLog = new object();
         private Queue m_ScpiErrorQueue = new Queue();
         private string m_UserFolder;
         private int m_ErrorCount = 0;
-
-        /// <summary>
-        /// Most entries kept in the view, error and event records (the oldest go first)
-        /// </summary>
-        public const int MAX_RECORDS = 10000;
 
         public int m_AP_LED;
         public int m_AP_WDM;
@@ -174,21 +167,13 @@ namespace AppMainPlatform
 
         #region View sink
         /// <summary>
-        /// Records a message for the view; the host reads them with ViewMessages / TakeViewMessages
+        /// Hands a message to the view (the host listens with ViewMessageSent)
         /// </summary>
         public bool SendToView(ViewMsg msg)
         {
             if (msg == null)
             {
                 return false;
-            }
-            lock (m_ViewMessages)
-            {
-                if (m_ViewMessages.Count >= MAX_RECORDS)
-                {
-                    m_ViewMessages.RemoveAt(0);
-                }
-                m_ViewMessages.Add(msg);
             }
             EventHandler<ViewMsg> handler = ViewMessageSent;
             if (handler != null)
@@ -202,33 +187,6 @@ namespace AppMainPlatform
         /// Raised for every message to the view
         /// </summary>
         public event EventHandler<ViewMsg> ViewMessageSent;
-
-        /// <summary>
-        /// Copy of the messages sent to the view so far
-        /// </summary>
-        public ViewMsg[] ViewMessages
-        {
-            get
-            {
-                lock (m_ViewMessages)
-                {
-                    return (ViewMsg[])m_ViewMessages.ToArray(typeof(ViewMsg));
-                }
-            }
-        }
-
-        /// <summary>
-        /// Returns and clears the messages sent to the view
-        /// </summary>
-        public ViewMsg[] TakeViewMessages()
-        {
-            lock (m_ViewMessages)
-            {
-                ViewMsg[] ret = (ViewMsg[])m_ViewMessages.ToArray(typeof(ViewMsg));
-                m_ViewMessages.Clear();
-                return ret;
-            }
-        }
 
         /// <summary>
         /// Application enable state (false while a long file operation runs)
@@ -274,17 +232,6 @@ namespace AppMainPlatform
             }
         }
 
-        public int ResponseCount
-        {
-            get
-            {
-                lock (m_Responses)
-                {
-                    return m_Responses.Count;
-                }
-            }
-        }
-
         /// <summary>
         /// Terminator appended to answers
         /// </summary>
@@ -327,12 +274,7 @@ namespace AppMainPlatform
             {
                 lock (m_ErrorLog)
                 {
-                    m_ErrorLog.Add(info);
                     m_ErrorCount++;
-                    if (m_ErrorLog.Count > MAX_RECORDS)
-                    {
-                        m_ErrorLog.RemoveAt(0);
-                    }
                 }
             }
         }
@@ -349,20 +291,6 @@ namespace AppMainPlatform
                 lock (m_ErrorLog)
                 {
                     return m_ErrorCount;
-                }
-            }
-        }
-
-        /// <summary>
-        /// Copy of the error log
-        /// </summary>
-        public MessageInfo[] ErrorLog
-        {
-            get
-            {
-                lock (m_ErrorLog)
-                {
-                    return (MessageInfo[])m_ErrorLog.ToArray(typeof(MessageInfo));
                 }
             }
         }
@@ -489,39 +417,10 @@ namespace AppMainPlatform
         }
 
         /// <summary>
-        /// Records an event log entry
+        /// Event log entry of the document (this host has no event log reader: nothing is kept)
         /// </summary>
         public void OutputEventLog(global::LogWrapperPlatform.EventType type, string title, string text)
         {
-            string entry = DateTime.Now.ToString("HH:mm:ss.fff") + " " + type + " " + title + ": " + text;
-            lock (m_EventLog)
-            {
-                if (m_EventLog.Count >= MAX_RECORDS)
-                {
-                    m_EventLog.RemoveAt(0);
-                }
-                m_EventLog.Add(entry);
-            }
-            if (EventLogToConsole)
-            {
-                Console.Error.WriteLine(entry);
-            }
-        }
-
-        /// <summary>
-        /// true: event log entries are also written to standard error
-        /// </summary>
-        public bool EventLogToConsole { get; set; }
-
-        public string[] EventLog
-        {
-            get
-            {
-                lock (m_EventLog)
-                {
-                    return (string[])m_EventLog.ToArray(typeof(string));
-                }
-            }
         }
         #endregion
 
@@ -633,14 +532,6 @@ namespace AppMainPlatform
         public class OptionInfo
         {
             private Dictionary<uint, OPTIONSWITCH_INDEX> m_Installed = new Dictionary<uint, OPTIONSWITCH_INDEX>();
-
-            /// <summary>
-            /// Declares an installed option
-            /// </summary>
-            public void SetHardOption(uint option, OPTIONSWITCH_INDEX index)
-            {
-                m_Installed[option] = index;
-            }
 
             /// <summary>
             /// Numbers of the declared options

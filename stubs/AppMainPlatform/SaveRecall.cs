@@ -98,6 +98,59 @@ namespace AppMainPlatform
     }
 
     /// <summary>
+    /// Parts of a save/recall file shared by SaveRecall and SaveRecallLastParam
+    /// </summary>
+    internal static class ParamXml
+    {
+        /// <summary>
+        /// Creates the file and writes its head up to the opened Parameters element
+        /// </summary>
+        public static XmlTextWriter Open(string file, BaseAppInfo appInfo, Platform platform)
+        {
+            string dir = Path.GetDirectoryName(Path.GetFullPath(file));
+            if (!string.IsNullOrEmpty(dir))
+            {
+                Directory.CreateDirectory(dir);
+            }
+            XmlTextWriter writer = new XmlTextWriter(file, Encoding.UTF8);
+            writer.Formatting = Formatting.Indented;
+            writer.WriteStartDocument();
+            writer.WriteStartElement(SaveRecall.ROOT);
+            writer.WriteAttributeString("Application", appInfo != null ? appInfo.ShortName : "");
+            HardOptionXml.Write(writer, platform);
+            writer.WriteStartElement(SaveRecall.PARAMETERS);
+            return writer;
+        }
+
+        /// <summary>
+        /// One saved parameter: the parameter whose save title is the name takes the value
+        /// </summary>
+        public static bool Recall(ParamBaseDoc[] param, bool[] recalled, string aNodeName, string aNodeVal)
+        {
+            if (aNodeName == null)
+            {
+                return false;
+            }
+            for (int i = 0; i < param.Length; i++)
+            {
+                ParamBaseDoc p = param[i];
+                if (p != null && p.strSaveTitle == aNodeName)
+                {
+                    p.PresetRecallState = ParamBase.PresetState.NORMAL_RECALL;
+                    bool ok = p.RecallParameter(aNodeName, aNodeVal);
+                    p.PresetRecallState = ParamBase.PresetState.OFF;
+                    if (ok)
+                    {
+                        recalled[i] = true;
+                    }
+                    return ok;
+                }
+            }
+            return true;
+        }
+    }
+
+    /// <summary>
     /// Save and recall of the parameters to/from a file
     /// </summary>
     public class SaveRecall
@@ -137,19 +190,8 @@ namespace AppMainPlatform
         {
             try
             {
-                string dir = Path.GetDirectoryName(Path.GetFullPath(file));
-                if (!string.IsNullOrEmpty(dir))
+                using (XmlTextWriter writer = ParamXml.Open(file, m_AppInfo, m_Platform))
                 {
-                    Directory.CreateDirectory(dir);
-                }
-                using (XmlTextWriter writer = new XmlTextWriter(file, Encoding.UTF8))
-                {
-                    writer.Formatting = Formatting.Indented;
-                    writer.WriteStartDocument();
-                    writer.WriteStartElement(ROOT);
-                    writer.WriteAttributeString("Application", m_AppInfo != null ? m_AppInfo.ShortName : "");
-                    HardOptionXml.Write(writer, m_Platform);
-                    writer.WriteStartElement(PARAMETERS);
                     WriteParameters(writer, true);
                     writer.WriteEndElement();
                     WriteApplicationRootImpl(writer, true);
@@ -158,12 +200,8 @@ namespace AppMainPlatform
                 }
                 return true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                if (m_Platform != null)
-                {
-                    m_Platform.OutputEventLog(global::LogWrapperPlatform.EventType.OTHERS, "SaveRecall.Save", ex.Message);
-                }
                 return false;
             }
         }
@@ -250,12 +288,8 @@ namespace AppMainPlatform
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                if (m_Platform != null)
-                {
-                    m_Platform.OutputEventLog(global::LogWrapperPlatform.EventType.OTHERS, "SaveRecall.Recall", ex.Message);
-                }
                 return false;
             }
             return result;
@@ -274,26 +308,7 @@ namespace AppMainPlatform
         /// </summary>
         protected virtual bool ReadParameters(string aNodeName, string aNodeVal)
         {
-            if (aNodeName == null)
-            {
-                return false;
-            }
-            for (int i = 0; i < m_Params.Length; i++)
-            {
-                ParamBaseDoc p = m_Params[i];
-                if (p != null && p.strSaveTitle == aNodeName)
-                {
-                    p.PresetRecallState = ParamBase.PresetState.NORMAL_RECALL;
-                    bool ok = p.RecallParameter(aNodeName, aNodeVal);
-                    p.PresetRecallState = ParamBase.PresetState.OFF;
-                    if (ok)
-                    {
-                        RecallParam[i] = true;
-                    }
-                    return ok;
-                }
-            }
-            return true;
+            return ParamXml.Recall(m_Params, RecallParam, aNodeName, aNodeVal);
         }
 
         /// <summary>
@@ -335,19 +350,8 @@ namespace AppMainPlatform
         {
             try
             {
-                string dir = Path.GetDirectoryName(Path.GetFullPath(file));
-                if (!string.IsNullOrEmpty(dir))
+                using (XmlTextWriter writer = ParamXml.Open(file, m_AppInfo, m_Platform))
                 {
-                    Directory.CreateDirectory(dir);
-                }
-                using (XmlTextWriter writer = new XmlTextWriter(file, Encoding.UTF8))
-                {
-                    writer.Formatting = Formatting.Indented;
-                    writer.WriteStartDocument();
-                    writer.WriteStartElement(SaveRecall.ROOT);
-                    writer.WriteAttributeString("Application", m_AppInfo != null ? m_AppInfo.ShortName : "");
-                    HardOptionXml.Write(writer, m_Platform);
-                    writer.WriteStartElement(SaveRecall.PARAMETERS);
                     foreach (ParamBaseDoc p in m_Params)
                     {
                         if (p != null && p.IsSave)
@@ -361,12 +365,8 @@ namespace AppMainPlatform
                 }
                 return true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                if (m_Platform != null)
-                {
-                    m_Platform.OutputEventLog(global::LogWrapperPlatform.EventType.OTHERS, "SaveRecallLastParam.Save", ex.Message);
-                }
                 return false;
             }
         }
@@ -423,12 +423,8 @@ namespace AppMainPlatform
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                if (m_Platform != null)
-                {
-                    m_Platform.OutputEventLog(global::LogWrapperPlatform.EventType.OTHERS, "SaveRecallLastParam.Load", ex.Message);
-                }
                 return false;
             }
             return false;
@@ -467,26 +463,7 @@ namespace AppMainPlatform
         /// </summary>
         protected virtual bool ReadParameters(string aNodeName, string aNodeVal)
         {
-            if (aNodeName == null)
-            {
-                return false;
-            }
-            for (int i = 0; i < m_Params.Length; i++)
-            {
-                ParamBaseDoc p = m_Params[i];
-                if (p != null && p.strSaveTitle == aNodeName)
-                {
-                    p.PresetRecallState = ParamBase.PresetState.NORMAL_RECALL;
-                    bool ok = p.RecallParameter(aNodeName, aNodeVal);
-                    p.PresetRecallState = ParamBase.PresetState.OFF;
-                    if (ok)
-                    {
-                        RecallParam[i] = true;
-                    }
-                    return ok;
-                }
-            }
-            return true;
+            return ParamXml.Recall(m_Params, RecallParam, aNodeName, aNodeVal);
         }
     }
 }

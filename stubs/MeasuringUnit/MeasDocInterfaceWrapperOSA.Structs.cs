@@ -10,10 +10,7 @@ namespace OsaClassLibrary
         [Flags]
         public enum OSA_MEAS_STATUS_DETAIL
         {
-            MEAS_STAT_NONE = 0,
-            MEAS_STAT_CONTINUE = 0x0001,
-            MEAS_STAT_COMPLETE = 0x0002,
-            MEAS_STAT_ERROR = 0x0004
+            MEAS_STAT_CONTINUE = 0x0001
         }
 
         /// <summary>One point of a swept trace: linear level in mW.</summary>

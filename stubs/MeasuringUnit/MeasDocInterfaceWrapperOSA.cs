@@ -723,7 +723,6 @@ namespace OsaClassLibrary
                     return;
                 }
                 int average = p.nSweepAverage != null && traceNo < p.nSweepAverage.Length ? p.nSweepAverage[traceNo] : 1;
-Console.Error.WriteLine("DBG avg=" + average + " count=" + h.Count);
                 h.Count = Math.Min(h.Count + 1, Math.Max(average, 1));
                 for (int i = 0; i < trace.Count; i++)
                 {

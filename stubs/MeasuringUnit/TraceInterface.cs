@@ -70,8 +70,6 @@ namespace OsaClassLibrary
         /// <summary>Sweep state of the data (TraceStatList value).</summary>
         public int TraceStatus { get; set; }
 
-        public int Count { get { return m_Traces.Length; } }
-
         public IFTraceData GetTraceData(int index)
         {
             if (index < 0)

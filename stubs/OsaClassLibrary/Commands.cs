@@ -2,8 +2,9 @@
 // (CommandManager), the message IDs the parsers put into a control message for them, and the flag sets that
 // tell the measuring unit which settings changed. A parser's message ID equals the ID of the command that
 // handles it: DFB 101/144/145, FP 102, LED 103, PMD 104, AMP 105-110, WDM 111-118 and 146-153, AP type 124,
-// linear/log scale 136/137 (0x88, 137), wavelength markers A/B 138/139, level markers C/D 140/141 (0x8C/0x8D), :INIT:IMM:SEQ 264, LD 0x7001-0x700F
-// (OSA_DOC_SET_LDMEAS_REQ), zone marker and SCPI CALC 20021-20034 (AppBaseCommon), CALC STAT 4019/4020 (DocParamID).
+// linear/log scale 136/137 (0x88, 137), level markers C/D 140/141 (0x8C/0x8D), :INIT:IMM:SEQ 264, LD 0x7001-0x700F
+// (OSA_DOC_SET_LDMEAS_REQ), zone marker and SCPI CALC 20021-20034 (AppBaseCommon), wavelength markers A/B 20024/20025
+// (AppMainCommon; past the parameter array, as the marker parser sends them as DocMsgKind.SA), CALC STAT 4019/4020 (DocParamID).
 
 namespace OsaClassLibrary
 {
@@ -30,8 +31,6 @@ namespace OsaClassLibrary
         OSA_CMD_APPLY_TYPE = 124,
         OSA_CMD_SCALE_LINEAR = 136,
         OSA_CMD_SCALE_LOG = 137,
-        OSA_CMD_ANALYSIS_MKR1_WL = 138,
-        OSA_CMD_ANALYSIS_MKR2_WL = 139,
         OSA_CMD_ANALYSIS_MKR3_WL = 140,
         OSA_CMD_ANALYSIS_MKR4_WL = 141,
         OSA_CMD_DFB_SRES_TEST = 144,
@@ -84,6 +83,8 @@ namespace OsaClassLibrary
         OSA_CMD_ZONE_MKR_WL = 20021,
         OSA_CMD_ZONE_MKR_SPN = 20022,
         OSA_CMD_ZONE_MKR_ZOOM = 20023,
+        OSA_CMD_ANALYSIS_MKR1_WL = 20024,
+        OSA_CMD_ANALYSIS_MKR2_WL = 20025,
         OSA_CMD_SCPI_PARAM_CALC_MATH_STATE = 20031,
         OSA_CMD_SCPI_PARAM_CALC_MAXIMUM_STATE = 20032,
         OSA_CMD_SCPI_PARAM_CALC_AVERAGE_STATE = 20033,
@@ -193,7 +194,7 @@ namespace OsaClassLibrary
         NO_CHANGE = 0,
         OSA_DOC_PARAMS_EVENT_NONE = 0,
         OSA_DOC_SET_PARAM_NONE = 0,
-        EVENT_SET_PARAMS_CONDITION = 0x1,
+        EVENT_SET_PARAMS_CONDITION = TRACE_PARAMS,
         MEASURECONDITION_EVENT = OPT_AMP_MULTI,
         EVENT_SET_PARAMS_MEASURE = 0x2,
         MEAS_PARAMS = 0x2,

@@ -191,7 +191,7 @@ namespace OsaClassLibrary
 
     /// <summary>
     /// The lock state of the instrument (normal, locked by a document operation such as a calibration
-    /// or an auto measure). One state shared by all holders; Wait blocks until the state is NONE.
+    /// or an auto measure). One state shared by all holders.
     /// </summary>
     public class InterlockEvent
     {
@@ -203,32 +203,6 @@ namespace OsaClassLibrary
             lock (m_Sync)
             {
                 m_State = state;
-                Monitor.PulseAll(m_Sync);
-            }
-        }
-
-        public OsaLockStat Get()
-        {
-            lock (m_Sync)
-            {
-                return m_State;
-            }
-        }
-
-        public bool Wait(int timeoutMs)
-        {
-            lock (m_Sync)
-            {
-                DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
-                while (m_State != OsaLockStat.NONE)
-                {
-                    int left = (int)(end - DateTime.Now).TotalMilliseconds;
-                    if (left <= 0 || !Monitor.Wait(m_Sync, left))
-                    {
-                        return m_State == OsaLockStat.NONE;
-                    }
-                }
-                return true;
             }
         }
     }

@@ -78,6 +78,18 @@ namespace OsaDocument.Tests
             Assert.StartsWith("ERROR MSL A:", answers[4]);
         }
 
+        // J2: the end of a sweep sets the operation-complete bit of the ESR and the measure bit of ESR2:
+        // 1 (measure ok) after a good sweep, 2 (measure error) after a sweep without light
+        [Fact]
+        public void SweepEndSetsTheMeasureOkOrErrorBitOfEsr2()
+        {
+            string[] good = HostRunner.Run(Line1550, "*CLS", ":STATus:EVENt:CONDition?", "SSI", "*ESR?", ":STATus:EVENt:CONDition?");
+            string[] failed = HostRunner.Run(null, "SSI", ":STATus:EVENt:CONDition?");
+            Assert.Equal(new[] { "0", "1", "1" }, good);
+            Assert.StartsWith("ERROR SSI:", failed[0]);
+            Assert.Equal("2", failed[1]);
+        }
+
         [Fact]
         public void StatusEnableRegistersAreSetAndReadAndRangeChecked()
         {

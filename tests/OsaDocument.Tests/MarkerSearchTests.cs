@@ -73,6 +73,15 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "1530.0000", "1570.5000", "+1.56000000E-006", "FREQ", "195.94278" }, answers);
         }
 
+        // J20: in frequency unit MKA/MKB take THz (CommandWaveMarkerA/B set the frequency marker, the wavelength follows)
+        [Fact]
+        public void WavelengthMarkersTakeFrequenciesInFrequencyUnit()
+        {
+            string[] answers = HostRunner.Run(null, "MKV FREQ", "MKA 195", "MKA?", ":CALC:LMAR:X 2,194THZ", "MKB?",
+                "MKV WL", "MKA?", "MKB?");
+            Assert.Equal(new[] { "195.00000", "194.00000", "1537.3972", "1545.3219" }, answers);
+        }
+
         // J20: level markers C/D in dBm on log scale, in W on linear scale; the unit must fit the scale
         [Fact]
         public void LevelMarkersCAndDFollowTheLevelScale()
@@ -96,8 +105,9 @@ namespace OsaDocument.Tests
                 Directory.CreateDirectory(dir);
                 Assert.Empty(HostRunner.RunIn(dir, PeaksAndDips(), "TMK 1550", "DMK 1530", erase));
                 string last = File.ReadAllText(Path.Combine(dir, "OSA_LastParam.xml"));
-                Assert.Contains("\"TRC_MARKER_ON\" Value=\"0\"", last);
-                Assert.Contains("\"SET477_MKR_DELTA\" Value=\"0\"", last);
+                // a parameter is saved under one of its spellings (the one Enum.GetName gives)
+                Assert.Contains("\"" + Enum.GetName(typeof(OsaClassLibrary.ParamDef), OsaClassLibrary.ParamDef.TRC_MARKER_ON) + "\" Value=\"0\"", last);
+                Assert.Contains("\"" + Enum.GetName(typeof(OsaClassLibrary.ParamDef), OsaClassLibrary.ParamDef.SET477_MKR_DELTA) + "\" Value=\"0\"", last);
             }
         }
 

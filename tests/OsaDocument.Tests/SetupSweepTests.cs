@@ -152,17 +152,20 @@ namespace OsaDocument.Tests
         }
 
         // J12: PWR starts the power monitor on the file's total power, SPC ends it; MOD? follows; a wavelength
-        // outside the list is refused
+        // outside the list is refused, and so is a sweep setting while the power monitor runs
         [Fact]
         public void PowerMonitorReadsTheTotalPowerUntilSpectrumModeReturns()
         {
             // flat -40 dBm, 1001 points at 0.1 nm step and resolution: 1001 x 0.1 uW = 0.1001 mW
             string spectrum = HostRunner.Spectrum(1500, 1600, 0.01, -40);
             string[] a = HostRunner.Run(spectrum, "WSS 1500,1600", "MPT 1001", "RES 0.1", "MOD?", "PWRR?",
-                "PWR 1000", "PWR 1300", "PWR?", "MOD?", "PWRR?", ":INIT:POW:DATA?", "SPC", "MOD?", "PWRR?");
+                "PWR 1000", "PWR 1300", "PWR?", "MOD?", "PWRR?", ":INIT:POW:DATA?", "CNT 1540",
+                "SPC", "MOD?", "PWRR?", "CNT 1540", "CNT?");
             Assert.Equal(new[] { "0", "***" }, a.Take(2));
             Assert.StartsWith("ERROR PWR 1000: Illegal parameter value", a[2]);
-            Assert.Equal(new[] { "1300.0", "3", "-10", "-1.00000000E+001", "0", "***" }, a.Skip(3));
+            Assert.Equal(new[] { "1300.0", "3", "-10", "-1.00000000E+001" }, a.Skip(3).Take(4));
+            Assert.StartsWith("ERROR CNT 1540: Not executable during power monitor.", a[7]);
+            Assert.Equal(new[] { "0", "***", "1540.00" }, a.Skip(8));
         }
 
         // J11: auto measure (native, and SCPI :INIT in AUTO mode) narrows span and center onto the file's signal

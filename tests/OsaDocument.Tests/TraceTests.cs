@@ -57,6 +57,37 @@ namespace OsaDocument.Tests
             Assert.Equal("A,OFF", a[5]);
         }
 
+        // J14: storage holds across sweeps of two files: MAX the point-wise maximum, then MIN the minimum
+        [Fact]
+        public void MaxHoldOfTwoSweepsIsThePointwiseMaximum()
+        {
+            string fileA = HostRunner.Spectrum(1540, 1560, 0.01, -60, 1549.5, -20, 0.5);
+            string fileB = HostRunner.Spectrum(1540, 1560, 0.01, -60, 1550.5, -25, 0.5);
+            string[] a = HostRunner.Run(fileA + ";" + fileB + ";" + fileA + ";" + fileB,
+                "STA 1549", "STO 1551", "MPT 51", "SMD A,MAX", "SSI", "SSI", "DQA?", "SMD A,MIN", "SSI", "SSI", "DQA?");
+            double[] max = Levels(a[0]);
+            double[] min = Levels(a[1]);
+            for (int i = 0; i < 51; i++)
+            {
+                double wl = 1549 + i * 0.04;
+                double la = Line(wl, -60, 1549.5, -20, 0.5), lb = Line(wl, -60, 1550.5, -25, 0.5);
+                Assert.Equal(Math.Max(la, lb), max[i], 0.02);
+                Assert.Equal(Math.Min(la, lb), min[i], 0.02);
+            }
+        }
+
+        // J14 rule: AVS averages (linear) over the average count
+        [Fact]
+        public void AverageStorageIsTheLinearMeanOverTheCount()
+        {
+            string fileA = HostRunner.Spectrum(1540, 1560, 0.01, -30);
+            string fileB = HostRunner.Spectrum(1540, 1560, 0.01, -40);
+            string[] a = Run(fileA + ";" + fileB + ";" + fileA,
+                "SMD A,AVS", ":CALC:AVER:COUN 2", "SSI", "SSI", "DQA?");
+            double mean = 10 * Math.Log10((Math.Pow(10, -3.0) + Math.Pow(10, -4.0)) / 2);
+            Assert.All(Levels(a[0]), v => Assert.Equal(mean, v, 0.02));
+        }
+
         // J15: SCPI trace attribute, state, feed control and per-trace storage
         [Fact]
         public void ScpiTraceAttributeStateFeedAndStorageAreSetAndQueried()

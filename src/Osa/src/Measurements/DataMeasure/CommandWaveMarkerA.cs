@@ -54,7 +54,7 @@ namespace OsaDocument
                     OSADoc.SaPlatform.SendToDocument(msg1);
                 }
             }
-            catch (Exception dbgS2) { Console.Error.WriteLine("S2DBG " + dbgS2); ret = ReturnStatus.NG; } if (false)
+            catch
             {
                 ret = ReturnStatus.NG;
             }
