@@ -44,6 +44,7 @@ namespace OsaHost
                 }
                 int errors = platform.ErrorLogCount;
                 int ret = platform.ExecuteRemote(line);
+                platform.Document.WaitMessageIdle(platform.RemoteWaitIdleMs);
                 string answer;
                 while ((answer = platform.ReadResponse()) != null)
                 {
@@ -55,7 +56,6 @@ namespace OsaHost
                     output.WriteLine("ERROR " + line.Trim() + ": " + (info != null ? info.ToString() : ret.ToString()));
                 }
             }
-            platform.Document.WaitMessageIdle(platform.RemoteWaitIdleMs);
             platform.SendSystemMessage(DocMsgType.DocMsgSystemAppTerminate, null, true);
             return 0;
         }

@@ -216,17 +216,6 @@ namespace OsaClassLibrary
         }
 
         /// <summary>
-        /// A list parameter for each trace A to J
-        /// </summary>
-        static void ListPerTrace(ParamBaseDoc[] a, long id, string[] items, long def)
-        {
-            for (long i = 0; i < TRACE_COUNT; i++)
-            {
-                List(a, id + i, items, def);
-            }
-        }
-
-        /// <summary>
         /// A condition parameter followed by its copies for the traces A to J
         /// </summary>
         static void NumTrace(ParamBaseDoc[] a, long id, double min, double max, double def, long res, string unit)

@@ -262,10 +262,22 @@ namespace OsaDocument
                 m_SweepID++;
                 m_SweepStopped = false;
             }
+            if (mode != MeasDocInterfaceWrapperOSA.OSA_SWEEP_MODE.POWER_MONITOR)
+            {
+                // the unit's sweep status (set before the unit can end the sweep): a single sweep measures,
+                // a repeat sweep runs until the stop
+                bool repeat = mode == MeasDocInterfaceWrapperOSA.OSA_SWEEP_MODE.REPEAT;
+                m_ParamSys.SetParamValue(ParamDef.OSA_MDL_SWEEP_REPEAT, repeat ? 1L : 0L);
+                m_ParamSys.SetParamValue(ParamDef.OSA_MDL_MEASUREMENT_PHASE, (long)(repeat ? MeasPhase.WAIT_FOR_STOP_TRIG : MeasPhase.Measuring));
+            }
             ReturnStatus ret = ToStatus(m_MeasureWrapper.SweepStart(m_SweepID, mode));
             if (ret != ReturnStatus.NOERROR)
             {
                 m_SweepStopped = true;
+                if (IsSweepPhase())
+                {
+                    m_ParamSys.SetParamValue(ParamDef.OSA_MDL_MEASUREMENT_PHASE, (long)MeasPhase.STOP);
+                }
             }
             return ret;
         }
@@ -310,9 +322,9 @@ namespace OsaDocument
                 m_SweepStopped = true;
             }
             ReturnStatus ret = ToStatus(m_MeasureWrapper.SweepStop());
-            if (ret == ReturnStatus.NOERROR && m_ParamSys.IsPowerMonitorExec())
+            if (ret == ReturnStatus.NOERROR && (m_ParamSys.IsPowerMonitorExec() || IsSweepPhase()))
             {
-                // the power monitor's continuous sweep ended: its measurement phase ends with it
+                // the power monitor's or the sweep's run ended: its measurement phase ends with it
                 m_ParamSys.SetParamValue(ParamDef.OSA_MDL_MEASUREMENT_PHASE, (long)MeasPhase.STOP);
             }
             if (bCalcMeas && ret == ReturnStatus.NOERROR)
@@ -320,6 +332,13 @@ namespace OsaDocument
                 m_MeasureWrapper.CalculateMeasure();
             }
             return ret;
+        }
+
+        /// <summary>Single, interval or repeat sweep phase (the phases SweepStart and the interval timer set)</summary>
+        private bool IsSweepPhase()
+        {
+            long phase = m_ParamSys.GetMeasurementPhase();
+            return phase == (long)MeasPhase.Measuring || phase == (long)MeasPhase.INTERVAL || phase == (long)MeasPhase.WAIT_FOR_STOP_TRIG;
         }
 
         /// <summary>
@@ -552,11 +571,20 @@ namespace OsaDocument
             {
                 return;
             }
+            if (notice.SweepID != -1)
+            {
+                m_ParamSys.SetParamValue(ParamDef.OSA_MDL_SWEEPCOUNT_MEAS, (long)notice.AverageCounter);
+            }
             if (notice.SweepCountExpire)
             {
                 lock (m_NoticeLock)
                 {
                     m_SweepStopped = true;
+                }
+                if (IsSweepPhase())
+                {
+                    // the single sweep ended (or failed): the measurement phase returns to stop
+                    m_ParamSys.SetParamValue(ParamDef.OSA_MDL_MEASUREMENT_PHASE, (long)MeasPhase.STOP);
                 }
             }
             TraceCollection traces = TraceCollection.GetInstance();

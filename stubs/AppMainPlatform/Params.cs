@@ -1,7 +1,8 @@
 // Stand-in for the host platform (AppMainPlatform): document parameters.
 // ParamBase holds a value with before notifications (may veto) and after notifications (fire when the
 // value changes); ParamBaseDoc adds ID, titles, default, range check, save/recall and query text;
-// DocParamNum holds a long in resolution units with min/max (Value limits to them); DocParamList holds an item index;
+// DocParamLimited, the base of the next two, keeps a long within Min..Max; DocParamNum holds a long in
+// resolution units (Value limits to Min..Max); DocParamList holds an item index;
 // DocParamListUnique adds per-item enable flags.
 using System;
 using System.Collections;
@@ -33,7 +34,6 @@ namespace AppMainPlatform
         private ArrayList m_AfterList = new ArrayList();
         private ArrayList m_BeforeList = new ArrayList();
         private int m_LoopCount = 0;
-        private int m_LoopMax = DEFAULT_LOOP_MAX;
 
         public ParamBase()
         {
@@ -179,7 +179,7 @@ namespace AppMainPlatform
 
         private void FireAfterDelegates()
         {
-            if (!EnableDelegate || m_LoopCount >= m_LoopMax)
+            if (!EnableDelegate || m_LoopCount >= DEFAULT_LOOP_MAX)
             {
                 return;
             }
@@ -349,32 +349,6 @@ namespace AppMainPlatform
         }
 
         /// <summary>
-        /// Converts a new value to long; RANGE_NG_MIN / RANGE_NG_MAX when it is outside min..max
-        /// </summary>
-        protected RangeErrCode CheckRange(ref object value, long min, long max)
-        {
-            long v;
-            try
-            {
-                v = (long)NormalizeValue(value);
-            }
-            catch (Exception)
-            {
-                return RangeErrCode.Error_CONVERT;
-            }
-            value = v;
-            if (v < min)
-            {
-                return RangeErrCode.RANGE_NG_MIN;
-            }
-            if (v > max)
-            {
-                return RangeErrCode.RANGE_NG_MAX;
-            }
-            return RangeErrCode.RANGE_OK;
-        }
-
-        /// <summary>
         /// Query text of the current value
         /// </summary>
         public virtual string[] GetQryString()
@@ -479,12 +453,72 @@ namespace AppMainPlatform
     }
 
     /// <summary>
+    /// Long-valued parameter limited to Min..Max (base of the numeric and list parameters)
+    /// </summary>
+    public class DocParamLimited : ParamBaseDoc
+    {
+        protected long m_Min;
+        protected long m_Max;
+
+        public DocParamLimited(long id, string title, bool isSave, bool isPreset)
+            : base(id, title, isSave, isPreset)
+        {
+        }
+
+        public long Min
+        {
+            get { return m_Min; }
+            set { m_Min = value; }
+        }
+
+        public long Max
+        {
+            get { return m_Max; }
+            set { m_Max = value; }
+        }
+
+        public override object ObjMin
+        {
+            get { return m_Min; }
+        }
+
+        public override object ObjMax
+        {
+            get { return m_Max; }
+        }
+
+        /// <summary>
+        /// Converts a new value to long; RANGE_NG_MIN / RANGE_NG_MAX when it is outside Min..Max
+        /// </summary>
+        public override RangeErrCode RangeCheck(long id, ref object value)
+        {
+            long v;
+            try
+            {
+                v = (long)NormalizeValue(value);
+            }
+            catch (Exception)
+            {
+                return RangeErrCode.Error_CONVERT;
+            }
+            value = v;
+            if (v < m_Min)
+            {
+                return RangeErrCode.RANGE_NG_MIN;
+            }
+            if (v > m_Max)
+            {
+                return RangeErrCode.RANGE_NG_MAX;
+            }
+            return RangeErrCode.RANGE_OK;
+        }
+    }
+
+    /// <summary>
     /// Numeric parameter: long value in resolution units (physical value = Value / Resolution)
     /// </summary>
-    public class DocParamNum : ParamBaseDoc
+    public class DocParamNum : DocParamLimited
     {
-        private long m_Min;
-        private long m_Max;
         private long m_Resolution = 1;
 
         public DocParamNum(long id, string title, bool isSave, bool isPreset)
@@ -513,18 +547,6 @@ namespace AppMainPlatform
 
         public string Unit { get; set; }
 
-        public long Min
-        {
-            get { return m_Min; }
-            set { m_Min = value; }
-        }
-
-        public long Max
-        {
-            get { return m_Max; }
-            set { m_Max = value; }
-        }
-
         public long Resolution
         {
             get { return m_Resolution; }
@@ -538,16 +560,6 @@ namespace AppMainPlatform
         {
             get { return BaseDefault == null ? 0 : (long)BaseDefault; }
             set { BaseDefault = value; }
-        }
-
-        public override object ObjMin
-        {
-            get { return m_Min; }
-        }
-
-        public override object ObjMax
-        {
-            get { return m_Max; }
         }
 
         /// <summary>
@@ -592,14 +604,6 @@ namespace AppMainPlatform
         {
             double d = double.Parse(text.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
             return (long)Math.Round(d * m_Resolution, MidpointRounding.AwayFromZero);
-        }
-
-        /// <summary>
-        /// RANGE_NG_MIN / RANGE_NG_MAX when the value is outside Min..Max
-        /// </summary>
-        public override RangeErrCode RangeCheck(long id, ref object value)
-        {
-            return CheckRange(ref value, m_Min, m_Max);
         }
 
         /// <summary>
@@ -661,11 +665,9 @@ namespace AppMainPlatform
     /// <summary>
     /// List parameter: the value is the index of the selected item
     /// </summary>
-    public class DocParamList : ParamBaseDoc
+    public class DocParamList : DocParamLimited
     {
         protected string[] m_Items;
-        private long m_Min;
-        private long m_Max;
 
         public DocParamList(long id, string title, bool isSave, bool isPreset)
             : base(id, title, isSave, isPreset)
@@ -690,28 +692,6 @@ namespace AppMainPlatform
             m_Items = items ?? new string[0];
             m_Min = 0;
             m_Max = m_Items.Length > 0 ? m_Items.Length - 1 : long.MaxValue;
-        }
-
-        public long Min
-        {
-            get { return m_Min; }
-            set { m_Min = value; }
-        }
-
-        public long Max
-        {
-            get { return m_Max; }
-            set { m_Max = value; }
-        }
-
-        public override object ObjMin
-        {
-            get { return m_Min; }
-        }
-
-        public override object ObjMax
-        {
-            get { return m_Max; }
         }
 
         public override long Value
@@ -747,11 +727,6 @@ namespace AppMainPlatform
                 return NormalizeValue(((ArrayList)value)[0]);
             }
             return Convert.ToInt64(value, CultureInfo.InvariantCulture);
-        }
-
-        public override RangeErrCode RangeCheck(long id, ref object value)
-        {
-            return CheckRange(ref value, m_Min, m_Max);
         }
 
         /// <summary>

@@ -123,6 +123,15 @@ namespace AppMainPlatform
         }
 
         /// <summary>
+        /// Whether the root element (reader on it) names another application than appInfo
+        /// </summary>
+        public static bool IsOtherApplication(XmlTextReader reader, BaseAppInfo appInfo)
+        {
+            string app = reader.GetAttribute("Application");
+            return appInfo != null && app != null && app != appInfo.ShortName;
+        }
+
+        /// <summary>
         /// One saved parameter: the parameter whose save title is the name takes the value
         /// </summary>
         public static bool Recall(ParamBaseDoc[] param, bool[] recalled, string aNodeName, string aNodeVal)
@@ -255,8 +264,7 @@ namespace AppMainPlatform
                         string name = reader.Name;
                         if (name == ROOT)
                         {
-                            string app = reader.GetAttribute("Application");
-                            if (m_AppInfo != null && app != null && app != m_AppInfo.ShortName)
+                            if (ParamXml.IsOtherApplication(reader, m_AppInfo))
                             {
                                 return false;
                             }
@@ -394,8 +402,7 @@ namespace AppMainPlatform
                         }
                         if (reader.Name == SaveRecall.ROOT)
                         {
-                            string app = reader.GetAttribute("Application");
-                            if (m_AppInfo != null && app != null && app != m_AppInfo.ShortName)
+                            if (ParamXml.IsOtherApplication(reader, m_AppInfo))
                             {
                                 return false;
                             }

@@ -123,6 +123,26 @@ namespace OsaDocument.Tests
             Assert.Equal(-10.0, a.Skip(2).Select(HostRunner.Num).Max(), 2);
         }
 
+        // J9 and J12: a repeat sweep runs until SST and MOD? answers repeat meanwhile; stop after it, as after
+        // a single sweep has ended
+        [Fact]
+        public void RepeatSweepRunsUntilStopAndMeasureModeFollows()
+        {
+            string spectrum = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1550.2, -10, 0.5);
+            string[] a = HostRunner.Run(spectrum, "MOD?", "SRT", "MOD?", "SST", "MOD?", "*ESR?", "SSI", "MOD?");
+            Assert.Equal(new[] { "0", "2", "0", "1", "0" }, a);
+        }
+
+        // J9: no trace file is written while a sweep runs; once it is stopped it is
+        [Fact]
+        public void TraceFileIsRefusedWhileSweeping()
+        {
+            string spectrum = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1550.2, -10, 0.5);
+            string[] a = HostRunner.Run(spectrum, "SRT", "SVCSV \"w1\"", "SST", "SVCSV \"w2\"");
+            Assert.Single(a);
+            Assert.StartsWith("ERROR SVCSV \"w1\":", a[0]);
+        }
+
         // J9: with no spectrum the sweep ends in the document's error
         [Fact]
         public void SweepWithoutSpectrumEndsInTheDocumentsError()
