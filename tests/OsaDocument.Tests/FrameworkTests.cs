@@ -68,8 +68,8 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "5", "1540.00", "1520.00", "1580.00" }, answers);
         }
 
-        // DocMsgKind.SA with a parameter ID sets the parameter (MKA); SCPI keyword arguments reach
-        // OnParse as text and are converted after it (:CALC:LMAR:X compares "1"/"2")
+        // DocMsgKind.SA messages reach their handler (MKA: command CommandWaveMarkerA); SCPI keyword arguments
+        // reach OnParse as text and are converted after it (:CALC:LMAR:X compares "1"/"2")
         [Fact]
         public void MarkerSetsThroughTheSaKindAndScpiKeywordsReachOnParseAsText()
         {
