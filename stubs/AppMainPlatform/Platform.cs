@@ -1,5 +1,5 @@
 // Stand-in for the host platform (AppMainPlatform): the Platform object the document runs in.
-// It holds the remote parser, delivers messages to the document, keeps a view sink the host can read,
+// It holds the remote parser, delivers messages to the document, hands view messages to the host,
 // the error/ESR state, the remote/local state and language, the user folder for files, and the
 // host data (option information, application info).
 using System;
@@ -31,7 +31,7 @@ namespace AppMainPlatform
         private BaseDocument m_Document;
         private BaseRemote m_Remote;
         private Queue m_Responses = new Queue();
-        private readonly object m_ErrorLog = new object();
+        private readonly object m_ErrorLock = new object();
         private Queue m_ScpiErrorQueue = new Queue();
         private string m_UserFolder;
         private int m_ErrorCount = 0;
@@ -272,7 +272,7 @@ namespace AppMainPlatform
             LastError = info;
             if (log && info != null)
             {
-                lock (m_ErrorLog)
+                lock (m_ErrorLock)
                 {
                     m_ErrorCount++;
                 }
@@ -288,7 +288,7 @@ namespace AppMainPlatform
         {
             get
             {
-                lock (m_ErrorLog)
+                lock (m_ErrorLock)
                 {
                     return m_ErrorCount;
                 }
