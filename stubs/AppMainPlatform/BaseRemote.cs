@@ -50,23 +50,12 @@ namespace AppMainPlatform
             Sender = "";
         }
 
-        public BaseRemote(Platform platform, RemoteCommandTable[] table)
-            : this(platform)
-        {
-            SetCommandTable(table);
-        }
-
         /// <summary>
         /// Installs the command table of the application
         /// </summary>
         protected void SetCommandTable(RemoteCommandTable[] table)
         {
             m_CmdTable = table ?? new RemoteCommandTable[0];
-        }
-
-        public RemoteCommandTable[] CommandTable
-        {
-            get { return m_CmdTable; }
         }
 
         #region Current command
@@ -92,14 +81,6 @@ namespace AppMainPlatform
         {
             get { return m_KillCommonCmd; }
             set { m_KillCommonCmd = value ?? new ArrayList(); }
-        }
-
-        /// <summary>
-        /// Result the document reported for the last dispatched command
-        /// </summary>
-        public ReturnStatus RemoteResult
-        {
-            get { return m_RemoteResult; }
         }
 
         /// <summary>
@@ -755,14 +736,6 @@ namespace AppMainPlatform
             {
                 m_RemoteResult = ReturnStatus.RET_FAIL;
             }
-        }
-
-        /// <summary>
-        /// Whether the last command produced an answer
-        /// </summary>
-        public bool QueryAnswered
-        {
-            get { return m_QueryAnswered; }
         }
 
         /// <summary>

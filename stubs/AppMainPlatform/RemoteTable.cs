@@ -384,7 +384,6 @@ namespace AppMainPlatform
         public const int TYPE_KEYWORD = 0;
         public const int TYPE_NUMBER = 1;
         public const int TYPE_STRING = 2;
-        public const int TYPE_RAW = 4;
 
         /// <param name="kind">0: set argument, 1: query argument</param>
         /// <param name="index">position of the argument</param>

@@ -402,16 +402,6 @@ namespace OsaClassLibrary
             return ERR_NONE;
         }
 
-        public double RefractiveIndex { get { return m_RefractiveIndex; } }
-
-        public OSA_SET_PARAMS GetSetParams()
-        {
-            lock (m_Lock)
-            {
-                return m_SetParams;
-            }
-        }
-
         /// <summary>Recomputes search, analysis and application results on the latest trace.</summary>
         public int CalculateMeasure()
         {
@@ -429,10 +419,6 @@ namespace OsaClassLibrary
         #endregion
 
         #region Sweep
-        public bool IsSweeping { get { return m_Sweeping; } }
-
-        public int SweepID { get { return m_RunningSweepID; } }
-
         /// <summary>Number of free places in the unit's request FIFO.</summary>
         public int GetFIFOEmptySize()
         {
