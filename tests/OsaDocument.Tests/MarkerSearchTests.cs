@@ -131,13 +131,14 @@ namespace OsaDocument.Tests
         }
 
         [Fact]
-        public void ZoneAndTraceMarkersAreRefusedInZeroSpan()
+        public void ZoneTraceMarkerAndPeakToCenterAreRefusedInZeroSpan()
         {
-            string[] answers = HostRunner.Run(PeaksAndDips(), "SPN 0", "ZMK WL,1530,1550", "ZMK SPN", "TMK 1550");
-            Assert.Equal(3, answers.Length);
+            string[] answers = HostRunner.Run(PeaksAndDips(), "SPN 0", "ZMK WL,1530,1550", "ZMK SPN", "TMK 1550", "PKC");
+            Assert.Equal(4, answers.Length);
             Assert.StartsWith("ERROR ZMK WL,1530,1550: Not executable in zero span.", answers[0]);
             Assert.StartsWith("ERROR ZMK SPN: Not executable in zero span.", answers[1]);
             Assert.StartsWith("ERROR TMK 1550:", answers[2]);
+            Assert.StartsWith("ERROR PKC: Not executable in zero span.", answers[3]);
         }
 
         [Fact]
@@ -177,16 +178,6 @@ namespace OsaDocument.Tests
                 ":CALC:MARK:MAX", ":CALC:MARK:MAX:NEXT", ":CALC:MARK:X?", ":CALC:MARK:MIN", ":CALC:MARK:MIN:NEXT", ":CALC:MARK:X?");
             Assert.Equal(new[] { "1540.0000,-75.00DBM", "1560.0000,-70.00DBM", "NEXT", "ERR",
                 "+1.53000000E-006", "+1.56000000E-006" }, answers);
-        }
-
-        [Fact]
-        public void PeakToCenterAndPeakToLevelTakeTheNextSweepsPeak()
-        {
-            string[] answers = HostRunner.Run(PeaksAndDips(), "WDP AIR", "CNT 1540", "SPN 100", "SSI",
-                "PKC", "SSI", "CNT?", "PKL", "SSI", "RLV?", "SPN 0", "PKC");
-            Assert.Equal(new[] { "1550.00", "-5.0" }, new[] { answers[0], answers[1] });
-            Assert.StartsWith("ERROR PKC: Not executable in zero span.", answers[2]);
-            Assert.Equal(3, answers.Length);
         }
 
         // J23: PKC / PKL apply at once to the swept trace's peak; in SCPI auto mode after the next sweep

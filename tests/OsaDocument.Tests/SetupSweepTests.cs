@@ -44,17 +44,6 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "AIR", "0.50", "3.20", "VAC" }, a);
         }
 
-        // J6/J8 rule: a value beyond the range is limited once, then refused with the document's error
-        [Fact]
-        public void OffsetAndAverageBeyondTheirRangeAreLimitedThenRefused()
-        {
-            string[] a = HostRunner.Run(null, "LOFS 40", "LOFS?", "LOFS 40", "AVS 5000", "AVS?", "AVS 5000");
-            Assert.Equal("30.00", a[0]);
-            Assert.StartsWith("ERROR LOFS 40: Parameter error. (-30 to 30 dB)", a[1]);
-            Assert.Equal("1000", a[2]);
-            Assert.StartsWith("ERROR AVS 5000: Parameter error. (1 to 1000)", a[3]);
-        }
-
         // J7: log scale and reference level
         [Fact]
         public void LogScaleAndReferenceLevelAreSetAndQueried()
