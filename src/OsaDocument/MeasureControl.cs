@@ -389,6 +389,8 @@ namespace OsaDocument
             if (points > 0 && stop >= start)
             {
                 m_MeasureWrapper.SetSweepRange(start, stop, (int)points);
+                // in vacuum the unit sweeps the range converted to vacuum wavelengths (MeasureSetParams.MeasParam2Struct)
+                m_OSADoc.WavePrmMgr.SetWaveParameter();
             }
             m_MeasureWrapper.SetResolution(m_ParamSys.GetDoubleActualResolution(TraceIndex.ACTIVETRC_RAW));
         }

@@ -91,7 +91,7 @@ namespace OsaDocument.Tests
         {
             string[] a = HostRunner.Run(Led(), "CNT 1550", "SPN 100", "ANA RMS,2.35,20", "SSI", "ANAR?");
             double sigma = Field(a[0], 2);
-            Assert.Equal(1550.0, Field(a[0], 0), 3);
+            Assert.Equal(1550.0, Field(a[0], 0), 2);
             Assert.Equal(2.35 * sigma, Field(a[0], 1), 0.01);
             Assert.InRange(sigma, 12.0, 12.8);            // 15 nm / sqrt(0.6 ln 10) = 12.76 nm, less the tails below 20 dB
         }
@@ -111,7 +111,7 @@ namespace OsaDocument.Tests
         {
             string[] a = HostRunner.Run(Led(), "CNT 1550", "SPN 100", "ANA PWR", "SSI", "ANAR?");
             Assert.Equal(-4.95, Field(a[0], 0), 0.1);
-            Assert.Equal(1550.0, Field(a[0], 1), 3);
+            Assert.Equal(1550.0, Field(a[0], 1), 2);
         }
 
         // J32: FWHM and TPOW states select the analysis; CENT state and SOUR:TEST the LED test, whose data :CALC:SOUR? reads
@@ -124,7 +124,7 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "0", "+3.00000000E+000", "9", "OFF", "7", "7" }, a[0..6]);
             Assert.Equal(8, a[6].Split(',').Length);
             Assert.Equal(30e-9, Field(a[6], 0), 11);       // 3 dB width of the LED
-            Assert.Equal(1550e-9, Field(a[6], 1), 11);
+            Assert.Equal(1550e-9, Field(a[6], 1), 10);
             Assert.Equal("OFF", a[7]);
             Assert.Equal(8, a.Length);
         }
@@ -171,6 +171,20 @@ namespace OsaDocument.Tests
         {
             string[] a = HostRunner.Run(Laser(), "ANA NDB,3", "ANAR?", "ANAR? SMSR", "ANAR? RMS", "ANAR? PWR");
             Assert.Equal(new[] { "-1,-1,-1", "-1,-999.99", "-1,-1,-1", "-999.99,-1" }, a);
+        }
+
+        // rule (J6): in vacuum (the default) and in air the marker on the line and the analysis center read the
+        // file's wavelength (the unit sweeps the range converted to the medium, the marker adds the correction)
+        [Fact]
+        public void MarkerAndAnalysisReadTheSameWavelengthInVacuumAndInAir()
+        {
+            string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANA THR,20", "SSI", "PKS PEAK", "TMK?", "ANAR?",
+                "WDP AIR", "SSI", "PKS PEAK", "TMK?", "ANAR?");
+            Assert.Equal(4, a.Length);
+            for (int i = 0; i < 4; i++)
+            {
+                Assert.Equal(1550.0, Field(a[i], 0), 0.002);
+            }
         }
     }
 }

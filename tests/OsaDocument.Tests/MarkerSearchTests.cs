@@ -155,8 +155,9 @@ namespace OsaDocument.Tests
         {
             string[] answers = HostRunner.Run(PeaksAndDips(), "CNT 1550", "SPN 100", "SSI", "PKS PEAK", "TMK?");
             string[] marker = answers[0].Split(',');
-            Assert.InRange(HostRunner.Num(marker[0]), 1550.3, 1550.5);
-            Assert.Equal("-5.00DBM", marker[1]);
+            // in vacuum the unit sweeps the vacuum wavelengths: the line sits 0.02 nm off the nearest sweep point
+            Assert.InRange(HostRunner.Num(marker[0]), 1549.95, 1550.05);
+            Assert.Equal("-5.01DBM", marker[1]);
         }
 
         [Fact]

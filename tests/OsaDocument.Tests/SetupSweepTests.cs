@@ -89,7 +89,7 @@ namespace OsaDocument.Tests
         {
             string first = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1530, -20, 0.5, 1550.2, -10, 0.5);
             string second = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1540, -20, 0.5);
-            string[] a = HostRunner.Run(first + ";" + second, "CNT 1550.2", "SPN 40", "MPT 51", "SSI", "DMA?", "SSI", "DMA?");
+            string[] a = HostRunner.Run(first + ";" + second, "WDP AIR", "CNT 1550.2", "SPN 40", "MPT 51", "SSI", "DMA?", "SSI", "DMA?");
             Assert.Equal(102, a.Length);
             double[] sweep1 = a.Take(51).Select(HostRunner.Num).ToArray();
             double[] sweep2 = a.Skip(51).Select(HostRunner.Num).ToArray();
@@ -106,7 +106,7 @@ namespace OsaDocument.Tests
             string spectrum = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1550.2, -10, 0.5);
             string[] a = HostRunner.Run(spectrum,
                 ":INIT:SMOD?", ":INIT:SMOD REP", ":INIT:SMOD?", ":INIT:SMOD SING",
-                "CNT 1550.2", "SPN 40", "MPT 51", ":INIT", "DMA?", ":ABOR");
+                "WDP AIR", "CNT 1550.2", "SPN 40", "MPT 51", ":INIT", "DMA?", ":ABOR");
             Assert.Equal(new[] { "1", "2" }, a.Take(2));
             Assert.Equal(53, a.Length);
             Assert.Equal(-10.0, a.Skip(2).Select(HostRunner.Num).Max(), 2);
