@@ -221,7 +221,10 @@ namespace OsaDocument.Tests
                 .Concat(new double[] { 1552.4, -38, 0.03 }).ToArray();
             string wdm = HostRunner.Spectrum(1544, 1553, 0.002, -45, comb);
             string[] a = HostRunner.Run(wdm, "CNT 1548.5", "SPN 9", "AP WDM", "SSI", "APR?", "APR? MPK,3", ":CALC:DATA:NCH?",
-                ":CALC:DATA:APR:WSNR? 2", "AP WDM,SNR", "APR?", "AP WDM,REL,2", "APR?", "AP WDM,SLV,30", "SSI", "APR? MPKC");
+                ":CALC:DATA:APR:WSNR? 2", "AP WDM,SNR", "APR?", "AP WDM,REL,2", "APR?", "AP WDM,SLV,30", "SSI", "APR? MPKC",
+                "AP? WDM", "AP? WDM,REL", "AP WDM,PKT,THRESHOLD", "AP? WDM,PKT", "AP WDM,SIGNAL,LV,INTG,0.4", "AP? WDM,SIGNAL,LV",
+                "AP WDM,NOISE,AREA,CH,0.4,0.2", "AP? WDM,NOISE", "AP? WDM,NOISE,AREA,CH", "AP WDM,NOISE,AREA,USER,1545.2,1545.5,1546.1,1546.5",
+                "AP? WDM,NOISE,AREA", "AP? WDM,NOISE,AREA,USER", "AP WDM,NOISE,AREA,FUNC,GAUSS,OFF", "AP? WDM,NOISE,AREA,FUNC");
             string[] rows = Fields(a[0]);
             Assert.Equal("8", rows[0]);                     // the channel 28 dB down is below the 20 dB slice level
             Assert.Equal(17, rows.Length);
@@ -237,6 +240,9 @@ namespace OsaDocument.Tests
             Assert.Equal("2", rel[1]);
             Assert.Equal(0.0, HostRunner.Num(rel[11]), 2);  // level of channel 2 relative to itself
             Assert.Equal("MPKC,9", a[6]);
+            Assert.Equal(new[] { "WDM,REL", "WDM,REL,2", "WDM,PKT,THRESHOLD", "WDM,SIGNAL,LV,INTG,0.40", "WDM,NOISE,AREA",  // settings read back
+                "WDM,NOISE,AREA,CH,0.40,0.20", "WDM,NOISE,AREA,USER", "WDM,NOISE,AREA,USER,1545.20,1545.50,1546.10,1546.50",
+                "WDM,NOISE,AREA,FUNC,GAUSS,OFF" }, a.Skip(7));
         }
 
         // J42: WDM filter test on a passband with ripple: the search threshold decides what is a channel
