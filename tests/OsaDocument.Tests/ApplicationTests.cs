@@ -200,7 +200,12 @@ namespace OsaDocument.Tests
         {
             string ld = HostRunner.Spectrum(1305, 1315, 0.002, -65, 1310, 3, 0.03, 1309.5, -30, 0.03, 1310.6, -33, 0.03);
             string[] a = HostRunner.Run(ld, "CNT 1310", "SPN 10", "AP LD", "SSI", "APR?", "APR? LDSNR", "APR? DFBNDW",
-                "AP LD,SMSR,RIGHT", "AP? LD,SMSR", "SSI", "APR?", "AP DFB", "APR? LDSNR");
+                "AP LD,SMSR,RIGHT", "AP? LD,SMSR", "SSI", "APR?", "AP DFB", "APR? LDSNR",
+                "AP LD,NT,LEFT", "AP? LD,NT", "AP LD,SIGNAL,LV,INTG,0.4", "AP? LD,SIGNAL,LV", "AP LD,SIGNAL,SL,SIG", "AP? LD,SIGNAL,SL",
+                "AP LD,SIGNAL,WL,THRESHOLD,3", "AP? LD,SIGNAL,WL", "AP LD,NOISE,AREA,CH,0.4,0.2", "AP? LD,NOISE", "AP? LD,NOISE,AREA,CH",
+                "AP LD,NOISE,AREA,USER,1308.2,1308.5,1311.1,1311.5", "AP? LD,NOISE,AREA", "AP? LD,NOISE,AREA,USER",
+                "AP LD,NOISE,AREA,FUNC,GAUSS,OFF", "AP? LD,NOISE,AREA,FUNC", "AP LD,NOISE,POINT,RIGHT,0.5", "AP? LD,NOISE,POINT",
+                "AP LD,NP,OFF", "AP? LD,NP", "AP LD,NNRMZ,0.2", "AP? LD,NNRMZ");
             Assert.Equal(1309.5, Field(a[0], 2), 2);        // side mode
             Assert.Equal(33.0, Field(a[0], 5), 1);          // SMSR
             Assert.Equal(1310.0, Field(a[0], 6), 2);        // main mode
@@ -211,6 +216,9 @@ namespace OsaDocument.Tests
             Assert.Equal(1310.6, Field(a[4], 2), 2);        // the right side mode
             Assert.Equal(36.0, Field(a[4], 5), 1);
             Assert.Equal("LDSNR,***", a[5]);
+            Assert.Equal(new[] { "LD,NT,LEFT", "LD,SIGNAL,LV,INTG,0.40", "LD,SIGNAL,SL,SIG", "LD,SIGNAL,WL,THRESHOLD,3.0",  // settings read back
+                "LD,NOISE,AREA", "LD,NOISE,AREA,CH,0.40,0.20", "LD,NOISE,AREA,USER", "LD,NOISE,AREA,USER,1308.20,1308.50,1311.10,1311.50",
+                "LD,NOISE,AREA,FUNC,GAUSS,OFF", "LD,NOISE,POINT,RIGHT,0.50", "LD,NP,OFF", "LD,NNRMZ,0.2" }, a.Skip(6));
         }
 
         // J41: WDM test: one row per channel; the slice level decides which peaks are channels
