@@ -56,12 +56,14 @@ namespace OsaClassLibrary
                 case OSA_ErrorCode.SELF_CALING:
                 case OSA_ErrorCode.Wave_Cal_Busy:
                 case OSA_ErrorCode.OSA_CAL_INSTRUMENT_BUSY:
+                case OSA_ErrorCode.ERR_02007:
                     return "Calibration in progress.";
                 case OSA_ErrorCode.ERRCODE_COM_AUTOALIGN_WORKING:
                     return "Auto alignment in progress.";
                 case OSA_ErrorCode.ERRCODE_NO_STOP_AUTOMEASURE:
                 case OSA_ErrorCode.E_AUTOMEASURE:
                 case OSA_ErrorCode.OSA_REJECT_EXEC_AUTOMODE:
+                case OSA_ErrorCode.ERR_02002:
                     return "Not executable during auto measure.";
                 case OSA_ErrorCode.AUTO_MEASURE_ERROR_0:
                 case OSA_ErrorCode.AUTO_MEASURE_ERROR_2:
@@ -70,6 +72,7 @@ namespace OsaClassLibrary
                 case OSA_ErrorCode.E_POWMETER:
                 case OSA_ErrorCode.OSA_REJECT_EXEC_PM:
                 case OSA_ErrorCode.OSA_MSG_ERROR_31_MKR_POWER_MONITOR_ERROR:
+                case OSA_ErrorCode.ERR_02003:
                     return "Not executable during power monitor.";
                 case OSA_ErrorCode.ERRCODE_OPTION_MODEL_TYPE:
                 case OSA_ErrorCode.ERROR_OPTION_REQUEST:
@@ -108,6 +111,7 @@ namespace OsaClassLibrary
                 case OSA_ErrorCode.OSA_MEASURING_WARNING:
                 case OSA_ErrorCode.m_OSA_MEASURING:
                 case OSA_ErrorCode.OSA_REJECT_EXEC_POINT_SWEEP:
+                case OSA_ErrorCode.ERR_02001:
                     return "Not executable during measurement.";
                 case OSA_ErrorCode.EXTERNAL_CALIBRATION_STANDARD_WAVELENGTH_INVALID:
                     return "Invalid reference wavelength for calibration.";
