@@ -500,7 +500,7 @@ namespace MeasuringUnit
         }
 
         /// <summary>Light-source test: main mode, side mode, widths, spectral moments, power.</summary>
-        private static void Source(ResultSourceBase r, SweptTrace t, int sideSel, int kSigma, int sliceLevel, int ndbLevel, int noiseDistancePm)
+        private static void Source(ResultSourceBase r, SweptTrace t, int sideSel, int kSigma, int sliceLevel, int ndbLevel, int noiseDistance)
         {
             int peak = PeakIndex(t);
             double pk = t.Level[peak];
@@ -563,7 +563,8 @@ namespace MeasuringUnit
             double res = t.ResolutionNm > 0 ? t.ResolutionNm : 1.0;
             r.PeakDens1nm = (int)Math.Round((pk + 10.0 * Math.Log10(1.0 / res)) * 100.0);
 
-            double dist = noiseDistancePm > 0 ? noiseDistancePm / 1000.0 : Math.Max(r.DoubleFWHM, t.Step) * 2.0;
+            // the LD noise position (AP LD,NP) is held in 0.01 nm
+            double dist = noiseDistance > 0 ? noiseDistance / 100.0 : Math.Max(r.DoubleFWHM, t.Step) * 2.0;
             double noise = NoiseAt(t, peak, dist);
             r.SNRResultValid = true;
             r.DoubleOSNR = pk - noise;

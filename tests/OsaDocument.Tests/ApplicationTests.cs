@@ -221,6 +221,17 @@ namespace OsaDocument.Tests
                 "LD,NOISE,AREA,FUNC,GAUSS,OFF", "LD,NOISE,POINT,RIGHT,0.50", "LD,NP,OFF", "LD,NNRMZ,0.2" }, a.Skip(6));
         }
 
+        // J40: the LD noise position moves where the noise is read: the floor falls to the left of the line
+        [Fact]
+        public void LdNoisePositionMovesTheNoisePoint()
+        {
+            string ld = HostRunner.Spectrum(1540, 1560, 0.002, -80, 1550, 0, 0.03, 1560, -50, 6);
+            string[] a = HostRunner.Run(ld, "CNT 1550", "SPN 20", "AP LD", "AP LD,NP,2.0", "SSI", "APR? LDSNR",
+                "AP LD,NP,4.0", "SSI", "APR? LDSNR");
+            Assert.Equal(66.3, Field(a[0], 9), 0);          // floor at 1546 nm: -50 - 14^2/12 dBm
+            Assert.Equal(77.0, Field(a[1], 9), 0);          // floor at 1542 nm: -50 - 18^2/12 dBm
+        }
+
         // J41: WDM test: one row per channel; the slice level decides which peaks are channels
         [Fact]
         public void WdmTestListsTheChannelsAboveTheSliceLevel()
