@@ -105,13 +105,19 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "21", "LEFT", "1", "+5.00000000E+000", "3", "+2.50000000E+000,+1.50000000E+001" }, a);
         }
 
-        // J31: total power of the trace: -30 dBm x 15 nm x sqrt(pi / (0.3 ln 10)) per 0.1 nm = -4.95 dBm
+        // J31: total power of the trace: -30 dBm x 15 nm x sqrt(pi / (0.3 ln 10)) per 0.1 nm = -4.95 dBm; it follows
+        // the actual resolution (ARED?, computed from the start), not the sampling points: 1 nm gives 10 dB less
         [Fact]
         public void SpectrumPowerIsTheTotalPower()
         {
-            string[] a = HostRunner.Run(Led(), "CNT 1550", "SPN 100", "ANA PWR", "SSI", "ANAR?");
-            Assert.Equal(-4.95, Field(a[0], 0), 0.1);
-            Assert.Equal(1550.0, Field(a[0], 1), 2);
+            string[] a = HostRunner.Run(Led(), "ARED?", "CNT 1550", "SPN 100", "ANA PWR", "SSI", "ANAR?",
+                "MPT 2001", "SSI", "ANAR?", "RES 1.0", "ARED?", "SSI", "ANAR?");
+            Assert.Equal("0.100", a[0]);
+            Assert.Equal(-4.95, Field(a[1], 0), 0.1);
+            Assert.Equal(1550.0, Field(a[1], 1), 2);
+            Assert.Equal(-4.95, Field(a[2], 0), 0.1);
+            Assert.Equal("1.000", a[3]);
+            Assert.Equal(-14.95, Field(a[4], 0), 0.1);
         }
 
         // J32: FWHM and TPOW states select the analysis; CENT state and SOUR:TEST the LED test, whose data :CALC:SOUR? reads

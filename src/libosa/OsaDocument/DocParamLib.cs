@@ -166,6 +166,8 @@ namespace OsaDocument
             StartTraceID = (long)ParamDef.PARAM_TRACE_A19 + traceno;
             CopyParam((long)ParamDef.PARAM_EXTTRIG_DELAYMODE, StartTraceID, bFlag);
 
+            CopyParam(ActualResP.ID, ActualResP.ID_TRC + traceno, bFlag);
+
             OSADocument.Instance().TracePrmMgr.OnChangeConditionParam(0, null);
         }
 

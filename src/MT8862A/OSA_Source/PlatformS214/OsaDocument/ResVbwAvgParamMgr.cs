@@ -89,6 +89,12 @@ namespace OsaDocument
         {
             UpdateActualResolution();
         }
+
+        public override void AfterPreset()
+        {
+            base.AfterPreset();
+            UpdateActualResolution();
+        }
         #region protected functions
 
         /// <summary>
