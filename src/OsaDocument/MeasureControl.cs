@@ -389,10 +389,13 @@ namespace OsaDocument
             if (points > 0 && stop >= start)
             {
                 m_MeasureWrapper.SetSweepRange(start, stop, (int)points);
-                // in vacuum the unit sweeps the range converted to vacuum wavelengths (MeasureSetParams.MeasParam2Struct)
+                // in vacuum the unit is handed the range as vacuum wavelengths (as MeasureSetParams.MeasParam2Struct does)
                 m_OSADoc.WavePrmMgr.SetWaveParameter();
             }
             m_MeasureWrapper.SetResolution(m_ParamSys.GetDoubleActualResolution(TraceIndex.ACTIVETRC_RAW));
+            // the wavelength and level offsets (WOFS, LOFS) the unit applies to the sweep
+            SetParamsToBuffer(OSA_DOC_SET_PARAMS_EVENT.MEAS_PARAMS, OSA_SET_PARAMS_EVENT.CALIB_LAMBDA | OSA_SET_PARAMS_EVENT.CALIB_POWER);
+            SetParamsToMeasure(ReturnStatus.NOERROR);
         }
         #endregion
 

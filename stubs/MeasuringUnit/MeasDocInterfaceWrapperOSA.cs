@@ -110,6 +110,8 @@ namespace OsaClassLibrary
 
         private double m_StartNm = 1200.0;
         private double m_StopNm = 1700.0;
+        /// <summary>The range was handed in vacuum wavelengths (SetWaveParameter), not in air (SetSweepRange).</summary>
+        private bool m_RangeInVacuum;
         private int m_Points = 1001;
         private double m_ResolutionNm;
 
@@ -348,7 +350,7 @@ namespace OsaClassLibrary
             return ERR_NONE;
         }
 
-        /// <summary>Sweep range in nm (as the document set it) and number of sampling points.</summary>
+        /// <summary>Sweep range in nm in air (as the document set it) and number of sampling points.</summary>
         public int SetSweepRange(double startNm, double stopNm, int points)
         {
             if (points < 1 || double.IsNaN(startNm) || double.IsNaN(stopNm))
@@ -360,6 +362,7 @@ namespace OsaClassLibrary
                 m_StartNm = Math.Min(startNm, stopNm);
                 m_StopNm = Math.Max(startNm, stopNm);
                 m_Points = points;
+                m_RangeInVacuum = false;
             }
             return ERR_NONE;
         }
@@ -379,6 +382,7 @@ namespace OsaClassLibrary
                     m_StartNm = centerNm - spanNm / 2;
                     m_StopNm = centerNm + spanNm / 2;
                 }
+                m_RangeInVacuum = true;
             }
             return ERR_NONE;
         }
@@ -731,7 +735,11 @@ namespace OsaClassLibrary
             }
         }
 
-        /// <summary>One sweep: the spectrum resampled to the sweep points; null when there is no spectrum.</summary>
+        /// <summary>
+        /// One sweep: the spectrum (vacuum wavelengths) resampled to the sweep points, which are in air unless the
+        /// range was handed in vacuum; the wavelength and level offsets (0.01 nm, 0.01 dB) shift the trace. Null
+        /// when there is no spectrum.
+        /// </summary>
         private SweptTrace SweepOnce(double startNm, double stopNm, int points, double resNm)
         {
             Spectrum s = m_Source.NextSweep();
@@ -739,9 +747,26 @@ namespace OsaClassLibrary
             {
                 return null;
             }
+            double index, wlOffset, levelOffset;
+            lock (m_Lock)
+            {
+                index = m_RangeInVacuum ? 1.0
+                    : (m_RefractiveIndex > 1.0 ? m_RefractiveIndex : ParamLib.RefractiveIndexOfAir((startNm + stopNm) / 2));
+                wlOffset = m_SetParams.Calib.nWlOffset / 100.0;
+                levelOffset = m_SetParams.Calib.nLevelOffset / 100.0;
+            }
             SweptTrace t = new SweptTrace();
             t.Wavelength = DCntlLib.SweepGrid.Wavelengths(startNm, stopNm, points);
-            t.Level = SpectrumSource.Resample(s, t.Wavelength);
+            double[] light = new double[points];
+            for (int i = 0; i < points; i++)
+            {
+                light[i] = (t.Wavelength[i] - wlOffset) * index;
+            }
+            t.Level = SpectrumSource.Resample(s, light);
+            for (int i = 0; i < points; i++)
+            {
+                t.Level[i] += levelOffset;
+            }
             t.ResolutionNm = resNm > 0 ? resNm : t.Step;
             return t;
         }

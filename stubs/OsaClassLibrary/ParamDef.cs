@@ -619,8 +619,9 @@ namespace OsaClassLibrary
         CALICULATE_AUTOCAL = 948,
         CALICULATE_CAL_TYPE = PARAM_CAL_DEF,
         CALICULATE_EX_WAV = 950,
-        CALICULATE_LAMBDA = 951,
-        CALICULATE_POWER = 952,
+        // MeasureSetParams sends the wavelength and level offsets (WOFS, LOFS) under these names
+        CALICULATE_LAMBDA = PRM_CMN_PAR_WAVELENGTH_OFFSET,
+        CALICULATE_POWER = PRM_CMN_PAR_LEVEL_OFFSET,
         CALICULATE_SLD_LIGHT = 953,
         CAL_FUNC = 954,
         CMSR = 955,

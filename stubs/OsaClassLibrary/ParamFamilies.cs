@@ -188,8 +188,9 @@ namespace OsaClassLibrary
         public const ParamDef SliceLevelAtdB = (ParamDef)1621;
         public const ParamDef SliceLevelBtdB = (ParamDef)1622;
         public const ParamDef Trace = ParamDef.PARAM_TRACE_SELECT;
-        // WaveformManager scales the saved levels by 10^(value/10): the level offset in dB (0 by default)
-        public const ParamDef ValueInAirVacuum = ParamDef.PRM_CMN_PAR_LEVEL_OFFSET;
+        // WaveformManager scales the saved levels by 10^(value/10); no document parameter is named so (the unit
+        // applies the level offset to the levels it returns), so it reads 0 dB
+        public const ParamDef ValueInAirVacuum = (ParamDef)1628;
         public const ParamDef WDMNoiseMode = (ParamDef)1623;
         public const ParamDef Waveformroughness = (ParamDef)1624;
     }

@@ -542,7 +542,7 @@ namespace OsaClassLibrary
         /// <summary>
         /// Refractive index of standard air at a wavelength [nm] (Edlen formula, 15 degC, 101.325 kPa)
         /// </summary>
-        protected static double RefractiveIndexOfAir(double wl)
+        internal static double RefractiveIndexOfAir(double wl)
         {
             if (wl <= 0.0)
             {
@@ -558,24 +558,27 @@ namespace OsaClassLibrary
             return RefractiveIndexOfAir(GetDoubleCenterWavelength(TraceIndex.TRACE_CONDITION));
         }
 
-        /// <summary>Vacuum wavelength [nm] of a wavelength in air</summary>
+        /// <summary>Vacuum wavelength [nm] of a wavelength in the medium of the measurement condition</summary>
         public double GetWaveLengthInVacume(double wl)
         {
-            return wl * RefractiveIndexOfAir(wl);
+            return IsAir(TraceIndex.TRACE_CONDITION) ? wl * RefractiveIndexOfAir(wl) : wl;
         }
 
         /// <summary>
-        /// Correction [nm] to add to a measured (air) wavelength of the trace: 0 in air, the
-        /// air-to-vacuum difference at the trace's center wavelength in vacuum
+        /// Correction [nm] to add to a wavelength of the trace (in the medium it was swept in) to show it in the
+        /// medium of the measurement condition: 0 when they agree, else the air/vacuum difference at the trace's
+        /// center wavelength
         /// </summary>
         public double GetAirVacCorrNum(TraceIndex t)
         {
-            if (IsAir(t))
+            bool air = IsAir(t);
+            if (air == IsAir(TraceIndex.TRACE_CONDITION))
             {
                 return 0.0;
             }
             double center = GetDoubleCenterWavelength(t);
-            return center * (RefractiveIndexOfAir(center) - 1.0);
+            double diff = center * (RefractiveIndexOfAir(center) - 1.0);
+            return air ? diff : -diff;
         }
 
         #endregion

@@ -179,17 +179,17 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "-1,-1,-1", "-1,-999.99", "-1,-1,-1", "-999.99,-1" }, a);
         }
 
-        // rule (J6): in vacuum (the default) and in air the marker on the line and the analysis center read the
-        // file's wavelength (the unit sweeps the range converted to the medium, the marker adds the correction)
+        // rule (J6): the marker on the line and the analysis center agree: the file's wavelength in vacuum (the
+        // default), 1550 / n in air, where the unit sweeps the range as air wavelengths
         [Fact]
         public void MarkerAndAnalysisReadTheSameWavelengthInVacuumAndInAir()
         {
             string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANA THR,20", "SSI", "PKS PEAK", "TMK?", "ANAR?",
-                "WDP AIR", "SSI", "PKS PEAK", "TMK?", "ANAR?");
+                "WDP AIR", "CNT 1549.58", "SSI", "PKS PEAK", "TMK?", "ANAR?");
             Assert.Equal(4, a.Length);
             for (int i = 0; i < 4; i++)
             {
-                Assert.Equal(1550.0, Field(a[i], 0), 0.002);
+                Assert.Equal(i < 2 ? 1550.0 : 1549.5765, Field(a[i], 0), 0.002);
             }
         }
     }

@@ -86,7 +86,7 @@ namespace OsaDocument.Tests
         {
             double[] comb = Enumerable.Range(-10, 21).SelectMany(k => new double[] { 1300 + k, -5 - 3.0 * k * k / 9.0, 0.05 }).ToArray();
             string fp = HostRunner.Spectrum(1285, 1315, 0.005, -70, comb);
-            string[] a = HostRunner.Run(fp, "WDP AIR", "CNT 1300", "SPN 30", "AP FP", "SSI", "APR?", "AP FP,20", "SSI", "APR?");
+            string[] a = HostRunner.Run(fp, "CNT 1300", "SPN 30", "AP FP", "SSI", "APR?", "AP FP,20", "SSI", "APR?");
             Assert.Equal(7.0, Field(a[0], 4));              // modes within 3 dB
             Assert.Equal(1.0, Field(a[0], 5), 2);           // mode spacing
             Assert.Equal(1300.0, Field(a[0], 1), 2);        // mean wavelength

@@ -23,7 +23,7 @@ namespace OsaDocument.Tests
         public void SweptTraceIsStoredAsCsvWithHeaderConditionsAndLevels()
         {
             string dir = NewUserDir();
-            string[] answers = HostRunner.RunIn(dir, Line1550, "WDP AIR", "CNT 1550", "SPN 10", "SSI",
+            string[] answers = HostRunner.RunIn(dir, Line1550, "CNT 1550", "SPN 10", "SSI",
                 "SVCSV \"t\"", ":MMEMory:STORe:TRACe \"m\",D,TRA", "SVCSVA \"u\"");
             Assert.Empty(answers);
             string active = File.ReadAllText(Path.Combine(dir, "Csv", "t.csv"));

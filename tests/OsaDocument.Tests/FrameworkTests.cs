@@ -42,7 +42,7 @@ namespace OsaDocument.Tests
         public void SweepSettingsReachTheMeasuringUnit()
         {
             string spectrum = HostRunner.Spectrum(1500, 1600, 0.05, -70, 1550, -10, 0.2);
-            string[] answers = HostRunner.Run(spectrum, "WDP AIR", "CNT 1550", "SPN 10", "MPT 51", "SSI", "DMA?");
+            string[] answers = HostRunner.Run(spectrum, "CNT 1550", "SPN 10", "MPT 51", "SSI", "DMA?");
             double[] levels = answers.Select(HostRunner.Num).ToArray();
             Assert.Equal(51, levels.Length);
             Assert.Equal(25, System.Array.IndexOf(levels, levels.Max()));

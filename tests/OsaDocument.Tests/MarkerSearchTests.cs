@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using Xunit;
 
@@ -8,11 +9,11 @@ namespace OsaDocument.Tests
 {
     /// <summary>
     /// Markers and search (J18-J24) on a spectrum with peaks at 1530 (-10 dBm), 1550 (-5 dBm), 1570 (-20 dBm)
-    /// and dips at 1540 (-75 dBm), 1560 (-70 dBm) on a -60 dBm floor, swept 1500-1600 nm in air (1001 points, 0.1 nm).
+    /// and dips at 1540 (-75 dBm), 1560 (-70 dBm) on a -60 dBm floor, swept 1500-1600 nm (1001 points, 0.1 nm).
     /// </summary>
     public class MarkerSearchTests
     {
-        private static readonly string[] Sweep = { "WDP AIR", "CNT 1550", "SPN 100", "SSI" };
+        private static readonly string[] Sweep = { "CNT 1550", "SPN 100", "SSI" };
 
         private static string PeaksAndDips()
         {
@@ -150,14 +151,19 @@ namespace OsaDocument.Tests
                 "1550.0000,-5.00DBM", "1570.0000,-20.00DBM", "RIGHT" }, answers);
         }
 
+        // J5/J6: the file's wavelengths are in vacuum: in vacuum (the default) the line at 1550 nm is the centre point of
+        // the trace (DCA?/DMA?), the marker after the peak search and the centre after PKC; in air it sits at 1550 / n
         [Fact]
-        public void InVacuumTheMarkerHoldsTheCorrectedWavelengthAndReadsThePeakLevel()
+        public void InVacuumOneLineReadsOneWavelengthOnMarkerTraceAndCenter()
         {
-            string[] answers = HostRunner.Run(PeaksAndDips(), "CNT 1550", "SPN 100", "SSI", "PKS PEAK", "TMK?");
-            string[] marker = answers[0].Split(',');
-            // in vacuum the unit sweeps the vacuum wavelengths: the line sits 0.02 nm off the nearest sweep point
-            Assert.InRange(HostRunner.Num(marker[0]), 1549.95, 1550.05);
-            Assert.Equal("-5.01DBM", marker[1]);
+            string[] a = HostRunner.Run(PeaksAndDips(), "CNT 1550", "SPN 10", "SSI", "PKS PEAK", "TMK?", "DCA?", "DMA?",
+                "CNT 1549", "PKC", "CNT?", "WDP AIR", "SSI", "PKS PEAK", "TMK?");
+            Assert.Equal("1550.0000,-5.00DBM", a[0]);
+            Assert.Equal("1545.00,1555.00,1001", a[1]);
+            double[] levels = a.Skip(2).Take(1001).Select(HostRunner.Num).ToArray();
+            Assert.InRange(Array.IndexOf(levels, levels.Max()), 499, 501);
+            Assert.Equal("1550.00", a[1003]);
+            Assert.Equal(1549.5765, HostRunner.Num(a[1004]), 0.01);
         }
 
         [Fact]
@@ -188,7 +194,7 @@ namespace OsaDocument.Tests
             string second = HostRunner.Spectrum(1500, 1600, 0.01, -60, 1520, -12, 0.5);
             string third = HostRunner.Spectrum(1500, 1600, 0.01, -60, 1580, -8, 0.5);
             string[] answers = HostRunner.Run(PeaksAndDips() + ";" + second + ";" + third,
-                "WDP AIR", "CNT 1540", "SPN 100", "SSI", "PKC", "CNT?", "PKL", "RLV?",
+                "CNT 1540", "SPN 100", "SSI", "PKC", "CNT?", "PKL", "RLV?",
                 ":CALC:MARK:MAX:SRL:AUTO ON", "SSI", "RLV?", ":CALC:MARK:MAX:SRL:AUTO OFF",
                 ":CALC:MARK:MAX:SCEN:AUTO ON", "SPN 100", "SSI", "CNT?");
             Assert.Equal(new[] { "1550.00", "-5.0", "-12.0", "1580.00" }, answers);
@@ -214,7 +220,7 @@ namespace OsaDocument.Tests
         public void ManualSearchThresholdLimitsThePeakList()
         {
             string[] answers = HostRunner.Run(PeaksAndDips(), "STHR 45", "STHRS MANUAL", "STHRS?", "STHR 45", "STHR?",
-                "WDP AIR", "CNT 1550", "SPN 100", "SSI", "PKS PEAK", "PKS NEXT", "TMK?", "PKS NEXT");
+                "CNT 1550", "SPN 100", "SSI", "PKS PEAK", "PKS NEXT", "TMK?", "PKS NEXT");
             Assert.StartsWith("ERROR STHR 45:", answers[0]);
             Assert.Equal(new[] { "MANUAL", "45.00", "1530.0000,-10.00DBM" }, new[] { answers[1], answers[2], answers[3] });
             Assert.StartsWith("ERROR PKS NEXT: No peak found.", answers[4]);

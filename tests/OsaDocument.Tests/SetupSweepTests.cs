@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -42,6 +44,22 @@ namespace OsaDocument.Tests
                 "WDP AIR", "WDP?", "WOFS 0.5", "WOFS?", "LOFS 3.2", "LOFS?",
                 ":SENS:CORR:RVEL:MED VAC", ":SENS:CORR:RVEL:MED?");
             Assert.Equal(new[] { "AIR", "0.50", "3.20", "VAC" }, a);
+        }
+
+        // J6: the wavelength and level offsets shift the trace, the marker and the CSV once
+        [Fact]
+        public void OffsetsShiftTraceMarkerAndCsvOnce()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "OsaHostTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string spectrum = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1550, 0, 0.05);
+            string[] a = HostRunner.RunIn(dir, spectrum, "WOFS 0.5", "LOFS 3.5", "CNT 1550", "SPN 10", "SSI", "PKS PEAK", "TMK?",
+                "DMA?", "SVCSV \"o\"");
+            Assert.Equal("1550.5000,3.50DBM", a[0]);
+            double[] levels = a.Skip(1).Select(HostRunner.Num).ToArray();
+            Assert.Equal(550, Array.IndexOf(levels, levels.Max()));
+            Assert.Equal(3.5, levels.Max(), 2);
+            Assert.Contains("1550.500000,2.2387E000", File.ReadAllText(Path.Combine(dir, "Csv", "o.csv")));
         }
 
         // J7: log scale and reference level
@@ -89,7 +107,7 @@ namespace OsaDocument.Tests
         {
             string first = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1530, -20, 0.5, 1550.2, -10, 0.5);
             string second = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1540, -20, 0.5);
-            string[] a = HostRunner.Run(first + ";" + second, "WDP AIR", "CNT 1550.2", "SPN 40", "MPT 51", "SSI", "DMA?", "SSI", "DMA?");
+            string[] a = HostRunner.Run(first + ";" + second, "CNT 1550.2", "SPN 40", "MPT 51", "SSI", "DMA?", "SSI", "DMA?");
             Assert.Equal(102, a.Length);
             double[] sweep1 = a.Take(51).Select(HostRunner.Num).ToArray();
             double[] sweep2 = a.Skip(51).Select(HostRunner.Num).ToArray();
@@ -106,7 +124,7 @@ namespace OsaDocument.Tests
             string spectrum = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1550.2, -10, 0.5);
             string[] a = HostRunner.Run(spectrum,
                 ":INIT:SMOD?", ":INIT:SMOD REP", ":INIT:SMOD?", ":INIT:SMOD SING",
-                "WDP AIR", "CNT 1550.2", "SPN 40", "MPT 51", ":INIT", "DMA?", ":ABOR");
+                "CNT 1550.2", "SPN 40", "MPT 51", ":INIT", "DMA?", ":ABOR");
             Assert.Equal(new[] { "1", "2" }, a.Take(2));
             Assert.Equal(53, a.Length);
             Assert.Equal(-10.0, a.Skip(2).Select(HostRunner.Num).Max(), 2);

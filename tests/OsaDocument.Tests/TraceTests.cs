@@ -9,9 +9,8 @@ namespace OsaDocument.Tests
     /// </summary>
     public class TraceTests
     {
-        // sweep 1549..1551 nm in 51 points (0.04 nm apart): the file points fall on the sweep points (in air the
-        // unit sweeps the range as set; in vacuum, converted to vacuum wavelengths)
-        static readonly string[] Sweep = { "WDP AIR", "STA 1549", "STO 1551", "MPT 51", "SSI" };
+        // sweep 1549..1551 nm in 51 points (0.04 nm apart): the file points fall on the sweep points
+        static readonly string[] Sweep = { "STA 1549", "STO 1551", "MPT 51", "SSI" };
 
         static double Line(double wl, double floor, double center, double level, double width)
         {
@@ -36,7 +35,7 @@ namespace OsaDocument.Tests
         {
             string file = HostRunner.Spectrum(1540, 1560, 0.01, -60, 1550, -20, 0.5);
             string[] a = HostRunner.Run(file,
-                "WDP AIR", "TSL B", "TSL?", "TTP B,FIX", "TTP? B", "TMD B,OFF", "TMD? B", "TSL A",
+                "TSL B", "TSL?", "TTP B,FIX", "TTP? B", "TMD B,OFF", "TMD? B", "TSL A",
                 "STA 1549", "STO 1551", "MPT 51", "SMD A,OVL", "SMD? A", "SSI", "DMA?", "EOV A", "DMA?");
             Assert.Equal(new[] { "B", "B,FIX", "B,OFF", "A,OVL" }, a.Take(4));
             Assert.Equal(-20.0, HostRunner.Num(a[4 + 25]), 0.02);
@@ -65,7 +64,7 @@ namespace OsaDocument.Tests
             string fileA = HostRunner.Spectrum(1540, 1560, 0.01, -60, 1549.5, -20, 0.5);
             string fileB = HostRunner.Spectrum(1540, 1560, 0.01, -60, 1550.5, -25, 0.5);
             string[] a = HostRunner.Run(fileA + ";" + fileB + ";" + fileA + ";" + fileB,
-                "WDP AIR", "STA 1549", "STO 1551", "MPT 51", "SMD A,MAX", "SSI", "SSI", "DQA?", "SMD A,MIN", "SSI", "SSI", "DQA?");
+                "STA 1549", "STO 1551", "MPT 51", "SMD A,MAX", "SSI", "SSI", "DQA?", "SMD A,MIN", "SSI", "SSI", "DQA?");
             double[] max = Levels(a[0]);
             double[] min = Levels(a[1]);
             for (int i = 0; i < 51; i++)
