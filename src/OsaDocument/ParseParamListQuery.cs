@@ -284,7 +284,7 @@ namespace OsaDocument
                         strwk =  this.GetQueryListString(this.m_ID, this.m_ListParam.Value.ToString());    
                         ret = strwk;
                         break;
-                    case 10019:
+                    case 10020:
                         strwk =  this.GetQueryListString(this.m_ID, this.m_ListParam.Value.ToString());
                         if (strwk == "HIGH")
                         {
@@ -302,7 +302,7 @@ namespace OsaDocument
                             ret = "0";
                         }
                         break;     
-                    case 10020:
+                    case 10019:
                         strwk =  this.GetQueryListString(this.m_ID, this.m_ListParam.Value.ToString());    
                         ret = strwk;
                         break;

@@ -2,6 +2,7 @@
 // parameter in the document's parameter array. A value is the bare index the files pin for that parameter;
 // spellings of one parameter share one value; a per-trace parameter (trace A..J) takes ten indices in a row.
 // The document allocates DocParamID.PRM_ID_TOTAL_NUMBER parameters, which must exceed the largest value (1699).
+// Six names that ParseParamNum.GetQueryString compares with a query's command ID take that ID (10001..10080).
 
 namespace OsaClassLibrary
 {
@@ -153,7 +154,7 @@ namespace OsaClassLibrary
         SWEEP_RESOLUTION = 178,
         SYS_RESOLUTION = 178,
         PARAM_TRACE_A5 = 179,
-        ResoEquivCal = 190,
+        ResoEquivCal = 10014,
         DELTAMKR1WAVELENGTH = 191,
         DELTAMKR2WAVELENGTH = 192,
         FRQD_WDM_MARKER_CH_A = SET448_MKR_LAMBDA_A_FREQ,
@@ -300,9 +301,9 @@ namespace OsaClassLibrary
         MARKER_LEVEL_LIN_REL_1 = 434,
         MARKER_LEVEL_LIN_REL_2 = 435,
         AMP_POUT = 337,
-        LabelWlCalOffsetWavelength = 437,
+        LabelWlCalOffsetWavelength = 10079,
         PRM_CMN_PAR_WAVELENGTH_OFFSET = 437,
-        LabelPeak_ON_OFF = 438,
+        LabelPeak_ON_OFF = 10080,
         PRM_CMN_PAR_LEVEL_OFFSET = 438,
         ANALISYS_BESTFIT_DYNAMICRANGEMAX = 439,
         CALIB_AUTO_ALIGN_WITH_CAL = 440,
@@ -587,7 +588,7 @@ namespace OsaClassLibrary
         ASPC = 916,
         ATTINDB = 917,
         ATTINDBPULSEONOFF = 918,
-        Aa2aCompe = 919,
+        Aa2aCompe = 10002,
         AvPeakMeasState = 920,
         BASIC_AVERAGING_DFB_LD_DENSITY = 921,
         BASIC_AVERAGING_DFB_LD_MAX = 922,
@@ -665,7 +666,7 @@ namespace OsaClassLibrary
         FPTST_TEST_CUTLEVEL = FP_FREQ_POINTS,
         FP_PIXELS = 996,
         FileReadXmlGo = 997,
-        FrLightSourceWL = 998,
+        FrLightSourceWL = 10001,
         GLOBALAVERAGING = 999,
         GPIB_MEASURE_MODE = 1000,
         GRAPH_START = 1001,
@@ -702,7 +703,7 @@ namespace OsaClassLibrary
         LSRDVT_TEST_NOISECHK = PARAM_NO_LD_NOISE_AMD,
         LabelPeakSrchDone = PARAM_SEARCH_STATUS,
         LabelPeakSrchType = PARAM_PEAKDIP_POSITION,
-        LdIrxSearchRetry = 1034,
+        LdIrxSearchRetry = 10017,
         MARKER_LOG_LIN = 1035,
         MARKER_LOG_LIN_APL = 1036,
         MARKER_VOLT_ZERO_SPAN = 1037,

@@ -101,6 +101,16 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "0.2", "100HZ", "5", "501", "HIGH" }, a);
         }
 
+        // J5 and J8: SCPI numbers answer in metres, so an answer sent back keeps the value; sweep points and
+        // chopper answer their own setting
+        [Fact]
+        public void ScpiAnswersGoBackAsTheyCame()
+        {
+            string[] a = HostRunner.Run(null, "CNT 1550", ":SENS:WAV:CENT?", ":SENS:WAV:CENT +1.55000000E-006", "CNT?",
+                "MPT 501", "DRG HIGH", ":SENS:SWE:POIN?", ":SENS:CHOP?");
+            Assert.Equal(new[] { "+1.55000000E-006", "1550.00", "501", "1" }, a);
+        }
+
         // J9: each single sweep reads the next spectrum file into trace A
         [Fact]
         public void SingleSweepPutsTheFilesSpectrumIntoTraceA()
@@ -202,7 +212,7 @@ namespace OsaDocument.Tests
             string spectrum = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1540, -20, 0.5);
             string[] a = HostRunner.Run(spectrum, "AUT", "CNT?", "SPN?",
                 "WSS 1500,1600", ":INIT:SMOD AUTO", ":INIT", ":SENS:WAV:CENT?", ":SENS:WAV:SPAN?");
-            Assert.Equal(new[] { "1540.00", "10.0", "+1.54000000E+003", "+1.00000000E+001" }, a);
+            Assert.Equal(new[] { "1540.00", "10.0", "+1.54000000E-006", "+1.00000000E-008" }, a);
         }
 
         // J12 and J13: multi-marker mode and the front-end switches
