@@ -122,6 +122,8 @@ namespace AppMainPlatform
         COM = 3,
         // the mainmenuapp parse classes hand command-class IDs (formula CalcFormula, :INIT:IMM:SEQ 264) under NORMAL_DOC
         NORMAL_DOC = 3,
+        // :INIT:IMM:SEQ (CommandInitImmSeqSCPI) hands its sweep start back to the document under SCPI
+        SCPI = 3,
         // control from the remote: the sweep status control reads start/stop under this name
         DATA_RemoteToDoc = 3,
         // the scale and level-marker parse classes hand their command-class IDs (log 137, linear 0x88,
@@ -163,7 +165,6 @@ namespace AppMainPlatform
         DOC_MSG_KIND_SYSTEM = FromAppOrApp,
         OUTSIDE_CONTROL,
         SA_DOC1_CTRL_SPECTROGRAM,
-        SCPI,
         Slave,
         USER_UPDATE,
     }
@@ -209,7 +210,6 @@ namespace AppMainPlatform
         DocMsgTestAutomationMeasureX,
         ERAC,
         GpibCommand,
-        INIT_IAMGE_SCAN,
         IS_SYSTEM_MESSAGE,
         InitQuery,
         MSG_SWEEP_STOP_EXECUTE,
@@ -228,6 +228,8 @@ namespace AppMainPlatform
         VideoAmpOffsetCorrect,
         // sweep start/stop as the sweep status control reads them (the parse table sends M_MEAS_START/STOP)
         CTRL_Start = M_MEAS_START,
+        // :INIT:IMM:SEQ (CommandInitImmSeqSCPI) sends its sweep start under this name
+        INIT_IAMGE_SCAN = M_MEAS_START,
         CTRL_Stop = M_MEAS_STOP,
         // auto measure start and the stop it takes as "fetched" (AutoMeasureParamMgr), as the parse table sends them
         AUTO_MEASURE_START = M_MEAS_AUTOMEASURE,

@@ -801,10 +801,11 @@ namespace OsaClassLibrary
     public enum AppTypeList
     {
         OFF = 0,
+        // the plain spectrum analyzer ("spea"), no application: :INIT:IMM:SEQ (CommandInitImmSeqSCPI) sets it
+        SPEA_TEST = 0,
         DFB_LASER = 1,
         DF_BLD = 1,
         SPEC_WDTH_TEST = 1,
-        SPEA_TEST = 1,
         FABRY_PERROT_LASER = 2,
         FP_LD = 2,
         FP_TEST = 2,

@@ -140,6 +140,15 @@ namespace OsaDocument.Tests
             Assert.Equal(-10.0, a.Skip(2).Select(HostRunner.Num).Max(), 2);
         }
 
+        // J9: :INIT:IMM:SEQ1 sweeps once as :INIT does and leaves the application as it was
+        [Fact]
+        public void InitiateImmediateSequenceSweepsOnce()
+        {
+            string spectrum = HostRunner.Spectrum(1500, 1600, 0.01, -70, 1550.2, -10, 0.5);
+            string[] a = HostRunner.Run(spectrum, "CNT 1550.2", "SPN 10", ":INIT:IMM:SEQ1", "PKS PEAK", "TMK?", "AP?");
+            Assert.Equal(new[] { "1550.2000,-10.00DBM", "OFF" }, a);
+        }
+
         // J9 and J12: a repeat sweep runs until SST and MOD? answers repeat meanwhile; stop after it, as after
         // a single sweep has ended
         [Fact]
