@@ -765,6 +765,11 @@ namespace OsaClassLibrary
             t.Level = SpectrumSource.Resample(s, light);
             for (int i = 0; i < points; i++)
             {
+                // outside the file's wavelengths there is no light: the unit sees its floor
+                if (light[i] < s.Wavelength[0] || light[i] > s.Wavelength[s.Wavelength.Length - 1])
+                {
+                    t.Level[i] = DCntlLibraryCs.Utilities.MwToDbm(0.0);
+                }
                 t.Level[i] += levelOffset;
             }
             t.ResolutionNm = resNm > 0 ? resNm : t.Step;
