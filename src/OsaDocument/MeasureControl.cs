@@ -532,12 +532,16 @@ namespace OsaDocument
                     break;
                 case MeasDocInterfaceWrapperOSA.OSA_NOTICE_KIND.SEARCH:
                     OnSearch(notice);
+                    // the calculation is in: the search, analysis or application command waiting for it completes
+                    m_OSADoc.SendCompleteStatus(CompleteStatList.CFMNT_CMP, ReturnStatus.RET_SUCCESS);
                     break;
                 case MeasDocInterfaceWrapperOSA.OSA_NOTICE_KIND.ANALYSIS:
                     Send(DocMsgKind.USER_UPDATE, DocMsgType.OSA, (long)OSADocMsgDataMsg_ID.ANALY_DATA_UPDATE, notice.Result);
+                    m_OSADoc.SendCompleteStatus(CompleteStatList.CFMNT_CMP, ReturnStatus.RET_SUCCESS);
                     break;
                 case MeasDocInterfaceWrapperOSA.OSA_NOTICE_KIND.APPLICATION:
                     Send(DocMsgKind.MEASURE_CONTROL, DocMsgType.UPDATE_DATA, (long)OSADocMsgDataMsg_ID.SCANDATA_UPDATE_ID, notice.Result);
+                    m_OSADoc.SendCompleteStatus(CompleteStatList.CFMNT_CMP, ReturnStatus.RET_SUCCESS);
                     break;
                 case MeasDocInterfaceWrapperOSA.OSA_NOTICE_KIND.POWER_MONITOR:
                     if (IsCurrentSweep(notice.SweepID))

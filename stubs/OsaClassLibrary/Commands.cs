@@ -382,7 +382,8 @@ namespace OsaClassLibrary
         ST_RATIO_RESCAL_COMP = CALC_CMP,
         ST_RATIO_ZEROCAL_COMP = 26,
         ST_SUPER_COMP = AUTOLINK_CMP,
-        ST_SWEEP_COMP = 28,
+        // sweep end: MeasureControl sends it, OsaRemote.SetAsyncCmdESR (SSI, SRT, :INIT) reads it
+        ST_SWEEP_COMP = SPTH_CMP,
         ST_TD_COMP = 29,
     }
 

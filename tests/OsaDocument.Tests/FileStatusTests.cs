@@ -91,6 +91,15 @@ namespace OsaDocument.Tests
             Assert.Contains("2", failed);
         }
 
+        // J2: a search and an analysis set the operation-complete bit of the ESR once their result is in
+        [Fact]
+        public void SearchAndAnalysisSetOperationCompleteWhenTheirResultIsIn()
+        {
+            string[] answers = HostRunner.Run(Line1550, "CNT 1550", "SPN 10", "SSI", "*CLS", "PKS PEAK", "*ESR?",
+                "ANA THR,20", "*ESR?", "ANAR?");
+            Assert.Equal(new[] { "1", "1", "1550,1.033" }, answers);
+        }
+
         [Fact]
         public void StatusEnableRegistersAreSetAndReadAndRangeChecked()
         {
