@@ -365,9 +365,11 @@ namespace OsaClassLibrary
         MEAS_CMP = 8,
         OPC = 9,
         OPCAVG = 10,
-        OPCOK = 11,
-        OPC_INIT = 12,
-        OPC_INT = 13,
+        // sweep stop (SweepStatus.StopMeasurement), read by OsaRemote.SetAsyncCmdESR as the stop (SST, :ABOR) and the
+        // new sweep that stops the running one
+        OPCOK = PTN_CP_P_CMP,
+        OPC_INIT = RESWEEP_CMP,
+        OPC_INT = PTN_CP_P_CMP,
         OSA_ES_COMPLETE_MEASUREMENT = 14,
         PTN_CP_CMP = 15,
         PTN_CP_P_CMP = 16,
