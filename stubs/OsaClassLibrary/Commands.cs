@@ -357,7 +357,9 @@ namespace OsaClassLibrary
         AUTOADJUST = AUTOLINK_CMP,
         AUTOLINK_CMP = 1,
         AUTOMSR_CMP = 2,
-        AUTO_MEASURE = 3,
+        // auto measure end: AutoMeasureParamMgr sends it, OSADocument.SetESR (ESR2 bit) and OsaRemote.SetAsyncCmdESR
+        // (AUT) read it
+        AUTO_MEASURE = AUTOMSR_CMP,
         CAL = MEAS_CMP,
         CALC_CMP = 5,
         CFMNT_CMP = 6,
@@ -378,7 +380,7 @@ namespace OsaClassLibrary
         RESWEEP_CMP = 19,
         SPTH_CMP = 20,
         ST_AUTOCAL_COMP = MEAS_CMP,
-        ST_AUTOMEAS_COMP = 22,
+        ST_AUTOMEAS_COMP = AUTOMSR_CMP,
         ST_MEAS_BOOT_COMP = 23,
         ST_RATIO_EXTRA_COMP = 24,
         ST_RATIO_RESCAL_COMP = CALC_CMP,
