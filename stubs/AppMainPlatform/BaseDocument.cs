@@ -311,7 +311,9 @@ namespace AppMainPlatform
                 m_MsgThreadStop = true;
                 m_MsgQueueEvent.Set();
             }
-            if (thread != null && thread != Thread.CurrentThread)
+            // a caller holding the document's lock (its message handler takes it) would wait for a thread that waits
+            // for that lock: the thread then ends after the message it runs
+            if (thread != null && thread != Thread.CurrentThread && !Monitor.IsEntered(this))
             {
                 thread.Join(5000);
             }
