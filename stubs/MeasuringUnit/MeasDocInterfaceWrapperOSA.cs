@@ -1024,12 +1024,13 @@ namespace OsaClassLibrary
             {
                 Array.Copy(buffer, copy, copy.Length);
             }
-            lock (m_Lock)
-            {
-                m_Protocol.Enqueue(new ProtocolData(code, size, copy));
-            }
             if (option != 0)
             {
+                // only a message that asks for an answer is answered
+                lock (m_Lock)
+                {
+                    m_Protocol.Enqueue(new ProtocolData(code, size, copy));
+                }
                 return Post(delegate
                 {
                     OSA_MEAS_NOTICE n = new OSA_MEAS_NOTICE();
