@@ -73,12 +73,20 @@ namespace OsaDocument
 					}
 					if (oSADocCtrlMsg_ID == OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_BESTPEAK)
 					{
+						if (m_ParamSys.GetParamValue(ParamDef.PARAM_PEAKDIP_STATUS) == 1L)
+						{
+							SaParamArray[267].DoAfterDelegates();
+						}
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_STATUS, 1L);
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_POSITION, 0L);
 						m_SearchType = PeakDipList.BEST_PEAK_LIST;
 					}
 					else if (oSADocCtrlMsg_ID == OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_BESTDIP)
 					{
+						if (m_ParamSys.GetParamValue(ParamDef.PARAM_PEAKDIP_STATUS) == 2L)
+						{
+							SaParamArray[267].DoAfterDelegates();
+						}
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_STATUS, 2L);
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_POSITION, 0L);
 						m_SearchType = PeakDipList.BEST_DIP_LIST;

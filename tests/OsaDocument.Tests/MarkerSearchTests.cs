@@ -166,6 +166,15 @@ namespace OsaDocument.Tests
             Assert.Equal(1549.5765, HostRunner.Num(a[1004]), 0.01);
         }
 
+        // J22: a best peak / best dip search sent again is searched again and brings the marker back to the best one
+        [Fact]
+        public void RepeatedBestPeakOrDipSearchMovesTheMarkerBack()
+        {
+            string[] answers = RunAfterSweep("PKS PEAK", "PKS NEXT", "PKS PEAK", "TMK?", "DPS DIP", "DPS RIGHT",
+                ":CALC:MARK:MIN", "TMK?");
+            Assert.Equal(new[] { "1550.0000,-5.00DBM", "1540.0000,-75.00DBM" }, answers);
+        }
+
         [Fact]
         public void SearchBeyondTheLastPeakOrDipIsRefusedAndTheMarkerStays()
         {
