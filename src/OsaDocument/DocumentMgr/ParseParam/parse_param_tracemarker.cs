@@ -127,7 +127,7 @@ namespace OsaDocument
                     long toggle;
                     DocParamLib docLib = DocParamLib.GetInstance();
                     toggle = docLib.GetParamValue(ParamDef.MENU_TRACE_MRK_TOGGLE);
-                    if (toggle == 0)
+                    if (toggle != (long)OnOffSwitch.SW_OFF)
                     {
                         recvStr = "1"; // ON
                     }

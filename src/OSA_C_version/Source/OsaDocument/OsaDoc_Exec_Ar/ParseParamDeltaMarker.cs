@@ -162,7 +162,7 @@ namespace OsaDocument
                     else if ((strCmd.IndexOf("FUNCTION") != -1 && strCmd.IndexOf(":DELTA") != -1) ||
                         (strCmd.IndexOf("FUNC") != -1 && strCmd.IndexOf(":DELT") != -1))
 					{
-						if( DocParamLib.GetInstance().GetParamValue( ParamDef.PARAM_DELTA_MARKER_FUNC ) == 0 )
+						if( DocParamLib.GetInstance().GetParamValue( ParamDef.PARAM_DELTA_MARKER_FUNC ) != (long)OnOffSwitch.SW_OFF )
 						{
 							strResult = "1";
 						}
