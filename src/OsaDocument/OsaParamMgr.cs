@@ -8,7 +8,8 @@ namespace OsaDocument
     /// <summary>
     /// Parameter manager of the model-level OSA parameters (measurement phase, sweep count, synchronisation, ...).
     /// It also hands the calibration requests that the parsers send as DocMsgKind.SA messages to CalParamMgr
-    /// (the other SA document commands run in their command classes, CommandManager).
+    /// and carries out the zone marker erase (ERAC) (the other SA document commands run in their command
+    /// classes, CommandManager).
     /// </summary>
     public class OsaParamMgr : OsaParamMgrBase
     {
@@ -52,6 +53,13 @@ namespace OsaDocument
             if ((msg.SaDocMsgKind != DocMsgKind.SA) || (obj == null))
             {
                 return base.MessageHandler(msg);
+            }
+
+            if (msg.Type == DocMsgType.ERAC)                            // ZMK ERS: the zone marker and its zoom off
+            {
+                m_ParamSys.SetParamValue(ParamDef.ZONE_MARKER_OUT_IN, (long)OnOffSwitch.Off);
+                m_ParamSys.SetParamValue(ParamDef.ZONE_MARKER_ON_OFF, (long)OnOffSwitch.Off);
+                return ReturnStatus.RET_SUCCESS;
             }
 
             switch (msg.ID)
