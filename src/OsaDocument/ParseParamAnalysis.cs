@@ -102,9 +102,8 @@ namespace OsaDocument
 					long iParam = (long)ANALYSIS_MODE.RMS;
 					alParam.Insert(0, iParam);
 					//スレッショールドが引数になった時の対応
-					long[] paramIDList = new long[]{(long)DocParamID.DPARAM_ANALYSIS_RMS_THR};
-					var query = GetQueryStringFromParamIDList(paramIDList, 0);
-					alParam.Insert(2, query.Remove(0, 1));
+					var npm = (DocParamNum)m_ParamArray[(long)DocParamID.DPARAM_ANALYSIS_NPM];
+					alParam.Insert(1, ((decimal)npm.Value / npm.Resolution).ToString());
 					msg.Obj = alParam;
 				}else if(queryStr.IndexOf("CALC") != -1 && queryStr.IndexOf(":PAR") != -1 && queryStr.IndexOf(":SWTH") != -1 && queryStr.IndexOf(":TH") != -1)
 				{
@@ -684,7 +683,7 @@ namespace OsaDocument
 						query = query_s[0];
 						break;
 					}
-					dParam = double.Parse(query_s[1]);
+					dParam = double.Parse(query_s[query_s.Length - 1]);
 					query = dParam.ToString("+0.00000000E+000;-0.00000000E+000");
 					break;
 				}

@@ -105,6 +105,14 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "21", "LEFT", "1", "+5.00000000E+000", "3", "+2.50000000E+000,+1.50000000E+001" }, a);
         }
 
+        // J30 by SCPI: :SWPK:TH sets the RMS slice level alone, K (2.35 from the preset) stays
+        [Fact]
+        public void ScpiRmsThresholdSetsTheSliceLevelAndLeavesK()
+        {
+            string[] a = HostRunner.Run(null, ":CALC:PAR:SWPK:TH 10DB", ":CALC:PAR:SWPK?", ":CALC:PAR:SWPK:TH?");
+            Assert.Equal(new[] { "+2.35000000E+000,+1.00000000E+001", "+1.00000000E+001" }, a);
+        }
+
         // J31: total power of the trace: -30 dBm x 15 nm x sqrt(pi / (0.3 ln 10)) per 0.1 nm = -4.95 dBm; it follows
         // the actual resolution (ARED?, computed from the start), not the sampling points: 1 nm gives 10 dB less
         [Fact]
