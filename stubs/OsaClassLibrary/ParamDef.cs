@@ -690,7 +690,7 @@ namespace OsaClassLibrary
         LEVEL_SCALE_REL_DIV_LOG_NORM_NORM = 1019,
         LEVEL_SCALE_REL_DIV_LOG_NORM_REL = 1020,
         LEVEL_SCALE_REL_DIV_LOG_REL = 1021,
-        LIGHT_SOURCE_TYPE = 1022,
+        LIGHT_SOURCE_TYPE = HZPAR_APP_MODE,
         LMELM_SW = 1023,
         WaveformDisplayMgct = 1023,
         LPWR_ANA_ITEM = 1024,

@@ -143,6 +143,16 @@ namespace OsaDocument.Tests
             Assert.Equal(8, a.Length);
         }
 
+        // J32: the FWHM, TPOW and CENT states and the source test read back what their sets wrote
+        [Fact]
+        public void ScpiCalculateStateQueriesAnswerTheirSets()
+        {
+            string[] a = HostRunner.Run(null, ":CALC:FWHM:STAT ON", ":CALC:FWHM:STAT?", ":CALC:TPOW:STAT?", ":CALC:TPOW:STAT ON",
+                ":CALC:TPOW:STAT?", ":CALC:FWHM:STAT?", ":CALC:CENT:STAT ON", ":CALC:CENT:STAT?", ":CALC:CENT:STAT OFF", ":CALC:CENT:STAT?",
+                ":CALC:SOUR:TEST?", ":CALC:SOUR:TEST LED", ":CALC:SOUR:TEST?");
+            Assert.Equal(new[] { "1", "0", "1", "0", "1", "0", "OFF", "LED" }, a);
+        }
+
         // rules: an unknown or non-numeric analysis parameter, RMSA (no branch in this variant) and an unknown
         // result type are refused; the last valid parameter stays
         [Fact]

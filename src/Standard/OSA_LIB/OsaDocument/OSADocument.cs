@@ -2782,6 +2782,10 @@ namespace OsaDocument {
                 {
                    ret = m_SCPISyncMgr.CtrlCalcAppQuerySCPI(msg);
                 }
+                else
+                {
+                    ret = base.SendMessageToDocument(msg);
+                }
             }
             // short path CALC/APP(ANALYSIS)
             else if ((id >= (long)DocParamID.PRM_ID_CALC_APP_ANA_SETUSER
@@ -2792,6 +2796,10 @@ namespace OsaDocument {
                 if (msg.SaDocMsgKind == DocMsgKind.DocMsgKindQuery)
                 {
                     ret = m_SCPISyncMgr.CtrlCalcAnaQuerySCPI(msg);
+                }
+                else
+                {
+                    ret = base.SendMessageToDocument(msg);
                 }
             }
             // short path CALC/STAT
