@@ -80,6 +80,15 @@ namespace OsaDocument.Tests
             Assert.Equal(0.103, HostRunner.Num(ndw[ndw.Length - 1]), 3);  // 20 dB width
         }
 
+        // J34 / J40: the ndB width and search resolution of DFB and LD read back as set (native and SCPI)
+        [Fact]
+        public void WidthSettingsOfDfbAndLdAreReadBack()
+        {
+            string[] a = HostRunner.Run(null, "AP DFB,NDW,20", "AP? DFB,NDW", "AP DFB,SRES,0.1", ":CALC:PAR:DFBL:SRES?",
+                "AP LD,NDW,10", ":CALC:PAR:LD:NDBW?", "AP LD,SRES,0.5", "AP? LD,SRES");
+            Assert.Equal(new[] { "DFB,NDW,20.0", "+1.00000000E-001", "+1.00000000E+001", "LD,SRES,0.5" }, a);
+        }
+
         // J35: FP-LD test: the modes within the cut level and their spacing
         [Fact]
         public void FpTestCountsTheModesWithinTheCutLevel()
