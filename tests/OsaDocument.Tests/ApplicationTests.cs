@@ -112,7 +112,7 @@ namespace OsaDocument.Tests
             Assert.Equal(1310.0, Field(a[0], 1), 1);        // mean wavelength
             Assert.Equal(60.0, Field(a[0], 3), 0);          // width at the default 3 dB
             Assert.Equal(-30.0, Field(a[0], 5), 1);         // peak level
-            Assert.Equal("LED,2.35,20.0,0.00", a[1]);       // k, ndB width, power cal as set
+            Assert.Equal("LED,20.0,0.00,2.35", a[1]);       // ndB width, power cal, k as set
             Assert.Equal(154.9, Field(a[2], 3), 0);         // width 20 dB down
         }
 
