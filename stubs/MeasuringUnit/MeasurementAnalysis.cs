@@ -580,10 +580,11 @@ namespace MeasuringUnit
             // the range is the wavelength markers A/B (0.1 pm)
             double a = p.nLambdaA > 0 ? p.nLambdaA / 10000.0 : t.Wavelength[0];
             double b = p.nLambdaB > 0 ? p.nLambdaB / 10000.0 : t.Wavelength[t.Count - 1];
+            // fringe peaks inside the sweep: a falling first point or a rising last point is no peak
             List<int> peaks = new List<int>();
             foreach (int i in Extremes(t.Level, 0.0, false))
             {
-                if (t.Wavelength[i] >= Math.Min(a, b) && t.Wavelength[i] <= Math.Max(a, b))
+                if (i > 0 && i < t.Count - 1 && t.Wavelength[i] >= Math.Min(a, b) && t.Wavelength[i] <= Math.Max(a, b))
                 {
                     peaks.Add(i);
                 }
@@ -599,9 +600,10 @@ namespace MeasuringUnit
             r.DoubleLastPeakWave = l2;
             r.MainPeakWave = (int)Math.Round(l1 * 1000.0);
             r.LastPeakWave = (int)Math.Round(l2 * 1000.0);
-            // fixed-analyzer method: DGD = k (N-1) l1 l2 / (2 c (l2 - l1)); k = 0.82 with mode coupling
-            double k = p.nModeCplFactor != 0 ? 0.82 : 1.0;
-            r.DoubleDiffGroupDelay = k * (peaks.Count - 1) * l1 * l2 / (2.0 * LIGHT_NM_PER_PS * (l2 - l1));
+            // fixed-analyzer method: N - 1 fringe periods between the first and last peak,
+            // DGD = k (N-1) l1 l2 / (c (l2 - l1)); k the mode coupling factor (AP PMD, 0.01)
+            double k = p.nModeCplFactor > 0 ? p.nModeCplFactor / FACTOR_RES : 1.0;
+            r.DoubleDiffGroupDelay = k * (peaks.Count - 1) * l1 * l2 / (LIGHT_NM_PER_PS * (l2 - l1));
             r.bValid = true;
             r.SaveValid = true;
             return r;

@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Text;
 using Xunit;
 
 namespace OsaDocument.Tests
@@ -116,19 +119,28 @@ namespace OsaDocument.Tests
             Assert.Equal(154.9, Field(a[2], 3), 0);         // width 20 dB down
         }
 
-        // J37: PMD test on a fringe pattern: peaks every 2 nm from 1532 to 1568 nm, the sweep starting on the flat floor
+        // J37: PMD test on the fringes of 5 ps of delay (transmission 1 + cos(2 pi nu tau)), the sweep cutting a fringe at
+        // both ends: the peaks inside the sweep give the delay, times the mode coupling factor set
         [Fact]
-        public void PmdTestCountsTheFringesAndGivesTheGroupDelay()
+        public void PmdTestGivesTheDelayTimesTheModeCouplingFactor()
         {
-            double[] fringes = Enumerable.Range(0, 19).SelectMany(k => new double[] { 1532 + 2 * k, -10, 0.5 }).ToArray();
-            string pmd = HostRunner.Spectrum(1530, 1570, 0.01, -30, fringes);
-            string[] a = HostRunner.Run(pmd + ";" + pmd, "CNT 1550", "SPN 40", "AP PMD", "SSI", "APR?", "AP PMD,1.00,0", "AP? PMD", "SSI", "APR?");
-            Assert.Equal(1532.0, Field(a[0], 1), 1);        // the flat floor at the sweep start is no fringe
-            Assert.Equal(1568.0, Field(a[0], 2), 1);
-            Assert.Equal(19.0, Field(a[0], 3));
-            Assert.Equal(2.0, Field(a[0], 0), 1);           // (N-1) l1 l2 / (2 c (l2 - l1)) in ps
-            Assert.Equal("PMD,1.00,0,0", a[1]);
-            Assert.Equal(1.64, Field(a[2], 0), 2);          // with mode coupling: 0.82 times
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i <= 25000; i++)
+            {
+                double wl = 1525 + 0.002 * i, t = 0.5 + 0.5 * Math.Cos(2 * Math.PI * 299792.458 / wl * 5.0);
+                sb.Append(FormattableString.Invariant($"{wl:0.000},{10 * Math.Log10(t + 0.001) - 10:0.000}\n"));
+            }
+            string pmd = Path.Combine(Path.GetTempPath(), "OsaHostTests", Guid.NewGuid().ToString("N") + ".csv");
+            Directory.CreateDirectory(Path.GetDirectoryName(pmd));
+            File.WriteAllText(pmd, sb.ToString());
+            string[] a = HostRunner.Run(pmd + ";" + pmd, "CNT 1550", "SPN 40", "MPT 5001", "AP PMD,1.00,0", "SSI", "APR?",
+                "AP PMD,0.50,0", "AP? PMD", "SSI", "APR?");
+            Assert.Equal(5.0, Field(a[0], 0), 2);           // delay in ps
+            Assert.True(Field(a[0], 1) > 1530.5);           // the falling first point is no peak
+            Assert.True(Field(a[0], 2) < 1570.0);
+            Assert.Equal(25.0, Field(a[0], 3));
+            Assert.Equal("PMD,0.50,0,0", a[1]);
+            Assert.Equal(2.5, Field(a[2], 0), 2);
         }
 
         // J38: optical amplifier: the input sweep, then the output sweep (20 dB gain over an ASE floor)
