@@ -731,8 +731,9 @@ namespace MeasuringUnit
             {
                 ResultOptAmp r = new ResultOptAmp();
                 int sig = PeakIndex(input);
-                double mask = p.OptAmp.nMaskedSpan > 0 ? p.OptAmp.nMaskedSpan / 100000.0 : 0.0;
-                double fit = p.OptAmp.nFittingSpan > 0 ? p.OptAmp.nFittingSpan / 100000.0 : 0.0;
+                // the spans come in 0.1 pm (the document's 0.01 nm times 100)
+                double mask = p.OptAmp.nMaskedSpan > 0 ? p.OptAmp.nMaskedSpan / 10000.0 : 0.0;
+                double fit = p.OptAmp.nFittingSpan > 0 ? p.OptAmp.nFittingSpan / 10000.0 : 0.0;
                 double gain, nf, ase;
                 Channel(input, output, sig, mask, fit, out gain, out nf, out ase);
                 r.DoubleSignalWave = output.Wavelength[sig];
@@ -759,8 +760,8 @@ namespace MeasuringUnit
                     ch.Add(i);
                 }
             }
-            double mmask = p.OptAmpMulti.nMaskedSpan > 0 ? p.OptAmpMulti.nMaskedSpan / 100000.0 : 0.0;
-            double mfit = p.OptAmpMulti.nFittingSpan > 0 ? p.OptAmpMulti.nFittingSpan / 100000.0 : 0.0;
+            double mmask = p.OptAmpMulti.nMaskedSpan > 0 ? p.OptAmpMulti.nMaskedSpan / 10000.0 : 0.0;
+            double mfit = p.OptAmpMulti.nFittingSpan > 0 ? p.OptAmpMulti.nFittingSpan / 10000.0 : 0.0;
             m.DoubleSliceLevel = slice;
             m.PeakCount = ch.Count;
             m.DetailOut = new ResultOptAmpMultiDetail[ch.Count];

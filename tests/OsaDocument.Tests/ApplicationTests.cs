@@ -171,6 +171,24 @@ namespace OsaDocument.Tests
             Assert.True(Field(a[2], 1) < Field(a[0], 1));                                       // so a lower noise figure
         }
 
+        // J38 / J39: the fitting and masked spans are taken in nm: with 5.00 / 3.00 the ASE is read clear of the hump
+        // around each line (output: input + 20 dB on a -25 dBm ASE floor, -15 dBm at the lines)
+        [Fact]
+        public void AmplifierSpansAreTakenInNanometres()
+        {
+            double[] lines = { 1542.5, -20, 0.02, 1547.5, -20, 0.02, 1552.5, -20, 0.02, 1557.5, -20, 0.02 };
+            string input = HostRunner.Spectrum(1535, 1565, 0.002, -70, lines);
+            string output = HostRunner.Spectrum(1535, 1565, 0.002, -25, lines.Select((v, i) => i % 3 == 1 ? v + 20 : v)
+                .Concat(lines.Select((v, i) => i % 3 == 1 ? -15 : i % 3 == 2 ? 0.3 : v)).ToArray());
+            string io = input + ";" + output;
+            string[] a = HostRunner.Run(io + ";" + io, "CNT 1550", "SPN 30", "AP AMP", "AP AMP,PRM,0,1,0,5.00,3.00,0.50,0.30,0.100,0.20,1.00,0.10",
+                "SSI", "SSI", "APR?", "AP AMP2", "AP AMP2,ASE,AREA,5.00,3.00", ":CALC:PAR:NF:MAR?", "SSI", "SSI", "APR?");
+            Assert.Equal(-25.0, Field(a[0], 3), 1);         // ASE
+            Assert.Equal(12.9, Field(a[0], 1), 1);          // noise figure
+            Assert.Equal("+3.00000000E-009", a[1]);
+            Assert.Equal(-25.0, Field(a[2], 6), 1);         // ASE of channel 1
+        }
+
         // J39: the slice level (AP AMP2,SLV and :CALC:THR) decides which peaks of the input are channels;
         // the fitting and masked spans (AP AMP2,ASE,AREA) decide where the ASE is read (output: channels on a broad ASE hump)
         [Fact]
