@@ -40,6 +40,20 @@ namespace OsaDocument
         }
 
         /// <summary>
+        /// AP AMP,CAL sends its setting as a calibration command (ID 26: 1, 27: 0), kept in AMP_CAL
+        /// </summary>
+        /// <param name="msg">Message</param>
+        /// <returns>Status</returns>
+        public override ReturnStatus MessageHandler(DocMsg msg)
+        {
+            if ((msg.SaDocMsgKind == DocMsgKind.COMMAND) && (msg.Type == DocMsgType.CALIBRATION))
+            {
+                m_ParamSys.SetParamValue(ParamDef.AMP_CAL, (msg.ID == 26) ? 1 : 0);
+            }
+            return base.MessageHandler(msg);
+        }
+
+        /// <summary>
         /// Check of the measurement result
         /// </summary>
         /// <param name="data">Result</param>

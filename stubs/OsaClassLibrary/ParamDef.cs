@@ -118,7 +118,7 @@ namespace OsaClassLibrary
         REG_STOP_WAVELENGTH = 134,
         STOP_WAVELEN = 134,
         WAVESTOP = 134,
-        AMP_CAL = 135,
+        AMP_CAL = 510,
         APPL_PMD_LAMBDA_A = SET446_MKR_LAMBDA_A,
         APPL_PMD_LAMBDA_B = SET447_MKR_LAMBDA_B,
         AP_PARAM_LINEAR_LEVEL_SCALE_B = 143,
