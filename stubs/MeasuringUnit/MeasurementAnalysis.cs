@@ -735,7 +735,7 @@ namespace MeasuringUnit
                 double mask = p.OptAmp.nMaskedSpan > 0 ? p.OptAmp.nMaskedSpan / 10000.0 : 0.0;
                 double fit = p.OptAmp.nFittingSpan > 0 ? p.OptAmp.nFittingSpan / 10000.0 : 0.0;
                 double gain, nf, ase;
-                Channel(input, output, sig, mask, fit, out gain, out nf, out ase);
+                Channel(input, output, sig, mask, fit, 0.0, out gain, out nf, out ase);
                 r.DoubleSignalWave = output.Wavelength[sig];
                 r.DoublePinLevel = input.Level[sig];
                 r.DoublePoutLevel = output.Level[sig];
@@ -760,8 +760,12 @@ namespace MeasuringUnit
                     ch.Add(i);
                 }
             }
-            double mmask = p.OptAmpMulti.nMaskedSpan > 0 ? p.OptAmpMulti.nMaskedSpan / 10000.0 : 0.0;
-            double mfit = p.OptAmpMulti.nFittingSpan > 0 ? p.OptAmpMulti.nFittingSpan / 10000.0 : 0.0;
+            // ASE mode (AP AMP2,ASE): AREA reads the ASE over the spans; POINT at the point distance (0.1 pm) or one resolution off
+            bool area = p.OptAmpMulti.nDetectType == SpecAseModeInfo.ASE_AREA;
+            double mmask = area && p.OptAmpMulti.nMaskedSpan > 0 ? p.OptAmpMulti.nMaskedSpan / 10000.0 : 0.0;
+            double mfit = area && p.OptAmpMulti.nFittingSpan > 0 ? p.OptAmpMulti.nFittingSpan / 10000.0 : 0.0;
+            double mpoint = area ? 0.0 : p.OptAmpMulti.nPointMode == 2 ? p.OptAmpMulti.nPoint / 10000.0
+                : p.OptAmpMulti.nPointMode == 1 ? output.ResolutionNm : 0.0;
             m.DoubleSliceLevel = slice;
             m.PeakCount = ch.Count;
             m.DetailOut = new ResultOptAmpMultiDetail[ch.Count];
@@ -771,7 +775,7 @@ namespace MeasuringUnit
                 int i = ch[k];
                 ResultOptAmpMultiDetail d = new ResultOptAmpMultiDetail();
                 double gain, nf, ase;
-                Channel(input, output, i, mmask, mfit, out gain, out nf, out ase);
+                Channel(input, output, i, mmask, mfit, mpoint, out gain, out nf, out ase);
                 d.DoubleWave = output.Wavelength[i];
                 d.DoublePinLevel = input.Level[i];
                 d.DoublePoutLevel = output.Level[i];
@@ -802,16 +806,17 @@ namespace MeasuringUnit
 
         /// <summary>
         /// One channel: ASE = output level interpolated across the signal from the points just outside
-        /// the masked span (within the fitting span); gain = (Pout - Pase) / Pin;
+        /// the masked span (within the fitting span), or at pointNm from the signal; gain = (Pout - Pase) / Pin;
         /// NF = Pase / (h nu G B) + 1 / G, B the resolution bandwidth in Hz.
         /// </summary>
-        private static void Channel(SweptTrace input, SweptTrace output, int i, double maskNm, double fitNm, out double gainDb, out double nfDb, out double aseDbm)
+        private static void Channel(SweptTrace input, SweptTrace output, int i, double maskNm, double fitNm, double pointNm, out double gainDb, out double nfDb, out double aseDbm)
         {
             double wl = output.Wavelength[i];
             double half = Math.Max(maskNm / 2.0, NdbWidth1(input, i));
             double width = fitNm > 0 ? fitNm : Math.Max(half, output.Step * 5);
-            double left = LevelAt(output, wl - half - width / 2.0);
-            double right = LevelAt(output, wl + half + width / 2.0);
+            double dist = pointNm > 0 ? pointNm : half + width / 2.0;
+            double left = LevelAt(output, wl - dist);
+            double right = LevelAt(output, wl + dist);
             double aseLin = (Math.Pow(10, left / 10) + Math.Pow(10, right / 10)) / 2.0;
             aseDbm = ToDbm(aseLin);
             double pin = input.Linear(i);

@@ -1217,8 +1217,8 @@ namespace OsaClassLibrary
 
     public static class SpecAseModeInfo
     {
-        public const int ASE_AREA = 0;
-        public const int ASE_POINT = 1;
+        public const int ASE_AREA = 1;
+        public const int ASE_POINT = 0;
     }
 
     public static class SpeedPriority
