@@ -703,10 +703,6 @@ namespace OsaClassLibrary
         public static void CreateWDM_AppParameter(ParamBaseDoc[] paramArray)
         {
             CreateApplicationParameter(paramArray);
-            // AP WDM,SLV / STHR / TCL scale their dB values by these resolutions (0.1 dB, as the measuring unit takes levels)
-            Num(paramArray, (long)ParamDef.OSA_DOC_PARAM_POWER_LEVEL, 10);
-            Num(paramArray, (long)ParamDef.OSA_DOC_PARAM_LINE_THRESHOLD, 10);
-            Num(paramArray, (long)ParamDef.OSA_DOC_PARAM_PEAK_THRESHOLD, 10);
             // AP WDM,MPK|SNR|REL|TBL sets the display mode as a list
             List(paramArray, ParamDef.OSA_DISPDATA_MODE, null, 0);
         }

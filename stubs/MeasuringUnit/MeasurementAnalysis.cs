@@ -628,7 +628,8 @@ namespace MeasuringUnit
             r.PeakCount = ch.Count;
             r.Detail = new ResultWDMDetail[ch.Count];
             double spacing = ch.Count > 1 ? (t.Wavelength[ch[ch.Count - 1]] - t.Wavelength[ch[0]]) / (ch.Count - 1) : t.Step * 10;
-            double dist = p.nNoiseDistance > 0 ? p.nNoiseDistance / 1000.0 : spacing / 2.0;
+            // the noise point (AP WDM,NOISE,POINT / SNR): its distance in 0.01 nm, its side HIGHER / LEFT / RIGHT / AVERAGE
+            double dist = p.nNoiseDistance > 0 ? p.nNoiseDistance / 100.0 : spacing / 2.0;
             double hi = double.MinValue, lo = double.MaxValue;
             for (int k = 0; k < ch.Count; k++)
             {
@@ -640,8 +641,9 @@ namespace MeasuringUnit
                 d.Level = (int)Math.Round(d.DoubleLevel * 1000.0);
                 double nl = LevelAt(t, d.DoubleWave - dist), nr = LevelAt(t, d.DoubleWave + dist);
                 d.MainPeakWave = nl >= nr ? 0 : 1;
-                d.DoubleSNR = d.DoubleLevel - Math.Max(nl, nr);
-                d.SearchType = dip ? 1 : 0;
+                d.SearchType = p.nNoisePosition == 1 ? 0 : p.nNoisePosition == 2 ? 1 : p.nNoisePosition == 3 ? 2 : d.MainPeakWave;
+                double noise = d.SearchType == 0 ? nl : d.SearchType == 1 ? nr : ToDbm((Math.Pow(10, nl / 10) + Math.Pow(10, nr / 10)) / 2.0);
+                d.DoubleSNR = d.DoubleLevel - noise;
                 d.bValid = true;
                 r.Detail[k] = d;
                 hi = Math.Max(hi, d.DoubleLevel);

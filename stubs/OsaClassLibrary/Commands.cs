@@ -269,7 +269,8 @@ namespace OsaClassLibrary
         OSA_DOC_SET_EVENT_WAIT = 0x40000000000,
         // trace settings changed (TraceParamMgr.SetMeasureParameter): the trace parameters go to the unit
         OSA_DOC_SET_PARAMS_EVENT_ERR = TRACE_PARAMS,
-        OSA_DOC_SET_PARAMS_EVENT_SPECIFIC = 0x100000000000,
+        // the application's own settings changed (only the WDM SNR / TBL / TCL commands send it): the WDM parameters
+        OSA_DOC_SET_PARAMS_EVENT_SPECIFIC = WDM,
         OSA_MEASCTRL = 0x200000000000,
         OSA_OPTIONMEAS = 0x400000000000,
         PARAM_MEMORY_INITIALIZE = APPL_TYPE,

@@ -1366,7 +1366,7 @@ namespace OsaClassLibrary
 
     public static class WdmPeakDetParameter
     {
-        public const int BOTH_SIDE_FIT = 0;
+        public const int BOTH_SIDE_FIT = 1;
     }
 
     public static class WdmTestPeakType

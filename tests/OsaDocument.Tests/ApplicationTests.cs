@@ -303,6 +303,23 @@ namespace OsaDocument.Tests
                 "WDM,NOISE,AREA,FUNC,GAUSS,OFF" }, a.Skip(7));
         }
 
+        // J41: the noise point (AP WDM,NOISE,POINT and AP WDM,SNR) decides where the SNR reads the noise, on lines whose
+        // skirts fall to the -50 dBm floor 1 nm (the default, half the spacing) from the line; the settings read back
+        [Fact]
+        public void WdmSnrFollowsTheNoisePoint()
+        {
+            string wdm = HostRunner.Spectrum(1542, 1556, 0.002, -50, 1546, -20, 0.2, 1548, -20, 0.2, 1550, -20, 0.2, 1552, -20, 0.2);
+            string[] a = HostRunner.Run(string.Join(";", wdm, wdm, wdm), "CNT 1549", "SPN 8", "AP WDM", "AP WDM,SNR", "SSI", "APR?",
+                "AP WDM,NOISE,POINT,LEFT,0.5", "AP? WDM,NOISE,POINT", "SSI", "APR?", "AP WDM,SNR,AVERAGE,0.3,ON", "AP? WDM,SNR", "SSI", "APR?");
+            Assert.Equal(30.0, Field(a[0], 3), 1);          // SNR of channel 1
+            Assert.Equal("WDM,NOISE,POINT,LEFT,0.50", a[1]);
+            Assert.Equal(18.75, Field(a[2], 3), 1);         // noise 0.5 nm to the left: -20 - 3 (0.5 / 0.2)^2 dBm
+            Assert.Equal("LEFT", Fields(a[2])[4]);
+            Assert.Equal("WDM,SNR,AVERAGE,0.30,ON", a[3]);
+            Assert.Equal(6.75, Field(a[4], 3), 1);
+            Assert.Equal("AVERAGE", Fields(a[4])[4]);
+        }
+
         // J42: WDM filter test on a passband with ripple: the search threshold decides what is a channel
         [Fact]
         public void FilterTestMeasuresThePassband()
