@@ -694,10 +694,13 @@ namespace MeasuringUnit
                 d.DblCHLvl = LevelAt(t, d.DblCHWl);
                 d.DblMdBWl = xl;
                 d.DblNdBWl = xr;
+                // ripple: max - min over the ripple span (0.01 nm) around the center, else between the X dB edges
+                double rl = p.nRippleSpan > 0 ? d.DblCHWl - p.nRippleSpan / 200.0 : xl;
+                double rr = p.nRippleSpan > 0 ? d.DblCHWl + p.nRippleSpan / 200.0 : xr;
                 double lo = double.MaxValue, hi = double.MinValue;
                 for (int j = 0; j < t.Count; j++)
                 {
-                    if (t.Wavelength[j] >= xl && t.Wavelength[j] <= xr)
+                    if (t.Wavelength[j] >= rl && t.Wavelength[j] <= rr)
                     {
                         lo = Math.Min(lo, t.Level[j]);
                         hi = Math.Max(hi, t.Level[j]);
