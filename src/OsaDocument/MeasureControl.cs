@@ -358,7 +358,8 @@ namespace OsaDocument
         }
 
         /// <summary>
-        /// Read of the trace data held by the measuring unit into a trace (for save)
+        /// Read of the trace data held by the measuring unit into a trace (for save); 10..19 read
+        /// traces 0..9 as the linear readout asks (ParseParamMemory)
         /// </summary>
         public ReturnStatus ReadSaveDatas(int traceIdx, bool bCalc, ref TraceData traceData)
         {
@@ -366,7 +367,7 @@ namespace OsaDocument
             int stopPoint;
             bool bError;
             if (traceData == null
-                || m_MeasureWrapper.ReadTraceData(traceIdx, out data, out stopPoint, out bError) != MeasDocInterfaceWrapperOSA.ERR_NONE)
+                || m_MeasureWrapper.ReadTraceData(traceIdx % (int)TraceIndex.TRACE_MAX, out data, out stopPoint, out bError) != MeasDocInterfaceWrapperOSA.ERR_NONE)
             {
                 return ReturnStatus.ABNORMAL;
             }

@@ -170,6 +170,24 @@ namespace OsaDocument.Tests
             }
         }
 
+        // J17 (issue 24): on a linear scale the readouts give the swept levels in W units (DQ in mW, SCPI in W)
+        [Fact]
+        public void LinearScaleReadoutsGiveTheLevelsInWattUnits()
+        {
+            string file = HostRunner.Spectrum(1540, 1560, 0.01, -60, 1550, -20, 0.5);
+            string[] a = Run(file, "LLV 1MW", "DQA?", ":TRAC? TRA");
+            double[] mw = Levels(a[0]);
+            double[] w = Levels(a[1]);
+            Assert.Equal(51, mw.Length);
+            Assert.Equal(51, w.Length);
+            for (int i = 0; i < 51; i++)
+            {
+                double expected = Math.Pow(10, Line(1549 + i * 0.04, -60, 1550, -20, 0.5) / 10);
+                Assert.InRange(mw[i] / expected, 0.995, 1.005);
+                Assert.InRange(w[i] * 1000 / expected, 0.995, 1.005);
+            }
+        }
+
         // J17 rules: REAL,64 answers an IEEE block of 8 bytes per point; a blank trace reads -999.99
         [Fact]
         public void BinaryBlockHoldsEightBytesPerPointAndABlankTraceReadsNoLevel()
