@@ -117,6 +117,8 @@ namespace AppMainPlatform
         private Thread m_MsgThread;
         private volatile bool m_MsgThreadStop = false;
         private volatile bool m_MsgProcessing = false;
+        private Queue m_HeldMsgs = new Queue();
+        private int m_HoldCount = 0;
         private bool m_ParamMgrsInitialized = false;
 
         public BaseDocument()
@@ -413,12 +415,45 @@ namespace AppMainPlatform
             {
                 lock (m_MsgQueue)
                 {
+                    if (m_HoldCount > 0)
+                    {
+                        m_HeldMsgs.Enqueue(msg);
+                        return ReturnStatus.RET_SUCCESS;
+                    }
                     m_MsgQueue.Enqueue(msg);
                     m_MsgQueueEvent.Set();
                 }
                 return ReturnStatus.RET_SUCCESS;
             }
             return MessageHandler(msg);
+        }
+
+        /// <summary>
+        /// While a synchronous message (a remote command) is handled, asynchronous messages sent to the
+        /// document wait; ReleaseAsyncMessages queues them in the order sent
+        /// </summary>
+        public void HoldAsyncMessages()
+        {
+            lock (m_MsgQueue)
+            {
+                m_HoldCount++;
+            }
+        }
+
+        public void ReleaseAsyncMessages()
+        {
+            lock (m_MsgQueue)
+            {
+                if (--m_HoldCount > 0)
+                {
+                    return;
+                }
+                while (m_HeldMsgs.Count > 0)
+                {
+                    m_MsgQueue.Enqueue(m_HeldMsgs.Dequeue());
+                }
+                m_MsgQueueEvent.Set();
+            }
         }
 
         /// <summary>

@@ -135,11 +135,27 @@ namespace AppMainPlatform
         private int ExecuteCommand(string text)
         {
             // commands run one after the other: messages queued by the previous one are finished first
-            if (m_platForm.Document != null)
+            BaseDocument doc = m_platForm.Document;
+            if (doc == null)
             {
-                m_platForm.Document.WaitMessageIdle(m_platForm.RemoteWaitIdleMs);
+                return RunCommand(text);
             }
+            doc.WaitMessageIdle(m_platForm.RemoteWaitIdleMs);
+            // the document handles the command's own message first: what it queues meanwhile (in OnParse
+            // too) runs after it, in the order queued
+            doc.HoldAsyncMessages();
+            try
+            {
+                return RunCommand(text);
+            }
+            finally
+            {
+                doc.ReleaseAsyncMessages();
+            }
+        }
 
+        private int RunCommand(string text)
+        {
             string cmd;
             ArrayList param;
             m_platForm.ClearScpiErrEvtCode();
