@@ -608,6 +608,12 @@ namespace OsaDocument
             {
                 traces.SetTraceData((TraceIniList)traceNo, notice.StartPoint, notice.StopPoint,
                     notice.Error, notice.Detail, ref data);
+                if (notice.NormalizePeak != null)
+                {
+                    // the peak of each trace, the normalize display's reference
+                    int[] peaks = notice.NormalizePeak;
+                    traces.SetNormalizePeak(ref peaks);
+                }
             }
 
             TraceUpdateMsgInfo info = new TraceUpdateMsgInfo();

@@ -76,6 +76,8 @@ namespace OsaClassLibrary
             public string ErrorText;
             public OSA_MEAS_NOTICE_DETAIL_TRACE Detail;
             public OSA_TRACE_DATA[] TraceData;
+            /// <summary>TRACE: peak point of each trace the unit holds (-1: none), the normalize display's reference.</summary>
+            public int[] NormalizePeak;
             public int AverageCounter;
             public bool SweepCountExpire;
             public OSA_SEARCH_RESULT PeakList;
@@ -293,6 +295,7 @@ namespace OsaClassLibrary
                     n.StopPoint = a.StopPoint;
                     n.Error = c.Error;
                     n.TraceData = data;
+                    n.NormalizePeak = NormalizePeaks();
                     notices.Add(n);
                 }
             }
@@ -622,6 +625,7 @@ namespace OsaClassLibrary
                 {
                     HoldStorage(trace, traceNo);
                     OSA_TRACE_DATA[] data = trace.ToTraceData();
+                    int[] peaks;
                     lock (m_Lock)
                     {
                         m_LastTrace = trace;
@@ -631,6 +635,7 @@ namespace OsaClassLibrary
                         s.StopPoint = points - 1;
                         s.Error = false;
                         m_Saved[traceNo] = s;
+                        peaks = NormalizePeaks();
                         if (last && m_RunningSweepID == sweepID)
                         {
                             m_Sweeping = false;
@@ -648,6 +653,7 @@ namespace OsaClassLibrary
                         n.Detail |= OSA_MEAS_NOTICE_DETAIL_TRACE.AllComplete;
                     }
                     n.TraceData = data;
+                    n.NormalizePeak = peaks;
                     n.AverageCounter = sweepNo;
                     n.SweepCountExpire = last;
                     n.PeakList = MeasurementAnalysis.Search(trace.Level, SearchExcursion(), false);
@@ -1136,6 +1142,29 @@ namespace OsaClassLibrary
                     Console.Error.WriteLine("MeasuringUnit: " + ex);
                 }
             }
+        }
+
+        /// <summary>Peak point (highest valid level) of each trace held, -1 for a trace without data (under m_Lock)</summary>
+        private int[] NormalizePeaks()
+        {
+            int[] peaks = new int[(int)TraceIndex.TRACE_MAX];
+            for (int t = 0; t < peaks.Length; t++)
+            {
+                SavedTrace s;
+                peaks[t] = -1;
+                if (!m_Saved.TryGetValue(t, out s))
+                {
+                    continue;
+                }
+                for (int i = 0; i <= s.StopPoint && i < s.Data.Length; i++)
+                {
+                    if (s.Data[i].bTraceDataValid && (peaks[t] < 0 || s.Data[i].dTraceData > s.Data[peaks[t]].dTraceData))
+                    {
+                        peaks[t] = i;
+                    }
+                }
+            }
+            return peaks;
         }
 
         private void Raise(OSA_MEAS_NOTICE notice)

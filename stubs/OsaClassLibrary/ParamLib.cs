@@ -595,8 +595,16 @@ namespace OsaClassLibrary
             return IsLogScale() ? LevelScaleKind.LOG : LevelScaleKind.LIN;
         }
 
+        /// <summary>
+        /// Kind of a trace's levels: in the normalize display they are relative to the trace's peak
+        /// (log: NORM, linear: percent)
+        /// </summary>
         public LevelScaleKind GetLevelScaleKind(TraceIndex t)
         {
+            if (IsNormalize())
+            {
+                return IsLogScale() ? LevelScaleKind.NORM : LevelScaleKind.Linear_PCT;
+            }
             return GetLevelScaleKind();
         }
 
@@ -730,9 +738,10 @@ namespace OsaClassLibrary
             return GetParamValue(ParamDef.PARAM_TRMK_UNIT) == 1;
         }
 
+        /// <summary>Normalize display on (DSP NRM)</summary>
         public bool IsNormalize()
         {
-            return GetParamValue(TraceId(ParamDef.PARAM_TRACE_NORMALIZE_A, TraceIndex.TRACE_NOT_SPECIFY)) != 0;
+            return GetParamValue(ParamDef.PRM_APP_PAR_LOG_NORMALIZE) != LogNorCmdType.NORMAL_MODE;
         }
 
         public bool IsZoneMarkerOn()

@@ -188,6 +188,16 @@ namespace OsaDocument.Tests
             }
         }
 
+        // J16 (issue 24): the normalize display gives the levels relative to the trace's peak (marker on the peak: 0 dB)
+        [Fact]
+        public void NormalizeDisplayGivesLevelsRelativeToThePeak()
+        {
+            string file = HostRunner.Spectrum(1540, 1560, 0.01, -60, 1550, -20, 0.5);
+            string[] a = Run(file, "DSP NRM", "TMK 1550", "TMK?", "TMK 1550.2", "TMK?", "DSP NRMZ", "TMK?");
+            Assert.Matches(@"^1550\.0000,-?0\.00DB$", a[0]);
+            Assert.Equal(new[] { "1550.2000,-0.48DB", "1550.2000,-20.48DBM" }, a.Skip(1));
+        }
+
         // J17 rules: REAL,64 answers an IEEE block of 8 bytes per point; a blank trace reads -999.99
         [Fact]
         public void BinaryBlockHoldsEightBytesPerPointAndABlankTraceReadsNoLevel()
