@@ -503,6 +503,21 @@ namespace AppMainPlatform
                         ret = OnControl(msg);
                     }
                     break;
+                case DocMsgKind.MSG_KIND_DOC2DOC:
+                    if (msg.Type == DocMsgType.TYPE_EVENT_PARAM_SET)
+                    {
+                        // a setting the document asks of itself as an event: queued as a remote setting, so a
+                        // command ID goes through its parse class (as the settings OsaRemote.OnParse queues)
+                        DocMsg setup = new DocMsg();
+                        setup.ID = msg.ID;
+                        setup.SaDocMsgKind = DocMsgKind.DocMsgKindSetup;
+                        setup.Type = DocMsgType.DocMsgRemote;
+                        setup.Sender = SenderName.SEN_REMOTE;
+                        setup.Obj = msg.Obj;
+                        setup.Sync = false;
+                        return SendMessageToDocument(setup);
+                    }
+                    break;
                 default:
                     break;
             }
