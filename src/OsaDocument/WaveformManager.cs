@@ -1064,7 +1064,7 @@ namespace OsaDocument
 				if ( m_ParamLib.GetValueTraceType((OsaClassLibrary.TraceIndex)i) != (long)OsaClassLibrary.TraceTypeList.TraceTypeList_Blank ) {
 					OsaClassLibrary.TraceIndex trace = (OsaClassLibrary.TraceIndex)i;
 
-					clWriter.WriteLine( "Trace,{0}", trace.ToString() );
+					clWriter.WriteLine( "Trace,{0}", (char)('A' + i) );
 					dParam = m_ParamLib.GetDoubleCenterWavelength(trace);
 					szUnit = m_ParamLib.GetParamUnit(m_ParamLib.GetParamCenterWavelength( trace ));
 					clWriter.WriteLine( "Center Wavelength," + "{0:" + FORMAT_WL_PARAM + "},{1}", dParam, szUnit );
@@ -1246,7 +1246,7 @@ namespace OsaDocument
 				if (writeTrace[i])
                 {
 					name += name == null ? "" : ",";
-					name += string.Format("Wavelength({0}),Level({0})" ,((OsaClassLibrary.TraceIndex)i).ToString());
+					name += string.Format("Wavelength({0}),Level({0})" ,(char)('A' + i));
 
 					TraceData tempTrace = (TraceData)traceArray[i];
 					if (nPosition < tempTrace.GatCsvWaveValidPoint() - 1)

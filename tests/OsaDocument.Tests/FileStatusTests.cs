@@ -34,7 +34,7 @@ namespace OsaDocument.Tests
             Assert.Contains("1545.000000,1.0000E-007", active);   // the floor
             Assert.Contains("1550.000000,1.0000E-001", File.ReadAllText(Path.Combine(dir, "Csv", "m.csv")));
             string all = File.ReadAllText(Path.Combine(dir, "Csv", "u.csv"));
-            Assert.Contains("Wavelength(TRACE_A),Level(TRACE_A)", all);
+            Assert.Contains("Wavelength(A),Level(A)", all);
             Assert.Contains("1550.000000,1.0000E-001", all);
         }
 
@@ -65,7 +65,7 @@ namespace OsaDocument.Tests
                 "CNT 1560", "SPN 30", "RCPRM \"s1\"", "CNT?", "SPN?");
             Assert.Equal(new[] { "1550.00", "20.0" }, answers);
             // the settings file also holds the swept trace A
-            Assert.Contains("<TraceIndex Name=\"TRACE_A\">", File.ReadAllText(Path.Combine(dir, "s1")));
+            Assert.Contains("<TraceIndex Name=\"A\">", File.ReadAllText(Path.Combine(dir, "s1")));
         }
 
         [Fact]

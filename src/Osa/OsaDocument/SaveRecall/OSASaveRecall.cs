@@ -131,7 +131,7 @@ namespace OsaDocument
 				//	ƒŒƒmü
 				//	
 				writer.WriteStartElement(TRACE_INDEX);
-				writer.WriteAttributeString(TRACE_INDEX_NAME,traceIndex.ToString());
+				writer.WriteAttributeString(TRACE_INDEX_NAME,m_strTraceIndex[(int)traceIndex]);
 
 				//
 				//	”gŒ`
