@@ -376,6 +376,28 @@ namespace OsaDocument
         }
 
         /// <summary>
+        /// Recalled traces (TraceData.SetRecallDatas) to the measuring unit, which holds each as the trace's data
+        /// and reports it back as a trace, until the next sweep into the trace
+        /// </summary>
+        public void SetRecallDatas()
+        {
+            TraceCollection traces = TraceCollection.GetInstance();
+            for (int i = 0; i < (int)TraceIndex.TRACE_MAX; i++)
+            {
+                TraceData trace = traces.GetTraceData((TraceIndex)i);
+                if (!trace.IsReCallFlag)
+                {
+                    continue;
+                }
+                int stopPoint = (int)trace.StopPoint;
+                MeasDocInterfaceWrapperOSA.OSA_TRACE_DATA[] data = new MeasDocInterfaceWrapperOSA.OSA_TRACE_DATA[MAX_POINTS];
+                trace.GetRecallDatas(ref data);
+                EnsureOpen();
+                m_MeasureWrapper.WriteTraceData(i, data, stopPoint);
+            }
+        }
+
+        /// <summary>
         /// Sweep range, sampling points and resolution as the document set them
         /// </summary>
         private void SendSweepRange()

@@ -9,7 +9,8 @@ namespace OsaDocument
     /// Parameter manager of the model-level OSA parameters (measurement phase, sweep count, synchronisation, ...).
     /// It also hands the calibration requests that the parsers send as DocMsgKind.SA messages to CalParamMgr
     /// and carries out the zone marker erase (ERAC) (the other SA document commands run in their command
-    /// classes, CommandManager).
+    /// classes, CommandManager), and after a recall hands the recalled traces to the measuring unit
+    /// (MeasureControl.SetRecallDatas).
     /// </summary>
     public class OsaParamMgr : OsaParamMgrBase
     {
@@ -40,6 +41,15 @@ namespace OsaDocument
         public override void SetCommonParameter(ParamBase[] paramArray)
         {
             DocParamDef.SetOsaParameter(paramArray);
+        }
+
+        /// <summary>
+        /// After a recall, the traces it recalled go to the measuring unit
+        /// </summary>
+        public override void AfterRecall()
+        {
+            base.AfterRecall();
+            m_MeasureCtrl.SetRecallDatas();
         }
 
         /// <summary>

@@ -547,6 +547,39 @@ namespace OsaClassLibrary
             return ERR_NONE;
         }
 
+        /// <summary>
+        /// Takes data (a recalled trace) as the data of trace traceNo, as a sweep into it would, and reports it
+        /// outside a sweep (SweepID -1); the next sweep into the trace replaces it.
+        /// </summary>
+        public int WriteTraceData(int traceNo, OSA_TRACE_DATA[] data, int stopPoint)
+        {
+            if (data == null || stopPoint < 0 || stopPoint >= data.Length)
+            {
+                return ERR_PARAMETER;
+            }
+            OSA_TRACE_DATA[] copy = (OSA_TRACE_DATA[])data.Clone();
+            return Post(delegate
+            {
+                OSA_MEAS_NOTICE n = new OSA_MEAS_NOTICE();
+                lock (m_Lock)
+                {
+                    SavedTrace s = new SavedTrace();
+                    s.Data = copy;
+                    s.StopPoint = stopPoint;
+                    s.Error = false;
+                    m_Saved[traceNo] = s;
+                    n.NormalizePeak = NormalizePeaks();
+                }
+                n.Kind = OSA_NOTICE_KIND.TRACE;
+                n.SweepID = -1;
+                n.TraceNo = traceNo;
+                n.StartPoint = 0;
+                n.StopPoint = stopPoint;
+                n.TraceData = (OSA_TRACE_DATA[])copy.Clone();
+                Raise(n);
+            });
+        }
+
         private void RunSweep(int sweepID, OSA_SWEEP_MODE mode)
         {
             RunSweep(sweepID, mode, 0);

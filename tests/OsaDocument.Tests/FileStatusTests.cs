@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace OsaDocument.Tests
@@ -66,6 +67,22 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "1550.00", "20.0" }, answers);
             // the settings file also holds the swept trace A
             Assert.Contains("<TraceIndex Name=\"A\">", File.ReadAllText(Path.Combine(dir, "s1")));
+        }
+
+        // J48 (issue 28): the recall takes the saved trace back in; the readouts give it until the next sweep
+        [Fact]
+        public void RecalledTraceIsReadBackUntilTheNextSweep()
+        {
+            string line = HostRunner.Spectrum(1540, 1560, 0.01, -60, 1550, -20, 0.5);
+            string flat = HostRunner.Spectrum(1540, 1560, 0.01, -40);
+            string[] answers = HostRunner.Run(line + ";" + flat + ";" + flat, "STA 1549", "STO 1551", "MPT 51", "SSI",
+                "SVPRM \"r\"", "SSI", "RCPRM \"r\"", "DQA?", "SSI", "DQA?");
+            double[] recalled = answers[0].TrimEnd(',').Split(',').Select(HostRunner.Num).ToArray();
+            double[] swept = answers[1].TrimEnd(',').Split(',').Select(HostRunner.Num).ToArray();
+            Assert.Equal(51, recalled.Length);
+            Assert.Equal(-32.0, recalled[0], 0.02);
+            Assert.Equal(-20.0, recalled[25], 0.02);
+            Assert.All(swept, v => Assert.Equal(-40.0, v, 0.02));
         }
 
         [Fact]
