@@ -21,14 +21,17 @@ namespace OsaHost
                 Console.Error.WriteLine("the document did not start");
                 return 1;
             }
-            // as the instrument's view does: a preset's end shown, the document leaves its boot state
+            // as the instrument's view does: a preset's end shown, the document leaves its boot state; a recall's
+            // end too, once the recall has ended (the document enters the boot state after telling the view)
             OsaDocument.OSADocument osaDoc = (OsaDocument.OSADocument)doc;
+            bool recalled = false;
             platform.ViewMessageSent += (sender, view) =>
             {
                 if (view.SaViewMsgType == ViewMsgType.ViewMsgTypeSYS && view.ID == OsaClassLibrary.SysMsgID.SYS_ID_PRESET_END)
                 {
                     osaDoc.BootStart = false;
                 }
+                recalled |= view.SaViewMsgType == ViewMsgType.ViewMsgTypeRecall;
             };
             platform.SendSystemMessage(DocMsgType.DocMsgSystemPreset, null, true);
             platform.SendSystemMessage(DocMsgType.DocMsgSystemBootEnd, null, true);
@@ -45,6 +48,12 @@ namespace OsaHost
                 int errors = platform.ErrorLogCount;
                 int ret = platform.ExecuteRemote(line);
                 platform.Document.WaitMessageIdle(platform.RemoteWaitIdleMs);
+                if (recalled)
+                {
+                    osaDoc.RecallFlg = false;
+                    osaDoc.BootStart = false;
+                    recalled = false;
+                }
                 string answer;
                 while ((answer = platform.ReadResponse()) != null)
                 {

@@ -69,14 +69,16 @@ namespace OsaDocument.Tests
             Assert.Contains("<TraceIndex Name=\"A\">", File.ReadAllText(Path.Combine(dir, "s1")));
         }
 
-        // J48 (issue 28): the recall takes the saved trace back in; the readouts give it until the next sweep
+        // J48 (issue 28): the recall takes the saved trace back in; the readouts give it until the next sweep, and
+        // once the recall has ended settings take effect again (AVT)
         [Fact]
         public void RecalledTraceIsReadBackUntilTheNextSweep()
         {
             string line = HostRunner.Spectrum(1540, 1560, 0.01, -60, 1550, -20, 0.5);
             string flat = HostRunner.Spectrum(1540, 1560, 0.01, -40);
             string[] answers = HostRunner.Run(line + ";" + flat + ";" + flat, "STA 1549", "STO 1551", "MPT 51", "SSI",
-                "SVPRM \"r\"", "SSI", "RCPRM \"r\"", "DQA?", "SSI", "DQA?");
+                "SVPRM \"r\"", "SSI", "RCPRM \"r\"", "DQA?", "SSI", "DQA?", "AVT 10", "AVT?");
+            Assert.Equal("10", answers[2]);
             double[] recalled = answers[0].TrimEnd(',').Split(',').Select(HostRunner.Num).ToArray();
             double[] swept = answers[1].TrimEnd(',').Split(',').Select(HostRunner.Num).ToArray();
             Assert.Equal(51, recalled.Length);
