@@ -1301,7 +1301,7 @@ namespace OsaDocument
 			m_wdmData = WDMResultMgr.GetInstance().GetResultWDM();
 			string	szLine		= "";
 
-			clWriter.WriteLine("Trace,{0}", m_ParamLib.IsActiveTrace().ToString());
+			clWriter.WriteLine("Trace,{0}", (char)('A' + (int)m_ParamLib.IsActiveTrace()));
 
 			// [slice level]
 			clWriter.WriteLine(string.Format("{0},{1:0.0},{2},{3:0.00},{4}",
@@ -1420,7 +1420,7 @@ namespace OsaDocument
 
 			m_optAmpMultiData = OptAmpMultiResultMgr.GetInstance().GetResultOptAmpMulti();
 
-			clWriter.WriteLine("Trace,{0}", m_ParamLib.IsActiveTrace().ToString());
+			clWriter.WriteLine("Trace,{0}", (char)('A' + (int)m_ParamLib.IsActiveTrace()));
 
 			//IIS Mode
 			clWriter.WriteLine(string.Format("{0},{1}",
@@ -1572,7 +1572,7 @@ namespace OsaDocument
 			string szLine;
 			m_wdmFltData = WDMFLTResultMgr.GetInstance().GetResultWDMFLT();
 
-			clWriter.WriteLine("Trace,{0}", m_ParamLib.IsActiveTrace().ToString());
+			clWriter.WriteLine("Trace,{0}", (char)('A' + (int)m_ParamLib.IsActiveTrace()));
 
 			bool unitflg_freq = (m_ParamLib.GetParamValue(DocParam.FreqWL) == 0 ? false : true);
 
