@@ -133,8 +133,8 @@ namespace OsaDocument.Tests
         }
 
         // J16: SCPI math state switches the trace to CALC (calculated at once) and back to WRITE;
-        // the formula of a trace that is not BLANK is refused. The math state makes C the active trace, and the
-        // readout takes the active trace's point count, which a CALC trace gets at the next sweep: B is made active again
+        // the formula of a trace that is not BLANK is refused. The math state makes C the active trace; B is made
+        // active again before the readout of C
         [Fact]
         public void ScpiMathStateCalculatesTheTraceAndFormulaNeedsABlankTarget()
         {
