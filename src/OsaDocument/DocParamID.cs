@@ -84,19 +84,20 @@ namespace OsaDocument
         public const long PID_SCPI_MMEM_STOR_TRAC = OSADocAppMsg_ID.ID_TA_WAVEFORM_SAVE_AS_BIN;
 
         // CALC/APP messages answered by SCPISyncMgr (each group from its first to its last member)
-        // SCPI: the command rows of :CALC[1-6]:CENT:STAT and :CALC[1-6]:SOUR:TEST; ANA: :CALC[1-6]:FWHM:STAT and :CALC[1-6]:TPOW:STAT
+        // SCPI: the command rows of :CALC[1-6]:CENT[:STAT] and :CALC[1-6]:SIGM / :SOUR:TEST; ANA: :CALC[1-6]:FWHM[:STAT] and
+        // :CALC[1-6]:TPOW[:STAT] (SCPISyncMgr's ranges)
         public const long PRM_ID_CALC_APP_QCNT_SETSOURCE = 30001;
         public const long PRM_ID_CALC_APP_QCNT = 30002;
-        public const long PRM_ID_CALC_APP_SCPI_SETUSER = 10133;
+        public const long PRM_ID_CALC_APP_SCPI_SETUSER = 10126;
         public const long PRM_ID_CALC_APP_SCPI_DELUSER = 10134;
         public const long PRM_ID_CALC_APP_SCPI_EXITUSER = 10139;
-        public const long PRM_ID_CALC_APP_SCPI_SETCH = 10161;
+        public const long PRM_ID_CALC_APP_SCPI_SETCH = 10154;
         public const long PRM_ID_CALC_APP_SCPI_DELCH = 10162;
         public const long PRM_ID_CALC_APP_SCPI_EXIT = 10167;
-        public const long PRM_ID_CALC_APP_ANA_SETUSER = 10147;
+        public const long PRM_ID_CALC_APP_ANA_SETUSER = 10140;
         public const long PRM_ID_CALC_APP_ANA_DELUSER = 10148;
         public const long PRM_ID_CALC_APP_ANA_EXITUSER = 10153;
-        public const long PRM_ID_CALC_APP_ANA_SETCH = 10175;
+        public const long PRM_ID_CALC_APP_ANA_SETCH = 10168;
         public const long PRM_ID_CALC_APP_ANA_DELCH = 10176;
         public const long PRM_ID_CALC_APP_ANA_EXIT = 10181;
         public const long PRM_ID_CALC_APP = 30015;

@@ -119,6 +119,7 @@ namespace AppMainPlatform
         private volatile bool m_MsgProcessing = false;
         private Queue m_HeldMsgs = new Queue();
         private int m_HoldCount = 0;
+        private Thread m_HoldThread;
         private bool m_ParamMgrsInitialized = false;
 
         public BaseDocument()
@@ -415,7 +416,7 @@ namespace AppMainPlatform
             {
                 lock (m_MsgQueue)
                 {
-                    if (m_HoldCount > 0)
+                    if (m_HoldCount > 0 && Thread.CurrentThread == m_HoldThread)
                     {
                         m_HeldMsgs.Enqueue(msg);
                         return ReturnStatus.RET_SUCCESS;
@@ -429,14 +430,16 @@ namespace AppMainPlatform
         }
 
         /// <summary>
-        /// While a synchronous message (a remote command) is handled, asynchronous messages sent to the
-        /// document wait; ReleaseAsyncMessages queues them in the order sent
+        /// While a synchronous message (a remote command) is handled, asynchronous messages that the command's
+        /// thread sends to the document wait; ReleaseAsyncMessages queues them in the order sent. What other
+        /// threads send (the unit's results, which the command may wait for) goes on to the message thread.
         /// </summary>
         public void HoldAsyncMessages()
         {
             lock (m_MsgQueue)
             {
                 m_HoldCount++;
+                m_HoldThread = Thread.CurrentThread;
             }
         }
 

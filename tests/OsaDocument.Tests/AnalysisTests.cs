@@ -153,6 +153,21 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "1", "0", "1", "0", "1", "0", "OFF", "LED" }, a);
         }
 
+        // J32: the FWHM and TPOW data queries switch the analysis to THR 3 dB / PWR and answer its result, CENT and SIGM the
+        // LED test's centre and RMS width (SIGM switches the test off again), all in metres, from the trace just swept
+        [Fact]
+        public void ScpiCalculateDataQueriesAnswerFromTheSweptTrace()
+        {
+            string line = HostRunner.Spectrum(1545, 1555, 0.005, -70, 1550, 0, 0.02);
+            string[] a = HostRunner.Run(line, ":SENS:WAV:CENT 1550nm", ":SENS:WAV:SPAN 10nm", ":INIT", ":CALC:FWHM?", "ANA?",
+                ":CALC:TPOW?", "ANA?", ":CALC:CENT?", ":CALC:SIGM?", "AP?");
+            Assert.Equal(new[] { "+4.00000000E-011", "THR,3.0" }, a[0..2]);
+            Assert.Equal(-3.70, HostRunner.Num(a[2]), 0.01);
+            Assert.Equal(new[] { "PWR", "+1.55000000E-006" }, a[3..5]);
+            Assert.Equal(0.0124e-9, HostRunner.Num(a[5]), 13);
+            Assert.Equal(new[] { "OFF" }, a[6..]);
+        }
+
         // rules: an unknown or non-numeric analysis parameter, RMSA (no branch in this variant) and an unknown
         // result type are refused; the last valid parameter stays
         [Fact]

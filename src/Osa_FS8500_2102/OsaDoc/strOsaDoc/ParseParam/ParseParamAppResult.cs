@@ -2938,11 +2938,11 @@ namespace OsaDocument
                 {
                     Ret = (result.DoubleMeanWave / 1000000000).ToString("+0.00000000E+000;-0.00000000E+000");
                 }
-                else if (this.m_ScpiComm == (int)ScpiComm.SCPI_CALC_CENT)
+                else if (this.m_ScpiComm == (int)ScpiComm.SCPI_CALC_FWHM)
                 {
                     Ret = (result.DoubleFWHM / 1000000000).ToString("+0.00000000E+000;-0.00000000E+000");
                 }
-                else if (this.m_ScpiComm == (int)ScpiComm.SCPI_CALC_FWHM)
+                else if (this.m_ScpiComm == (int)ScpiComm.SCPI_CALC_CENT)
                 {
                     Ret = (result.DoubleMeanWave / 1000000000).ToString("+0.00000000E+000;-0.00000000E+000");
                 }
