@@ -377,11 +377,16 @@ namespace OsaDocument
 
         /// <summary>
         /// Recalled traces (TraceData.SetRecallDatas) to the measuring unit, which holds each as the trace's data
-        /// and reports it back as a trace, until the next sweep into the trace
+        /// and reports it back as a trace, until the next sweep into the trace. The recalled settings and sweep range go
+        /// first (as after a preset), and the traces take their recalled wavelength axes (the recall fires no notifications).
         /// </summary>
         public void SetRecallDatas()
         {
+            EnsureOpen();
+            SetAllParams();
+            SendSweepRange();
             TraceCollection traces = TraceCollection.GetInstance();
+            traces.InitWaveLength();
             for (int i = 0; i < (int)TraceIndex.TRACE_MAX; i++)
             {
                 TraceData trace = traces.GetTraceData((TraceIndex)i);
@@ -392,7 +397,6 @@ namespace OsaDocument
                 int stopPoint = (int)trace.StopPoint;
                 MeasDocInterfaceWrapperOSA.OSA_TRACE_DATA[] data = new MeasDocInterfaceWrapperOSA.OSA_TRACE_DATA[MAX_POINTS];
                 trace.GetRecallDatas(ref data);
-                EnsureOpen();
                 m_MeasureWrapper.WriteTraceData(i, data, stopPoint);
             }
         }

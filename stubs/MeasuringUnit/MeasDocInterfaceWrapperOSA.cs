@@ -549,7 +549,8 @@ namespace OsaClassLibrary
 
         /// <summary>
         /// Takes data (a recalled trace) as the data of trace traceNo, as a sweep into it would, and reports it
-        /// outside a sweep (SweepID -1); the next sweep into the trace replaces it.
+        /// outside a sweep (SweepID -1); the next sweep into the trace replaces it. Written into the active trace,
+        /// it is the trace that searches, analyses and applications read, on the sweep range as last set.
         /// </summary>
         public int WriteTraceData(int traceNo, OSA_TRACE_DATA[] data, int stopPoint)
         {
@@ -569,6 +570,19 @@ namespace OsaClassLibrary
                     s.Error = false;
                     m_Saved[traceNo] = s;
                     n.NormalizePeak = NormalizePeaks();
+                    if (traceNo == m_TraceParams.nActiveTrace)
+                    {
+                        SweptTrace t = new SweptTrace();
+                        t.Wavelength = DCntlLib.SweepGrid.Wavelengths(m_StartNm, m_StopNm, stopPoint + 1);
+                        t.Level = new double[stopPoint + 1];
+                        for (int i = 0; i <= stopPoint; i++)
+                        {
+                            t.Level[i] = DCntlLibraryCs.Utilities.MwToDbm(copy[i].dTraceData);
+                        }
+                        t.ResolutionNm = m_ResolutionNm > 0 ? m_ResolutionNm : t.Step;
+                        m_LastTrace = t;
+                        m_LastTraceNo = traceNo;
+                    }
                 }
                 n.Kind = OSA_NOTICE_KIND.TRACE;
                 n.SweepID = -1;

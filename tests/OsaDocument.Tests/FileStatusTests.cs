@@ -69,15 +69,20 @@ namespace OsaDocument.Tests
             Assert.Contains("<TraceIndex Name=\"A\">", File.ReadAllText(Path.Combine(dir, "s1")));
         }
 
-        // J48 (issue 28): the recall takes the saved trace back in; the readouts give it until the next sweep, and
-        // once the recall has ended settings take effect again (AVT)
+        // J48 (issues 28, 32): the recall takes the saved trace back in; the readouts, the peak search and the analysis
+        // (J22, J25) read it, on its own range, until the next sweep, and once the recall has ended settings take effect
+        // again (AVT)
         [Fact]
         public void RecalledTraceIsReadBackUntilTheNextSweep()
         {
             string line = HostRunner.Spectrum(1540, 1560, 0.01, -60, 1550, -20, 0.5);
             string flat = HostRunner.Spectrum(1540, 1560, 0.01, -40);
             string[] answers = HostRunner.Run(line + ";" + flat + ";" + flat, "STA 1549", "STO 1551", "MPT 51", "SSI",
-                "SVPRM \"r\"", "SSI", "RCPRM \"r\"", "DQA?", "SSI", "DQA?", "AVT 10", "AVT?");
+                "SVPRM \"r\"", "TTP B,WRITE", "TSL B", "STO 1557", "SSI", "RCPRM \"r\"", "PKS PEAK", "TMK?", "ANA THR,10", "ANAR?", "DQA?", "SSI",
+                "DQA?", "AVT 10", "AVT?");
+            Assert.Equal("1550.0000,-20.00DBM", answers[0]);
+            Assert.Equal("1550,1.825", answers[1]);
+            answers = answers[2..];
             Assert.Equal("10", answers[2]);
             double[] recalled = answers[0].TrimEnd(',').Split(',').Select(HostRunner.Num).ToArray();
             double[] swept = answers[1].TrimEnd(',').Split(',').Select(HostRunner.Num).ToArray();
