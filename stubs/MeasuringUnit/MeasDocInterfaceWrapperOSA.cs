@@ -25,6 +25,9 @@ namespace OsaClassLibrary
         /// <summary>Number of requests the unit's FIFO can hold.</summary>
         public const int FIFO_SIZE = 256;
 
+        /// <summary>Time a recalculation of the results takes, in ms.</summary>
+        private const int CALCULATION_MS = 20;
+
         /// <summary>Sweep modes.</summary>
         public enum OSA_SWEEP_MODE
         {
@@ -133,6 +136,10 @@ namespace OsaClassLibrary
         /// <summary>Latest swept trace (wavelength nm, level dBm); null before the first good sweep.</summary>
         private SweptTrace m_LastTrace;
         private int m_LastTraceNo;
+        /// <summary>Trace and settings of the results last reported.</summary>
+        private SweptTrace m_ReportedTrace;
+        private OSA_ANAL_PARAMS m_ReportedAnal;
+        private OSA_TEST_PARAMS m_ReportedTest;
         private readonly Dictionary<int, SavedTrace> m_Saved = new Dictionary<int, SavedTrace>();
         /// <summary>Storage (MAX/MIN/AVS) per trace since it began or was cleared.</summary>
         private readonly Dictionary<int, HeldTrace> m_Held = new Dictionary<int, HeldTrace>();
@@ -414,6 +421,11 @@ namespace OsaClassLibrary
         {
             Post(delegate
             {
+                lock (m_Lock)
+                {
+                    // the time a calculation takes: settings sent meanwhile (the rest of a run of settings) are taken in
+                    Monitor.Wait(m_Lock, CALCULATION_MS);
+                }
                 SweptTrace t = m_LastTrace;
                 if (t != null)
                 {
@@ -859,12 +871,20 @@ namespace OsaClassLibrary
         {
             OSA_ANAL_PARAMS anal;
             OSA_TEST_PARAMS test;
+            bool sameAnal, sameTest;
             lock (m_Lock)
             {
                 anal = m_AnalParams;
                 test = m_TestParams;
+                // a recalculation on the trace last reported reports only the results whose settings changed
+                bool sameTrace = !newSweep && trace == m_ReportedTrace;
+                sameAnal = sameTrace && anal.Equals(m_ReportedAnal);
+                sameTest = sameTrace && test.Equals(m_ReportedTest);
+                m_ReportedTrace = trace;
+                m_ReportedAnal = anal;
+                m_ReportedTest = test;
             }
-            object analysis = MeasurementAnalysis.Analysis(trace, ref anal);
+            object analysis = sameAnal ? null : MeasurementAnalysis.Analysis(trace, ref anal);
             if (analysis != null)
             {
                 OSA_MEAS_NOTICE n = new OSA_MEAS_NOTICE();
@@ -872,6 +892,10 @@ namespace OsaClassLibrary
                 n.SweepID = sweepID;
                 n.Result = analysis;
                 Raise(n);
+            }
+            if (sameTest)
+            {
+                return;
             }
             object application = null;
             if (MeasurementAnalysis.IsAmplifierTest(test.nApplicationType))
