@@ -176,6 +176,9 @@ namespace OsaClassLibrary
             public OSA_TRACE_DATA[] Data;
             public int StopPoint;
             public bool Error;
+            /// <summary>Range (nm) the data was taken on.</summary>
+            public double StartNm;
+            public double StopNm;
         }
         #endregion
 
@@ -255,8 +258,39 @@ namespace OsaClassLibrary
                 m_TraceParams = param;
             }
             // a trace set to CALC (or new operands) is calculated from the traces held
-            Post(delegate { NotifyCalcTraces(); });
+            Post(delegate { NotifyCalcTraces(); ReadActiveTrace(); });
             return ERR_NONE;
+        }
+
+        /// <summary>
+        /// A held active trace other than the one read becomes the trace that searches, analyses and applications
+        /// read, on its own range.
+        /// </summary>
+        private void ReadActiveTrace()
+        {
+            lock (m_Lock)
+            {
+                SavedTrace s;
+                if (m_TraceParams.nActiveTrace != m_LastTraceNo && m_Saved.TryGetValue(m_TraceParams.nActiveTrace, out s))
+                {
+                    m_LastTrace = ToSweptTrace(s);
+                    m_LastTraceNo = m_TraceParams.nActiveTrace;
+                }
+            }
+        }
+
+        /// <summary>Held data as a swept trace: on its range, levels in dBm (under m_Lock).</summary>
+        private SweptTrace ToSweptTrace(SavedTrace s)
+        {
+            SweptTrace t = new SweptTrace();
+            t.Wavelength = DCntlLib.SweepGrid.Wavelengths(s.StartNm, s.StopNm, s.StopPoint + 1);
+            t.Level = new double[s.StopPoint + 1];
+            for (int i = 0; i <= s.StopPoint; i++)
+            {
+                t.Level[i] = DCntlLibraryCs.Utilities.MwToDbm(s.Data[i].dTraceData);
+            }
+            t.ResolutionNm = m_ResolutionNm > 0 ? m_ResolutionNm : t.Step;
+            return t;
         }
 
         /// <summary>
@@ -293,6 +327,8 @@ namespace OsaClassLibrary
                     c.Data = (OSA_TRACE_DATA[])data.Clone();
                     c.StopPoint = a.StopPoint;
                     c.Error = a.Error || b.Error;
+                    c.StartNm = a.StartNm;
+                    c.StopNm = a.StopNm;
                     m_Saved[t] = c;
                     OSA_MEAS_NOTICE n = new OSA_MEAS_NOTICE();
                     n.Kind = OSA_NOTICE_KIND.TRACE;
@@ -580,19 +616,13 @@ namespace OsaClassLibrary
                     s.Data = copy;
                     s.StopPoint = stopPoint;
                     s.Error = false;
+                    s.StartNm = m_StartNm;
+                    s.StopNm = m_StopNm;
                     m_Saved[traceNo] = s;
                     n.NormalizePeak = NormalizePeaks();
                     if (traceNo == m_TraceParams.nActiveTrace)
                     {
-                        SweptTrace t = new SweptTrace();
-                        t.Wavelength = DCntlLib.SweepGrid.Wavelengths(m_StartNm, m_StopNm, stopPoint + 1);
-                        t.Level = new double[stopPoint + 1];
-                        for (int i = 0; i <= stopPoint; i++)
-                        {
-                            t.Level[i] = DCntlLibraryCs.Utilities.MwToDbm(copy[i].dTraceData);
-                        }
-                        t.ResolutionNm = m_ResolutionNm > 0 ? m_ResolutionNm : t.Step;
-                        m_LastTrace = t;
+                        m_LastTrace = ToSweptTrace(s);
                         m_LastTraceNo = traceNo;
                     }
                 }
@@ -693,6 +723,8 @@ namespace OsaClassLibrary
                         s.Data = (OSA_TRACE_DATA[])data.Clone();
                         s.StopPoint = points - 1;
                         s.Error = false;
+                        s.StartNm = start;
+                        s.StopNm = stop;
                         m_Saved[traceNo] = s;
                         peaks = NormalizePeaks();
                         if (last && m_RunningSweepID == sweepID)

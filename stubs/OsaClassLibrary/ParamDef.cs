@@ -1055,7 +1055,7 @@ namespace OsaClassLibrary
         PWRLVLSCL_RL_PCT_PER_DIV = 1391,
         PWRLVLSCL_SL_PCT_PER_DIV = 1392,
         PWSWEEP = 1393,
-        Param_Active_Trace = 1394,
+        Param_Active_Trace = 270,
         Param_Marker_DisplayMode = PARAM_SEARCH_STATUS,
         Param_Scale = 1396,
         RBWLADDER = 1397,
