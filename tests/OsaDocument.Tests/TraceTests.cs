@@ -132,6 +132,19 @@ namespace OsaDocument.Tests
             }
         }
 
+        // J16 (issue 36): a CALC trace reads back in the relative range (+-100 dB), so A - B = +40 dB is not cut at +30
+        [Fact]
+        public void CalculatedTraceReadsBackAboveThirtyDecibels()
+        {
+            string fileA = HostRunner.Spectrum(1540, 1560, 0.01, -20);
+            string fileB = HostRunner.Spectrum(1540, 1560, 0.01, -60);
+            string[] a = Run(fileA + ";" + fileB,
+                "TTP A,FIX", "TTP B,WRITE", "TSL B", "SSI", "FML C,A,-,B", "TTP C,CALC", "DQC?", ":TRAC:DATA:Y? TRC");
+            double[] c = Levels(a[0]).Concat(Levels(a[1])).ToArray();
+            Assert.Equal(102, c.Length);
+            Assert.All(c, v => Assert.Equal(40.0, v, 0.02));
+        }
+
         // J16: SCPI math state switches the trace to CALC (calculated at once) and back to WRITE;
         // the formula of a trace that is not BLANK is refused. The math state makes C the active trace; B is made
         // active again before the readout of C
