@@ -483,10 +483,10 @@ namespace OsaClassLibrary
 
         #region Conversions
 
-        /// <summary>Wavelength [nm] to frequency [THz]</summary>
+        /// <summary>Wavelength [nm] in the medium of the measurement condition to frequency [THz]</summary>
         public double ConvertWlToFreq(double wl)
         {
-            return wl == 0.0 ? 0.0 : LIGHT_SPEED / wl;
+            return wl == 0.0 ? 0.0 : LIGHT_SPEED / GetWaveLengthInVacume(wl);
         }
 
         /// <summary>Wavelength [nm] to frequency [THz]</summary>
@@ -501,10 +501,11 @@ namespace OsaClassLibrary
             return ConvertWlToFreq(wl) * 1000.0;
         }
 
-        /// <summary>Frequency [THz] to wavelength [nm]</summary>
+        /// <summary>Frequency [THz] to wavelength [nm] in the medium of the measurement condition</summary>
         public double ConvertFreqToWl(double freq)
         {
-            return freq == 0.0 ? 0.0 : LIGHT_SPEED / freq;
+            double wl = freq == 0.0 ? 0.0 : LIGHT_SPEED / freq;
+            return IsAir(TraceIndex.TRACE_CONDITION) ? wl / RefractiveIndexOfAir(wl) : wl;
         }
 
         /// <summary>Spacing of two frequencies (same unit as the arguments)</summary>

@@ -166,6 +166,18 @@ namespace OsaDocument.Tests
             Assert.Equal(1549.5765, HostRunner.Num(a[1004]), 0.01);
         }
 
+        // J6 with J18/J20/J25: a frequency does not depend on the medium: in air the marker and the analysis read c
+        // over the vacuum wavelength, and a marker set to the line's frequency reads the line's air wavelength
+        [Fact]
+        public void InAirFrequenciesAreTheVacuumOnes()
+        {
+            string[] a = HostRunner.Run(PeaksAndDips(), "WDP AIR", "CNT 1550", "SPN 10", "ANA THR,20", "SSI", "PKS PEAK",
+                "MKV FREQ", "TMK?", "ANAR?", "MKA 193.41449", "MKV WL", "MKA?");
+            Assert.Equal(193.4141, HostRunner.Num(a[0]), 0.001);
+            Assert.Equal(193.4145, HostRunner.Num(a[1]), 0.001);
+            Assert.Equal(1549.5765, HostRunner.Num(a[2]), 0.001);
+        }
+
         // J22: a best peak / best dip search sent again is searched again and brings the marker back to the best one
         [Fact]
         public void RepeatedBestPeakOrDipSearchMovesTheMarkerBack()
