@@ -650,7 +650,12 @@ namespace OsaDocument
             info.SweepID = notice.SweepID;
             Send(DocMsgKind.DATA_OtherDocToDoc, (DocMsgType)OSADocMsgData_Type.DATA_MeasureCmpt, 0, info);
 
-            if (notice.Error)
+            if (notice.Error && m_ParamSys.GetParamValue(ParamDef.SYS_OPSTAT) == (long)OpsStat.AUTO_MEASURE)
+            {
+                // auto measure: a failed scan goes to its retry, then its error stop
+                Send(DocMsgKind.MEASUREMENT_UPDATA, (DocMsgType)OSADocMsgData_Type.SWEEP, (long)OSADocMsgDataMsg_ID.SCAN_ERROR, null);
+            }
+            else if (notice.Error)
             {
                 m_OSADoc.SetError(OSA_ErrorCode.GENERAL_FUNCTION);
                 m_OSADoc.SendCompleteStatus(CompleteStatList.ST_SWEEP_COMP, ReturnStatus.RET_FAIL);

@@ -230,8 +230,8 @@ namespace AppMainPlatform
 
         /// <summary>
         /// The platform's own common commands on the registers the application writes: *ESR? reads and
-        /// clears the standard event status register (SendESR, SetESR), *CLS clears it and the SCPI
-        /// error/event queue. Other headers go to the command table.
+        /// clears the standard event status register (SendESR, SetESR), *CLS clears it, the extended event
+        /// status registers (ESR2, ESR3) and the SCPI error/event queue. Other headers go to the command table.
         /// </summary>
         private bool ExecuteCommon(string cmd, ArrayList param)
         {
@@ -246,6 +246,8 @@ namespace AppMainPlatform
                     return true;
                 case "*CLS":
                     m_platForm.ReadEsr();
+                    m_platForm.ESR2 = 0;
+                    m_platForm.ESR3 = 0;
                     while (m_platForm.ReadScpiErrorEventCode() != 0)
                     {
                     }

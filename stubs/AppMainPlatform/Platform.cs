@@ -133,7 +133,9 @@ namespace AppMainPlatform
             string head = words[0].ToUpperInvariant();
             if ((head == "SVPRM" || head == "RCPRM") && words.Length == 2)
             {
-                return SaveRecallParameter(head == "SVPRM", words[1].Trim().Trim('"', '\''));
+                int ret = SaveRecallParameter(head == "SVPRM", words[1].Trim().Trim('"', '\''));
+                SendESR(head, ret == 0 ? (int)EsrValue.COMPLETE : (int)EsrValue.ERROR);
+                return ret;
             }
             return m_Remote.Execute(line);
         }
@@ -141,7 +143,7 @@ namespace AppMainPlatform
         /// <summary>
         /// The platform's own save / recall of the settings (SVPRM file / RCPRM file; a relative name is taken
         /// in the user folder), the system messages AppSend.SendCmdSvPrm / SendCmdRcPrm send, here waited for;
-        /// a failure is reported like a refused command (0: done)
+        /// a failure is reported like a refused command, in the ESR too (0: done)
         /// </summary>
         private int SaveRecallParameter(bool save, string name)
         {

@@ -115,6 +115,24 @@ namespace OsaDocument.Tests
             Assert.Contains("2", failed);
         }
 
+        // J2: *CLS clears the extended event registers too: the error bit of a failed sweep does not stay
+        [Fact]
+        public void ClearStatusClearsTheExtendedEventRegisters()
+        {
+            string missing = Path.Combine(Path.GetTempPath(), "OsaHostTests", "missing.csv");
+            string[] answers = HostRunner.Run(missing + ";" + Line1550, "SSI", ":STATus:EVENt:CONDition?", "*CLS",
+                ":STATus:EVENt:CONDition?", "SSI", ":STATus:EVENt:CONDition?");
+            Assert.Equal(new[] { "2", "0", "1" }, answers.Where(a => !a.StartsWith("ERROR")));
+        }
+
+        // J48: a failed recall sets the execution-error bit of the ESR
+        [Fact]
+        public void FailedRecallSetsTheErrorBitOfTheEsr()
+        {
+            string[] answers = HostRunner.Run(null, "*CLS", "RCPRM \"nofile\"", "*ESR?");
+            Assert.Equal(16, int.Parse(answers[1]) & 16);
+        }
+
         // J2: a search and an analysis set the operation-complete bit of the ESR once their result is in
         [Fact]
         public void SearchAndAnalysisSetOperationCompleteWhenTheirResultIsIn()

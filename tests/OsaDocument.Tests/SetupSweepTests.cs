@@ -222,6 +222,10 @@ namespace OsaDocument.Tests
             string[] a = HostRunner.Run(spectrum, "AUT", "CNT?", "SPN?",
                 "WSS 1500,1600", ":INIT:SMOD AUTO", ":INIT", ":SENS:WAV:CENT?", ":SENS:WAV:SPAN?");
             Assert.Equal(new[] { "1540.00", "10.0", "+1.54000000E-006", "+1.00000000E-008" }, a);
+            // without light: a retry, then the error stop, its error in the ESR and its bit (8) in ESR2
+            string[] failed = HostRunner.Run(null, "*CLS", "AUT", "*ESR?", ":STATus:EVENt:CONDition?");
+            Assert.StartsWith("ERROR AUT: Auto measure failed", failed[0]);
+            Assert.Equal(new[] { "17", "8" }, failed.Skip(1));
         }
 
         // J12 and J13: multi-marker mode and the front-end switches
