@@ -407,7 +407,6 @@ namespace OsaClassLibrary
             List(paramArray, ParamDef.MEAS_SCALE_ALLDIV, ITEM_LOG_LIN, 0);
             Num(paramArray, ParamDef.REF_LEVEL_LOG, -90.0, 30.0, 0.0, 10, "dBm");
             Num(paramArray, ParamDef.REF_LEVEL_LIN, 1e-13, 1.0, 1e-3, 10000000000000, "W");
-            Num(paramArray, ParamDef.PWRLVLSCL_PW_PER_DIV, 1e-13, 999.9, 1e-3, 10000000000000, "W");
             Num(paramArray, ParamDef.REF_LEVEL_DFB, -90.0, 30.0, 0.0, 10, "dBm");
             Num(paramArray, ParamDef.DISP_TRAC_Y_SPAC_BOT, 0.1, 10.0, 10.0, 10, "dB/div");
             for (long id = (long)ParamDef.MARKER_1_LEVEL; id <= (long)ParamDef.MARKER_10_LEVEL; id++)

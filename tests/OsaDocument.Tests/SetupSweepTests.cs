@@ -77,8 +77,16 @@ namespace OsaDocument.Tests
             string[] a = HostRunner.Run(null, "RLV -10", "LLV 1MW", "LVS?", "LLV?", "LOG 2", "LVS?", "LOG?", "RLV?",
                 ":DISP:TRAC:Y1:SPAC LIN", ":DISP:TRAC:Y1:SPAC?", ":DISP:TRAC:Y1:BLEV?",
                 ":DISP:TRAC:Y:PDIV 5DB", ":DISP:TRAC:Y1:SPAC?", ":DISP:TRAC:Y:PDIV?");
-            Assert.Equal(new[] { "LIN", "1.0MW", "LOG", "2.0", "-10.0", "1", "+1.00000000E-003",
+            Assert.Equal(new[] { "LIN", "1.0MW", "LOG", "2.0", "0.0", "1", "+1.00000000E-003",
                 "0", "+5.00000000E+000" }, a);
+        }
+
+        // J7 (issue 37): the linear level LLV sets is the one the switch back to log converts
+        [Fact]
+        public void LinearLevelBecomesTheLogReferenceLevel()
+        {
+            string[] a = HostRunner.Run(null, "LLV 2MW", "LOG 10", "RLV?", ":DISP:TRAC:Y1:RLEV?");
+            Assert.Equal(new[] { "3.0", "+3.00000000E+000" }, a);
         }
 
         // J7 rules: linear level outside 0.1 to 999.9 of its unit, wrong argument count
