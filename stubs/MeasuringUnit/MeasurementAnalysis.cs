@@ -482,6 +482,7 @@ namespace MeasuringUnit
             {
                 ResultLED r = new ResultLED();
                 Source(r, t, 0, p.LED.nKSigma, 0, p.LED.nNdbWidth, 0);
+                r.TotalPower += p.LED.nPowerCal;   // power calibration in 0.01 dB, as the total power
                 return r;
             }
             if (type == (int)AppType.PMD)
@@ -735,6 +736,9 @@ namespace MeasuringUnit
             if (p.nApplicationType == (int)AppType.OPT_AMP)
             {
                 ResultOptAmp r = new ResultOptAmp();
+                // the port losses come in 0.001 dB (the document's 0.01 dB times 10): levels at the amplifier's ports
+                input = Shifted(input, p.OptAmp.nPinLoss / 1000.0);
+                output = Shifted(output, p.OptAmp.nPoutLoss / 1000.0);
                 int sig = PeakIndex(input);
                 // the spans come in 0.1 pm (the document's 0.01 nm times 100)
                 double mask = p.OptAmp.nMaskedSpan > 0 ? p.OptAmp.nMaskedSpan / 10000.0 : 0.0;
@@ -747,7 +751,7 @@ namespace MeasuringUnit
                 r.DoubleASELevelRes = ase;
                 r.DoubleRes = output.ResolutionNm;
                 r.DoubleGain = gain;
-                r.DoubleNF = nf;
+                r.DoubleNF = nf > -999.0 ? nf + p.OptAmp.nNFCal / 1000.0 : nf;   // NF calibration in 0.001 dB
                 r.InvalidMaskedSpan = false;
                 r.bValid = true;
                 r.SaveValid = true;
@@ -841,6 +845,16 @@ namespace MeasuringUnit
             double aseW = aseLin * 1e-3;
             double nf = aseW / (PLANCK * nu * g * bHz) + 1.0 / g;
             nfDb = nf > 0 ? 10.0 * Math.Log10(nf) : -999.99;
+        }
+
+        /// <summary>The trace with its levels shifted by db (a loss before or after the amplifier).</summary>
+        private static SweptTrace Shifted(SweptTrace t, double db)
+        {
+            SweptTrace s = new SweptTrace();
+            s.Wavelength = t.Wavelength;
+            s.Level = Array.ConvertAll(t.Level, v => v + db);
+            s.ResolutionNm = t.ResolutionNm;
+            return s;
         }
 
         private static double NdbWidth1(SweptTrace t, int i)

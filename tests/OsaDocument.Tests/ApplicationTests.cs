@@ -171,6 +171,18 @@ namespace OsaDocument.Tests
             Assert.True(Field(a[2], 1) < Field(a[0], 1));                                       // so a lower noise figure
         }
 
+        // J38: the input and output losses and the NF calibration (AP AMP,PRM) correct the levels at the amplifier's ports:
+        // gain + (output loss - input loss), NF from the corrected levels + the calibration (ASE read on the floor, one channel)
+        [Fact]
+        public void AmplifierLossesAndNfCalibrationReachTheResult()
+        {
+            string io = HostRunner.Spectrum(1540, 1560, 0.002, -70, 1550, -20, 0.02) + ";" + HostRunner.Spectrum(1540, 1560, 0.002, -30, 1550, 0, 0.02);
+            string[] a = HostRunner.Run(io + ";" + io, "CNT 1550", "SPN 20", "AP AMP", "AP AMP,PRM,0,1,0,1.00,0.50,0.00,0.00,0.000,0.00,0.00,0.00",
+                "SSI", "SSI", "APR?", "AP AMP,PRM,0,1,0,1.00,0.50,1.00,2.00,0.500,0.00,0.00,0.00", "SSI", "SSI", "APR?");
+            Assert.Equal(Field(a[0], 0) + 1.0, Field(a[1], 0), 2);     // gain
+            Assert.Equal(Field(a[0], 1) + 1.5, Field(a[1], 1), 2);     // noise figure
+        }
+
         // J38 / J39: the fitting and masked spans are taken in nm: with 5.00 / 3.00 the ASE is read clear of the hump
         // around each line (output: input + 20 dB on a -25 dBm ASE floor, -15 dBm at the lines)
         [Fact]
@@ -183,8 +195,8 @@ namespace OsaDocument.Tests
             string io = input + ";" + output;
             string[] a = HostRunner.Run(io + ";" + io, "CNT 1550", "SPN 30", "AP AMP", "AP AMP,PRM,0,1,0,5.00,3.00,0.50,0.30,0.100,0.20,1.00,0.10",
                 "SSI", "SSI", "APR?", "AP AMP2", "AP AMP2,ASE,AREA,5.00,3.00", ":CALC:PAR:NF:MAR?", "SSI", "SSI", "APR?");
-            Assert.Equal(-25.0, Field(a[0], 3), 1);         // ASE
-            Assert.Equal(12.9, Field(a[0], 1), 1);          // noise figure
+            Assert.Equal(-24.7, Field(a[0], 3), 1);         // ASE plus the output loss
+            Assert.Equal(13.5, Field(a[0], 1), 1);          // noise figure of the corrected levels plus the NF calibration
             Assert.Equal("+3.00000000E-009", a[1]);
             Assert.Equal(-25.0, Field(a[2], 6), 1);         // ASE of channel 1
         }
