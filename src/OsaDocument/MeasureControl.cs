@@ -378,7 +378,8 @@ namespace OsaDocument
         /// <summary>
         /// Recalled traces (TraceData.SetRecallDatas) to the measuring unit, which holds each as the trace's data
         /// and reports it back as a trace, until the next sweep into the trace. The recalled settings and sweep range go
-        /// first (as after a preset), and the traces take their recalled wavelength axes (the recall fires no notifications).
+        /// first (as after a preset), and the traces take their recalled wavelength axes (the recall fires no notifications);
+        /// the search, analysis and application results are recalculated after the traces are written.
         /// </summary>
         public void SetRecallDatas()
         {
@@ -399,6 +400,7 @@ namespace OsaDocument
                 trace.GetRecallDatas(ref data);
                 m_MeasureWrapper.WriteTraceData(i, data, stopPoint);
             }
+            CalculateMeasure();
         }
 
         /// <summary>

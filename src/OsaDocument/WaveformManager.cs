@@ -187,7 +187,7 @@ namespace OsaDocument
 			string	szParam		= string.Empty;
 			string	szUnit		= string.Empty;
 			double	dParam		= double.MinValue;
-			OsaClassLibrary.TraceIndex trace = OsaClassLibrary.TraceIndex.TRACE_A;
+			OsaClassLibrary.TraceIndex trace = m_ParamLib.IsActiveTrace();
 
 			//////////////////////////////////////////////////
 			// ファイルに各条件を書き込む

@@ -39,6 +39,20 @@ namespace OsaDocument.Tests
             Assert.Contains("1550.000000,1.0000E-001", all);
         }
 
+        // J46 (issue 41): a one-trace CSV's header gives the conditions of the trace it saves (the active trace B)
+        [Fact]
+        public void ActiveTraceCsvHeaderDescribesItsTrace()
+        {
+            string dir = NewUserDir();
+            HostRunner.RunIn(dir, Line1550 + ";" + Line1550, "STA 1545", "STO 1555", "MPT 51", "SSI", "TTP A,FIX", "TTP B,WRITE",
+                "TSL B", "STA 1547", "STO 1553", "MPT 101", "SSI", "SVCSV \"sb\"");
+            string csv = File.ReadAllText(Path.Combine(dir, "Csv", "sb.csv"));
+            foreach (string row in new[] { "Start Wavelength,1547,nm", "Stop Wavelength,1553,nm", "Sampling Points,101,pt", "Trace Type,WRITE," })
+            {
+                Assert.Contains(row, csv);
+            }
+        }
+
         [Fact]
         public void HardCopyFileIsAnsweredAsABlock()
         {
@@ -69,7 +83,7 @@ namespace OsaDocument.Tests
             Assert.Contains("<TraceIndex Name=\"A\">", File.ReadAllText(Path.Combine(dir, "s1")));
         }
 
-        // J48 (issues 28, 32): the recall takes the saved trace back in; the readouts, the peak search and the analysis
+        // J48 (issues 28, 32, 41): the recall takes the saved trace back in; the readouts, the peak search and the analysis
         // (J22, J25) read it, on its own range, until the next sweep, and once the recall has ended settings take effect
         // again (AVT)
         [Fact]
@@ -77,12 +91,14 @@ namespace OsaDocument.Tests
         {
             string line = HostRunner.Spectrum(1540, 1560, 0.01, -60, 1550, -20, 0.5);
             string flat = HostRunner.Spectrum(1540, 1560, 0.01, -40);
-            string[] answers = HostRunner.Run(line + ";" + flat + ";" + flat, "STA 1549", "STO 1551", "MPT 51", "SSI",
-                "SVPRM \"r\"", "TTP B,WRITE", "TSL B", "STO 1557", "SSI", "RCPRM \"r\"", "PKS PEAK", "TMK?", "ANA THR,10", "ANAR?", "DQA?", "SSI",
+            string dir = NewUserDir();
+            string[] answers = HostRunner.RunIn(dir, line + ";" + flat + ";" + flat, "STA 1549", "STO 1551", "MPT 51", "SSI", "ANA THR,10",
+                "SVPRM \"r\"", "TTP B,WRITE", "TSL B", "STO 1557", "SSI", "RCPRM \"r\"", "ANAR?", "PKS PEAK", "TMK?", "ANA THR,10", "ANAR?", "DQA?", "SSI",
                 "DQA?", "AVT 10", "AVT?");
-            Assert.Equal("1550.0000,-20.00DBM", answers[0]);
-            Assert.Equal("1550,1.825", answers[1]);
-            answers = answers[2..];
+            // the analysis right after the recall (also as a run's first command) reads the recalled trace
+            Assert.Equal(new[] { "1550,1.825", "1550.0000,-20.00DBM", "1550,1.825" }, answers[0..3]);
+            Assert.Equal(new[] { "1550,1.825" }, HostRunner.RunIn(dir, flat, "RCPRM \"r\"", "ANAR?"));
+            answers = answers[3..];
             Assert.Equal("10", answers[2]);
             double[] recalled = answers[0].TrimEnd(',').Split(',').Select(HostRunner.Num).ToArray();
             double[] swept = answers[1].TrimEnd(',').Split(',').Select(HostRunner.Num).ToArray();
