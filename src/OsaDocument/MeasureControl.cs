@@ -421,7 +421,8 @@ namespace OsaDocument
                 // in vacuum the unit is handed the range as vacuum wavelengths (as MeasureSetParams.MeasParam2Struct does)
                 m_OSADoc.WavePrmMgr.SetWaveParameter();
             }
-            m_MeasureWrapper.SetResolution(m_ParamSys.GetDoubleActualResolution(TraceIndex.ACTIVETRC_RAW));
+            // the actual resolution the document computes for the current settings (a trace's own is 0 before its first sweep)
+            m_MeasureWrapper.SetResolution(m_ParamSys.GetDoubleActualResolution(TraceIndex.TRACE_CONDITION));
             // the wavelength and level offsets (WOFS, LOFS) the unit applies to the sweep
             SetParamsToBuffer(OSA_DOC_SET_PARAMS_EVENT.MEAS_PARAMS, OSA_SET_PARAMS_EVENT.CALIB_LAMBDA | OSA_SET_PARAMS_EVENT.CALIB_POWER);
             SetParamsToMeasure(ReturnStatus.NOERROR);

@@ -662,7 +662,7 @@ namespace OsaClassLibrary
                 }
                 sweepNo++;
                 bool last = mode == OSA_SWEEP_MODE.SINGLE;
-                SweptTrace trace = SweepOnce(start, stop, points, res);
+                SweptTrace trace = SweepOnce(start, stop, mode == OSA_SWEEP_MODE.POWER_MONITOR ? 0 : points, res);
                 lock (m_Lock)
                 {
                     if (m_RunningSweepID != sweepID)
@@ -835,7 +835,8 @@ namespace OsaClassLibrary
         /// <summary>
         /// One sweep: the spectrum (vacuum wavelengths) resampled to the sweep points, which are in air unless the
         /// range was handed in vacuum; the wavelength and level offsets (0.01 nm, 0.01 dB) shift the trace. Null
-        /// when there is no spectrum.
+        /// when there is no spectrum. With 0 points (the power monitor) the range is taken at the spectrum's finest
+        /// spacing, so that a narrow line is not lost between points.
         /// </summary>
         private SweptTrace SweepOnce(double startNm, double stopNm, int points, double resNm)
         {
@@ -843,6 +844,19 @@ namespace OsaClassLibrary
             if (s == null)
             {
                 return null;
+            }
+            if (points == 0)
+            {
+                double fine = stopNm - startNm;
+                for (int i = 1; i < s.Wavelength.Length; i++)
+                {
+                    double d = s.Wavelength[i] - s.Wavelength[i - 1];
+                    if (d > 0 && d < fine)
+                    {
+                        fine = d;
+                    }
+                }
+                points = fine > 0 ? (int)Math.Ceiling((stopNm - startNm) / fine) + 1 : 1;
             }
             double index, wlOffset, levelOffset;
             lock (m_Lock)

@@ -222,6 +222,18 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "0", "***", "1540.00" }, a.Skip(8));
         }
 
+        // J12: one light gives one reading, as ANA PWR on a fine sweep: at the preset range (whose points would miss a
+        // 0.02 nm line) and at a 10 nm span, before and after the first sweep (whose actual resolution is 0 until then)
+        [Fact]
+        public void PowerMonitorReadsOneLightAlikeAtAnyRangeAndHistory()
+        {
+            string spectrum = HostRunner.Spectrum(1540, 1560, 0.001, -90, 1550, 0, 0.02);
+            string[] a = HostRunner.Run(spectrum, "PWR 1550", "PWRR?", "SPC", "CNT 1550", "SPN 10", "PWR 1550", "PWRR?",
+                "SPC", "SSI", "ANA PWR", "ANAR?", "PWR 1550", "PWRR?", "SPC", "STA 600", "STO 1750", "SSI", "PWR 1550", "PWRR?");
+            Assert.Equal(5, a.Length);
+            Assert.All(a, r => Assert.InRange(HostRunner.Num(r), -3.75, -3.65));
+        }
+
         // J11: auto measure (native, and SCPI :INIT in AUTO mode) narrows span and center onto the file's signal
         [Fact]
         public void AutoMeasureCentersOnTheSignal()
