@@ -593,7 +593,8 @@ namespace OsaClassLibrary
             List(paramArray, ParamDef.ZONE_MARKER_OUT_IN, ITEM_OUT_IN, 0);
             Num(paramArray, ParamDef.ZONE_MARKER_CENTER, 600.0, 1750.0, 1175.0, 1000, "nm");
             Num(paramArray, ParamDef.ZONE_MARKER_WIDTH, 0.0, 1150.0, 1150.0, 1000, "nm");
-            List(paramArray, ParamDef.ZONE_MARKER_ON_OFF, ITEM_OFF_ON, 0);
+            // shown = 0, as MeasureSetParams, OSAZoneMarker (ZMK WL) and AUT (REG_ZONE_MARKER) read and write it
+            List(paramArray, ParamDef.ZONE_MARKER_ON_OFF, ITEM_ON_OFF, 1);
             Num(paramArray, ParamDef.OSA_MDL_ZONE_CENTER_WAVELENGTH, 600.0, 1750.0, 1175.0, 1000, "nm");
             Num(paramArray, ParamDef.OSA_MDL_ZONE_WIDTH, 0.0, 1150.0, 1150.0, 1000, "nm");
             Num(paramArray, ParamDef.GRAPH_START, 600.0, 1750.0, 600.0, 100, "nm");

@@ -68,7 +68,7 @@ namespace OsaDocument
             if (msg.Type == DocMsgType.ERAC)                            // ZMK ERS: the zone marker and its zoom off
             {
                 m_ParamSys.SetParamValue(ParamDef.ZONE_MARKER_OUT_IN, (long)OnOffSwitch.Off);
-                m_ParamSys.SetParamValue(ParamDef.ZONE_MARKER_ON_OFF, (long)OnOffSwitch.Off);
+                m_ParamSys.SetParamValue(ParamDef.ZONE_MARKER_ON_OFF, 1);                    // 1 = not shown
                 return ReturnStatus.RET_SUCCESS;
             }
 

@@ -139,6 +139,7 @@ namespace OsaClassLibrary
         /// <summary>Trace and settings of the results last reported.</summary>
         private SweptTrace m_ReportedTrace;
         private OSA_ANAL_PARAMS m_ReportedAnal;
+        private OSA_ZONEMARKER_PARAMS m_ReportedZone;
         private OSA_TEST_PARAMS m_ReportedTest;
         private readonly Dictionary<int, SavedTrace> m_Saved = new Dictionary<int, SavedTrace>();
         /// <summary>Storage (MAX/MIN/AVS) per trace since it began or was cleared.</summary>
@@ -917,20 +918,23 @@ namespace OsaClassLibrary
         {
             OSA_ANAL_PARAMS anal;
             OSA_TEST_PARAMS test;
+            OSA_ZONEMARKER_PARAMS zone;
             bool sameAnal, sameTest;
             lock (m_Lock)
             {
                 anal = m_AnalParams;
+                zone = m_GraphParams.Zonemarker;
                 test = m_TestParams;
                 // a recalculation on the trace last reported reports only the results whose settings changed
                 bool sameTrace = !newSweep && trace == m_ReportedTrace;
-                sameAnal = sameTrace && anal.Equals(m_ReportedAnal);
+                sameAnal = sameTrace && anal.Equals(m_ReportedAnal) && zone.Equals(m_ReportedZone);
                 sameTest = sameTrace && test.Equals(m_ReportedTest);
                 m_ReportedTrace = trace;
                 m_ReportedAnal = anal;
+                m_ReportedZone = zone;
                 m_ReportedTest = test;
             }
-            object analysis = sameAnal ? null : MeasurementAnalysis.Analysis(trace, ref anal);
+            object analysis = sameAnal ? null : MeasurementAnalysis.Analysis(MeasurementAnalysis.InZone(trace, ref zone), ref anal);
             if (analysis != null)
             {
                 OSA_MEAS_NOTICE n = new OSA_MEAS_NOTICE();

@@ -189,8 +189,8 @@ namespace MeasuringUnit
             return r - l;
         }
 
-        /// <summary>Outermost crossings of the level 'cut' (nm).</summary>
-        public static void OuterEdges(SweptTrace t, double cut, out double left, out double right)
+        /// <summary>Outermost crossings of the level 'cut' (nm); false when an end of the trace never drops below it.</summary>
+        public static bool OuterEdges(SweptTrace t, double cut, out double left, out double right)
         {
             left = t.Wavelength[0];
             right = t.Wavelength[t.Count - 1];
@@ -210,6 +210,7 @@ namespace MeasuringUnit
                     break;
                 }
             }
+            return t.Level[0] < cut && t.Level[t.Count - 1] < cut;
         }
 
         /// <summary>Power-weighted mean wavelength and standard deviation of the points at or above 'cut'.</summary>
@@ -322,7 +323,10 @@ namespace MeasuringUnit
             {
                 r = new ResultThreshold();
                 double l, rr;
-                OuterEdges(t, pk - p.Threshold.nCutLevel / LEVEL_RES, out l, out rr);
+                if (!OuterEdges(t, pk - p.Threshold.nCutLevel / LEVEL_RES, out l, out rr))
+                {
+                    return Invalid(r, t, peak);
+                }
                 SetWidth(r, l, rr);
             }
             else if (type == (int)AnalType.NDB_LOSS)
@@ -330,7 +334,10 @@ namespace MeasuringUnit
                 r = new ResultNdbLoss();
                 double ndb = p.NdbLoss.nNdbLossLevel / LEVEL_RES;
                 double l, rr;
-                NdbEdges(t, peak, ndb, out l, out rr);
+                if (!NdbEdges(t, peak, ndb, out l, out rr))
+                {
+                    return Invalid(r, t, peak);
+                }
                 SetWidth(r, l, rr);
                 r.SpectrumNumber = Modes(t, pk - ndb, 0.0).Count;
             }
@@ -418,6 +425,24 @@ namespace MeasuringUnit
             r.bValid = true;
             r.SaveValid = true;
             return r;
+        }
+
+        /// <summary>The points of t inside the analysis area (centre and span in 0.01 nm) while the zone marker is
+        /// shown; all of t otherwise or when the area holds none.</summary>
+        public static SweptTrace InZone(SweptTrace t, ref MeasDocInterfaceWrapperOSA.OSA_ZONEMARKER_PARAMS z)
+        {
+            double lo = z.lZoneCenterWave - z.lZoneSpanWavelength / 2.0, hi = z.lZoneCenterWave + z.lZoneSpanWavelength / 2.0;
+            int first = Array.FindIndex(t.Wavelength, w => w * 100.0 >= lo);
+            int last = Array.FindLastIndex(t.Wavelength, w => w * 100.0 <= hi);
+            if (!z.bZoneDisplayFlag || first < 0 || last < first)
+            {
+                return t;
+            }
+            SweptTrace c = new SweptTrace();
+            c.Wavelength = t.Wavelength[first..(last + 1)];
+            c.Level = t.Level[first..(last + 1)];
+            c.ResolutionNm = t.ResolutionNm;
+            return c;
         }
 
         private static SweptTrace WithResolution(SweptTrace t, double resNm)

@@ -72,9 +72,11 @@ namespace OsaClassLibrary
         ZONE_MARKER_SWITCH = 29,
         OSA_MDL_ZONE_CENTER_WAVELENGTH = 30,
         ZONE_MARKER_CENTER = 30,
+        ZONE_MARKER_START = 30,
         PARAM_MEAS_MARKER_MARKER_CWL = 30,
         OSA_MDL_ZONE_WIDTH = 33,
         ZONE_MARKER_WIDTH = 33,
+        ZONE_MARKER_STOP = 33,
         PARAM_MEAS_MARKER_MARKER_WID = 33,
         PARAM_TRACE_A2 = 34,
         WAVESTOPFOR1 = 34,
@@ -1192,8 +1194,6 @@ namespace OsaClassLibrary
         ZONE_MARKER_CENTER_POINT = 1532,
         ZONE_MARKER_OUT_IN = 1533,
         PARAM_MEAS_MARKER_ZOOM = 1533,
-        ZONE_MARKER_START = 1534,
-        ZONE_MARKER_STOP = 1535,
         PRM_DSP_PAR_ACTIVE_TRACE = 1640,
         // per-trace settings of the document (trace type, storage, display, calc operands): document
         // parameters, above the platform's common parameters 0..100 (OSADocument.OnSetup hands those to the base)

@@ -745,9 +745,10 @@ namespace OsaClassLibrary
             return GetParamValue(ParamDef.PRM_APP_PAR_LOG_NORMALIZE) != LogNorCmdType.NORMAL_MODE;
         }
 
+        /// <summary>Zone marker shown: its switch reads 0 (ZMK WL), 1 when not shown (preset, ZMK ERS)</summary>
         public bool IsZoneMarkerOn()
         {
-            return GetParamValue(ParamDef.ZONE_MARKER_ON_OFF) != 0;
+            return GetParamValue(ParamDef.ZONE_MARKER_ON_OFF) == 0;
         }
 
         public bool IsSearchOn()

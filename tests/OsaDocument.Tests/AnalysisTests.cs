@@ -58,13 +58,16 @@ namespace OsaDocument.Tests
             Assert.Equal(1550 + 0.155 / 2, HostRunner.Num(a[2]), 0.001);
         }
 
-        // J27: ndB loss: width at n dB and the number of modes above that level
+        // J27: ndB loss: width at n dB and the number of modes above that level; no width (nor THR width) where the
+        // trace never falls that far below the peak (the LED's ends lie 33 dB below it)
         [Fact]
         public void NdbLossCountsTheModesAboveTheLevel()
         {
             string[] a = HostRunner.Run(Laser(), "CNT 1550", "SPN 4", "ANA NDB,20", "SSI", "ANAR?", "ANA NDB,40", "SSI", "ANAR?");
             Assert.Equal("1550,0.155,1", a[0]);
             Assert.Equal("3", a[1].Split(',')[2]);
+            string[] b = HostRunner.Run(Led(), "CNT 1550", "SPN 100", "SSI", "ANA NDB,40", "ANAR?", "ANA THR,40", "ANAR?");
+            Assert.Equal(new[] { "-1,-1,-1", "-1,-1" }, b);
         }
 
         // J28: SMSR against the highest side mode, or the left one
@@ -126,6 +129,26 @@ namespace OsaDocument.Tests
             Assert.Equal(-4.95, Field(a[2], 0), 0.1);
             Assert.Equal("1.000", a[3]);
             Assert.Equal(-14.95, Field(a[4], 0), 0.1);
+        }
+
+        // J31: a resolution changed after power analysis was chosen on a swept trace reaches the unit: 1 nm gives 10 dB less
+        [Fact]
+        public void SpectrumPowerFollowsALaterResolutionChange()
+        {
+            string[] a = HostRunner.Run(Led(), "CNT 1550", "SPN 100", "SSI", "ANA PWR", "ANAR?", "RES 1.0", "SSI", "ANAR?");
+            Assert.Equal(-4.95, Field(a[0], 0), 0.1);
+            Assert.Equal(-14.95, Field(a[1], 0), 0.1);
+        }
+
+        // J21/J26: with the zone marker set the analysis reads the trace inside it (the side mode at 1548.8 nm, -38 dBm);
+        // after ZMK ERS the whole trace again
+        [Fact]
+        public void AnalysisReadsTheTraceInsideTheZoneMarker()
+        {
+            string line = HostRunner.Spectrum(1545, 1555, 0.005, -65, 1550, 0, 0.02, 1548.8, -38, 0.02);
+            string[] a = HostRunner.Run(line, "CNT 1550", "SPN 10", "SSI", "ZMK WL,1548.8,1", "ANA THR,3", "ANAR?", "ZMK ERS",
+                "ANA THR,3", "ANAR?");
+            Assert.Equal(new[] { "1548.8,0.04", "1550,0.04" }, a);
         }
 
         // J32: FWHM and TPOW states select the analysis; CENT state and SOUR:TEST the LED test, whose data :CALC:SOUR? reads

@@ -237,17 +237,17 @@ namespace OsaDocument.Tests
             Assert.Equal(new[] { "-999.99", "ON", "70.00DB", "+7.00000000E+001" }, answers);
         }
 
-        // J18/J22/J25: marker, search and analysis act on the active trace B (WDM, 1544-1552 nm), swept before A
+        // J18/J22/J25: marker, search and analysis act on the active trace B (WDM, 1545-1553 nm), swept before A
         // (a DFB line on 1544-1554 nm)
         [Fact]
         public void MarkerSearchAndAnalysisReadTheActiveTraceOnItsOwnRange()
         {
             string wdm = HostRunner.Spectrum(1540, 1560, 0.002, -45, 1546, -5, 0.2, 1548, -3, 0.2, 1550, -4, 0.2, 1552, -6, 0.2);
             string dfb = HostRunner.Spectrum(1540, 1560, 0.002, -60, 1550, 0, 0.1);
-            string[] answers = HostRunner.Run(wdm + ";" + dfb, "TTP B,WRITE", "TSL B", ":TRAC:STAT:TRB ON", "CNT 1548", "SPN 8", "SSI",
+            string[] answers = HostRunner.Run(wdm + ";" + dfb, "TTP B,WRITE", "TSL B", ":TRAC:STAT:TRB ON", "CNT 1549", "SPN 8", "SSI",
                 "TTP B,FIX", "TSL A", "CNT 1549", "SPN 10", "SSI", "TSL B", "TMK 1550", "TMK?", "PKS PEAK", "TMK?",
                 "ANA THR,20", "ANAR?");
-            Assert.Equal(new[] { "1550.0000,-4.00DBM", "1548.0000,-3.00DBM", "1548.755,6.49" }, answers);
+            Assert.Equal(new[] { "1550.0000,-4.00DBM", "1548.0000,-3.00DBM", "1548.993,6.966" }, answers);
         }
 
         [Fact]
