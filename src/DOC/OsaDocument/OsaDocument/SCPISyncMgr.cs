@@ -265,7 +265,9 @@ namespace OsaDocument
             // 該当測定機能のModeを変更する項目の場合
             if (trace_flg)
             {
+                ResetSyncEvent();
                 EnqueueSetupMessage(true, (long)ParamDef.LOG_ACTIVE, trace);
+                WaitingFinishSync();
             }
 
             string result = GetQueryString(ref msg);
@@ -459,15 +461,15 @@ namespace OsaDocument
                     {
                         ret = true;
                     }
-                    if (10237 + currentTraceID != ParseID)
+                    if ((10237 <= ParseID) && (10246 >= ParseID) && (10237 + currentTraceID != ParseID))
                     {
                         ret = true;
                     }
-                    if (10226 + currentTraceID != ParseID)
+                    if ((10226 <= ParseID) && (10235 >= ParseID) && (10226 + currentTraceID != ParseID))
                     {
                         ret = true;
                     }
-                    if (10248 + currentTraceID != ParseID)
+                    if ((10248 <= ParseID) && (10257 >= ParseID) && (10248 + currentTraceID != ParseID))
                     {
                         ret = true;
                     }
