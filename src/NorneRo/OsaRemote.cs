@@ -19,8 +19,8 @@ namespace OsaDocument
             var rmdOnOff = new RemoteCommandString[] {
                 new RemoteCommandString("ON"            ,0L ),
                 new RemoteCommandString("OFF"           ,1L ),
-                new RemoteCommandString("0"             ,0L ),
-                new RemoteCommandString("1"             ,1L ),
+                new RemoteCommandString("0"             ,1L ),
+                new RemoteCommandString("1"             ,0L ),
             };
 
             var rmdResWl = new RemoteCommandString[] {

@@ -254,9 +254,10 @@ namespace OsaDocument.Tests
         {
             string[] a = HostRunner.Run(null,
                 "MMM ON", "MMM?", "ATT ON", "ATT?", "AOFS OFF", "AOFS?", "ACAL ON", "ACAL?",
-                ":SOUR:STAT 'EELED1550',ON", "OPT?", ":SOUR:STAT 'XX',ON");
+                ":SOUR:STAT 'EELED1550',ON", "OPT?", ":SOUR:STAT 'XX',ON", "ATT 0", "ATT?", "AOFS 1", "AOFS?");
             Assert.Equal(new[] { "ON", "ON", "OFF", "ON", "ON" }, a.Take(5));
             Assert.StartsWith("ERROR :SOUR:STAT 'XX',ON:", a[5]);
+            Assert.Equal(new[] { "OFF", "ON" }, a.Skip(6));   // 0 and 1 switch as OFF and ON do
         }
     }
 }
