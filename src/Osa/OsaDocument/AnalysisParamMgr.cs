@@ -272,7 +272,7 @@ namespace OsaDocument
 					wParam	=	OSA_DOC_SET_PARAMS_EVENT.ENVELOPE	;
 					break;
 				case (long)ParamDef.MASK_CENTER:
-					wParam	=	OSA_DOC_SET_PARAMS_EVENT.SPECTRALPOWER	;
+					wParam	=	OSA_DOC_SET_PARAMS_EVENT.ENVELOPE	;
 					break;
 				case (long)ParamDef.SPECTRUMPOWER_THRESHOLD:
 					wParam	=	OSA_DOC_SET_PARAMS_EVENT.SPECTRALPOWER	;
