@@ -331,7 +331,7 @@ namespace OsaClassLibrary
             NumTrace(paramArray, (long)ParamDef.WAVECENTER, 600.0, 1800.0, 1175.0, 100, "nm");
             NumTrace(paramArray, (long)ParamDef.WAVESPAN, 0.0, 1200.0, 1150.0, 100, "nm");
             NumTrace(paramArray, (long)ParamDef.WAVESTART, 600.0, 1800.0, 600.0, 100, "nm");
-            NumTrace(paramArray, (long)ParamDef.WAVESTOP, 600.0, 1800.0, 1750.0, 100, "nm");
+            Num(paramArray, (long)ParamDef.WAVESTOP, 600.0, 1800.0, 1750.0, 100, "nm");
             // the stop copies of the traces do not follow WAVESTOP (WAVESTOPFOR1)
             for (long i = 0; i < TRACE_COUNT; i++)
             {
