@@ -1151,7 +1151,7 @@ using System;
                   {
                       LastPoint = 581;
                   }
-                  m_DeltaMarker = MarkerRaiteCal(0, LastPoint - 1, DeltaMarkerPoint);
+                  m_DeltaMarker = MarkerRaiteCal(0, m_ParamSys.GetSamplingPointsValue(TraceIndex.WAVELENGTH_TRACE) - 1, DeltaMarkerPoint);
           }
         }
           //Display^Fail̕ύXꍇ̏
