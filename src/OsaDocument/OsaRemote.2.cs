@@ -2469,7 +2469,7 @@ namespace OsaDocument
                             }
                             else
                             {
-                                ret = 2;
+                                return 2;
                             }
 
                             msgtmp.SaDocMsgKind = DocMsgKind.PARAM_SET;
