@@ -51,7 +51,7 @@ namespace OsaDocument
 					return ReturnStatus.RsNG;
 				}
 			}
-			return ReturnStatus.RsNG;
+			return ReturnStatus.RsOK;
 		}
 
 
