@@ -88,6 +88,7 @@ namespace OsaDocument
 				int protocolData = m_MeasureCtrl.GetProtocolData(ref unDataCode, ref nDataSize, array);
 				if (protocolData != 0)
 				{
+					m_bDataExist = false;
 					result = (ReturnStatus)1;
 				}
 				else
