@@ -844,8 +844,8 @@ namespace OsaDocument
 				freq = detail[i].DblXdBBW;
 				if(unitflg_freq) {
 					unit_str = "GHz";
-					double fromFreq = m_ParamLib.ConvertWlToFreqT(detail[i].DblXdBBWLambda1);
-					double toFreq   = m_ParamLib.ConvertWlToFreqT(detail[i].DblXdBBWLambda2);
+					double fromFreq = m_ParamLib.ConvertWlToFreqG(detail[i].DblXdBBWLambda1);
+					double toFreq   = m_ParamLib.ConvertWlToFreqG(detail[i].DblXdBBWLambda2);
 					freq = fromFreq - toFreq;
 				}
 				else {
@@ -856,8 +856,8 @@ namespace OsaDocument
 				freq = detail[i].DblYdBBW;
 				if(unitflg_freq) {
 					unit_str = "GHz";
-					double fromFreq = m_ParamLib.ConvertWlToFreqT(detail[i].DblYdBBWLambda1);
-					double toFreq   = m_ParamLib.ConvertWlToFreqT(detail[i].DblYdBBWLambda2);
+					double fromFreq = m_ParamLib.ConvertWlToFreqG(detail[i].DblYdBBWLambda1);
+					double toFreq   = m_ParamLib.ConvertWlToFreqG(detail[i].DblYdBBWLambda2);
 					freq = fromFreq - toFreq;
 				}
 				else {
@@ -1644,11 +1644,11 @@ namespace OsaDocument
 												"dB"));
 
 			double passBandSpan = m_ParamLib.GetParamDouble( DocParam.FLT_XdBBandwidthSpan );
-			if(unitflg_freq) { passBandSpan = m_ParamLib.ConvertWlToFreqT(passBandSpan);}
+			if(unitflg_freq) { passBandSpan = m_ParamLib.ConvertWlToFreqG(passBandSpan);}
 			clWriter.WriteLine(string.Format("{0},{1:0.00},{2}",
 												  "Pass Band Span",
 												  passBandSpan,
-												  "nm"));
+												  unitflg_freq==false?"nm":"GHz"));
 
 			// [Peak Selection Method]
 			string PeakSelectionStr = string.Empty;
@@ -1662,19 +1662,19 @@ namespace OsaDocument
 
 			// [Signal Span]
 			double signalSpan = m_ParamLib.GetParamDouble(DocParam.FLT_SignalSpan );
-			if(unitflg_freq) { signalSpan = m_ParamLib.ConvertWlToFreqT(signalSpan);}
+			if(unitflg_freq) { signalSpan = m_ParamLib.ConvertWlToFreqG(signalSpan);}
 			clWriter.WriteLine(string.Format("{0},{1:0.00},{2}",
 												"Signal Span",
 												signalSpan,
-												"nm"));
+												unitflg_freq==false?"nm":"GHz"));
 
 			// [Ripple Span]
 			double rippleSpan = m_ParamLib.GetParamDouble(DocParam.FLT_RippleSpan );
-			if(unitflg_freq) { rippleSpan = m_ParamLib.ConvertWlToFreqT(rippleSpan);}
+			if(unitflg_freq) { rippleSpan = m_ParamLib.ConvertWlToFreqG(rippleSpan);}
 			clWriter.WriteLine(string.Format("{0},{1:0.00},{2}",
 												"Ripple Span",
 												rippleSpan,
-												"nm"));
+												unitflg_freq==false?"nm":"GHz"));
 
 
 
@@ -1743,8 +1743,8 @@ namespace OsaDocument
 				freq = detail[i].DblXdBBW;
 				if(unitflg_freq) {
 					unit_str = "GHz";
-					double fromFreq = m_ParamLib.ConvertWlToFreqT(detail[i].DblXdBBWLambda1);
-					double toFreq   = m_ParamLib.ConvertWlToFreqT(detail[i].DblXdBBWLambda2);
+					double fromFreq = m_ParamLib.ConvertWlToFreqG(detail[i].DblXdBBWLambda1);
+					double toFreq   = m_ParamLib.ConvertWlToFreqG(detail[i].DblXdBBWLambda2);
 					freq = fromFreq - toFreq;
 				}
 				else {
@@ -1755,8 +1755,8 @@ namespace OsaDocument
 				freq = detail[i].DblYdBBW;
 				if(unitflg_freq) {
 					unit_str = "GHz";
-					double fromFreq = m_ParamLib.ConvertWlToFreqT(detail[i].DblYdBBWLambda1);
-					double toFreq   = m_ParamLib.ConvertWlToFreqT(detail[i].DblYdBBWLambda2);
+					double fromFreq = m_ParamLib.ConvertWlToFreqG(detail[i].DblYdBBWLambda1);
+					double toFreq   = m_ParamLib.ConvertWlToFreqG(detail[i].DblYdBBWLambda2);
 					freq = fromFreq - toFreq;
 				}
 				else {
