@@ -351,6 +351,18 @@ namespace OsaDocument.Tests
             Assert.Equal(-3.0, HostRunner.Num(f[10]), 1);   // peak level
             Assert.Equal("WFIL,BWCL,BW,10.0,20.0", a[3]);
             Assert.Equal(1.342, Field(a[4], 6), 2);         // 10 dB width: 1549.326 to 1550.668
+
+            // with the frequency wave unit (a stored setting) the SCPI table gives each channel's values in Hz; a width is
+            // the frequency difference of its edges (3 dB: 1549.45 to 1550.54 nm = 136 GHz)
+            string dir = Path.Combine(Path.GetTempPath(), "OsaHostTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "f.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><SaveRecall Application=\"OSA\">"
+                + "<HardOption /><Parameters><Param Name=\"OSA_WAVE_LEVEL_UNITTYPE\" Value=\"1\" /></Parameters></SaveRecall>");
+            string[] q = Fields(HostRunner.RunIn(dir, filter, "RCPRM \"f.xml\"", "CNT 1550", "SPN 10", "AP WFIL", "AP WFIL,STHR,3", "SSI",
+                ":CALC:DATA:APR?")[0]);
+            Assert.Equal(12, q.Length);
+            Assert.Equal(193.415, HostRunner.Num(q[2]) / 1e12, 2);  // center, THz
+            Assert.Equal(136.0, HostRunner.Num(q[6]) / 1e9, 0);     // 3 dB width, GHz
         }
     }
 }

@@ -2332,6 +2332,54 @@ namespace OsaDocument
                                     strQuery += ConvertDB(wkDetail.DblRipple.ToString("0.##"));
                                 }
                             }
+                            else
+                            {
+                                DocParamLib paramLib;
+                                paramLib = DocParamLib.GetInstance();
+                                Double wkFreq;
+
+                                wkFreq = paramLib.ConvertWlToFreqT(wkDetail.DblCHWl);
+                                strQuery += ConvertTHZtoHZ(wkFreq.ToString("0.####"));
+                                strQuery += ",";
+                                if (chNo == 0)
+                                {
+                                    strQuery += "0";
+                                }
+                                else
+                                {
+                                    Double diff;
+                                    diff = beforeCHWl - wkFreq;
+
+                                    strQuery += ConvertTHZtoHZ(diff.ToString("0.####"));
+                                }
+                                beforeCHWl = wkFreq;
+                                strQuery += ",";
+                                strQuery += ConvertTHZtoHZ(paramLib.ConvertWlToFreqT(wkDetail.DblPKWl).ToString("0.####"));
+                                strQuery += ",";
+                                strQuery += ConvertDB(wkDetail.DblCHLvl.ToString("0.##"));
+                                strQuery += ",";
+                                strQuery += ConvertTHZtoHZ((paramLib.ConvertWlToFreqT(wkDetail.DblXdBBWLambda1) - paramLib.ConvertWlToFreqT(wkDetail.DblXdBBWLambda2)).ToString("0.####"));
+                                strQuery += ",";
+                                strQuery += ConvertTHZtoHZ((paramLib.ConvertWlToFreqT(wkDetail.DblYdBBWLambda1) - paramLib.ConvertWlToFreqT(wkDetail.DblYdBBWLambda2)).ToString("0.####"));
+                                strQuery += ",";
+                                strQuery += ConvertTHZtoHZ(paramLib.ConvertWlToFreqT(wkDetail.DblMdBWl).ToString("0.####"));
+                                strQuery += ",";
+                                strQuery += ConvertTHZtoHZ(paramLib.ConvertWlToFreqT(wkDetail.DblNdBWl).ToString("0.####"));
+                                strQuery += ",";
+                                strQuery += ConvertDB(wkDetail.DblPKLvl.ToString("0.##"));
+                                strQuery += ",";
+
+                                string wkStr;
+                                wkStr = GetValueFormatString(wkDetail.DblRipple, "0.##", "-999.99");
+                                if (wkStr == "-999.99")
+                                {
+                                    strQuery += wkStr;
+                                }
+                                else
+                                {
+                                    strQuery += ConvertDB(wkDetail.DblRipple.ToString("0.##"));
+                                }
+                            }
                         }
                         else
                         {
