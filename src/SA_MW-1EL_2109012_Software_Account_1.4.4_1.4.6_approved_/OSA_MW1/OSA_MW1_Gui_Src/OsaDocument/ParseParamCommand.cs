@@ -308,7 +308,7 @@ namespace OsaDocument
                         throw new Exception();
                     }
 
-                    if (asStatus[nValue] == "OFF")
+                    if (asStatus[nValue] != "AVS")
                     {
                         result = "0";
                     }
@@ -423,7 +423,7 @@ namespace OsaDocument
                     }
                     else
                     {
-                        return result;
+                        return "0";
                     }
                 }
                 else if (scpiCmdStr.IndexOf("TRAC") != -1 && scpiCmdStr.IndexOf(":ATTR") != -1)
