@@ -250,6 +250,11 @@ namespace OsaDocument
                 }
             }
 
+            if (!bIsFlag)
+            {
+                nErrorCode = ErrorCode.m_OSA_RANGE_ERROR;
+            }
+
             return bIsFlag;
         }
 
