@@ -49,7 +49,7 @@ namespace OsaDocument.Tests
         public void CalibrationsThatNeedAnOptionOrABadValueAreRefused()
         {
             string[] answers = HostRunner.Run(Line1550, "WCAL 2", "WADJ 1550", "WCAL 5", "ZCAL 3",
-                "ARDBG_FRAM 0,10,4,1122", "ARDBG_FRAM 5,10,4,11223344", "QCNT #H0102", "WCAL?");
+                "ARDBG_FRAM 0,10,4,1122", "ARDBG_FRAM 5,10,4,11223344", "QCNT #H0102", "WCAL?", "ARDBG_FRAM X,10,4,11223344");
             Assert.StartsWith("ERROR WCAL 2: Option not installed", answers[0]);
             Assert.StartsWith("ERROR WADJ 1550: Option not installed", answers[1]);
             Assert.StartsWith("ERROR WCAL 5:", answers[2]);
@@ -58,6 +58,7 @@ namespace OsaDocument.Tests
             Assert.StartsWith("ERROR ARDBG_FRAM 5,10,4,11223344:", answers[5]);
             Assert.StartsWith("ERROR QCNT #H0102:", answers[6]);
             Assert.Equal("0", answers[7]);
+            Assert.StartsWith("ERROR ARDBG_FRAM X,10,4,11223344: 2byte reg data", answers[8]);
         }
     }
 }

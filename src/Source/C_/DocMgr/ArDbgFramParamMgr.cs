@@ -82,7 +82,7 @@ namespace OsaDocument
         {
             if (msg.SaDocMsgKind == DocMsgKind.DOCUMENT_CONTROL)
             {
-                if (((ArrayList)msg.Obj).Count != 4)
+                if (!(msg.Obj is ArrayList) || ((ArrayList)msg.Obj).Count != 4)
                 {
                     m_OSADoc.SetError(OSA_ErrorCode.ERROR_2BYTE_REG_DATA);
                     return ReturnStatus.ERROR_PARAM;
@@ -129,6 +129,11 @@ namespace OsaDocument
                 }
             }
 
+            if (!IsDecimalString(data0))
+            {
+                m_OSADoc.SetError(OSA_ErrorCode.ERROR_2BYTE_REG_DATA);
+                return ReturnStatus.ERROR_PARAM;
+            }
             int nKind = Convert.ToInt32(data0, 10);
             uint unAddress = Convert.ToUInt32("0x" + data1, 16);
             int nDataSize = Convert.ToInt32("0x" + data2, 16);
