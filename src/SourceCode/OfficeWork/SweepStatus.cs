@@ -131,7 +131,7 @@ namespace OsaDocument
 
 			}
 
-			return ReturnStatus.NoError;
+			return (sRet == ReturnStatus.Warning) ? ReturnStatus.NoError : sRet;
 		}
 
 
@@ -723,26 +723,26 @@ namespace OsaDocument
 
 		private bool HasStorageOn()
 		{
-			if (m_ParamLib.GetParamValue(ParamDef.TRMA) == TrivialData_SweepAverage.ROLL ||
-				m_ParamLib.GetParamValue(ParamDef.TRMA) == TrivialData_SweepAverage.MAXHOLD) {
-				if (m_ParamLib.GetParamValue(ParamDef.TRMB) == TrivialData_SweepAverage.ROLL ||
-					m_ParamLib.GetParamValue(ParamDef.TRMB) == TrivialData_SweepAverage.MAXHOLD) {
-					if (m_ParamLib.GetParamValue(ParamDef.TRMC) == TrivialData_SweepAverage.ROLL ||
-						m_ParamLib.GetParamValue(ParamDef.TRMC) == TrivialData_SweepAverage.MAXHOLD) {
-						if (m_ParamLib.GetParamValue(ParamDef.TRMD) == TrivialData_SweepAverage.ROLL ||
-							m_ParamLib.GetParamValue(ParamDef.TRMD) == TrivialData_SweepAverage.MAXHOLD) {
-							if (m_ParamLib.GetParamValue(ParamDef.TRME) == TrivialData_SweepAverage.ROLL ||
-								m_ParamLib.GetParamValue(ParamDef.TRME) == TrivialData_SweepAverage.MAXHOLD) {
-								if (m_ParamLib.GetParamValue(ParamDef.TRMF) == TrivialData_SweepAverage.ROLL ||
-									m_ParamLib.GetParamValue(ParamDef.TRMF) == TrivialData_SweepAverage.MAXHOLD) {
-									if (m_ParamLib.GetParamValue(ParamDef.TRMG) == TrivialData_SweepAverage.ROLL ||
-										m_ParamLib.GetParamValue(ParamDef.TRMG) == TrivialData_SweepAverage.MAXHOLD) {
-										if (m_ParamLib.GetParamValue(ParamDef.TRMH) == TrivialData_SweepAverage.ROLL ||
-											m_ParamLib.GetParamValue(ParamDef.TRMH) == TrivialData_SweepAverage.MAXHOLD) {
-											if (m_ParamLib.GetParamValue(ParamDef.TRMI) == TrivialData_SweepAverage.ROLL ||
-												m_ParamLib.GetParamValue(ParamDef.TRMI) == TrivialData_SweepAverage.MAXHOLD) {
-												return m_ParamLib.GetParamValue(ParamDef.TRMJ) != TrivialData_SweepAverage.ROLL &&
-													!(m_ParamLib.GetParamValue(ParamDef.TRMJ) == TrivialData_SweepAverage.MAXHOLD);
+			if (m_ParamLib.GetParamValue(ParamDef.TRMA) != TrivialData_SweepAverage.ROLL &&
+				m_ParamLib.GetParamValue(ParamDef.TRMA) != TrivialData_SweepAverage.MAXHOLD) {
+				if (m_ParamLib.GetParamValue(ParamDef.TRMB) != TrivialData_SweepAverage.ROLL &&
+					m_ParamLib.GetParamValue(ParamDef.TRMB) != TrivialData_SweepAverage.MAXHOLD) {
+					if (m_ParamLib.GetParamValue(ParamDef.TRMC) != TrivialData_SweepAverage.ROLL &&
+						m_ParamLib.GetParamValue(ParamDef.TRMC) != TrivialData_SweepAverage.MAXHOLD) {
+						if (m_ParamLib.GetParamValue(ParamDef.TRMD) != TrivialData_SweepAverage.ROLL &&
+							m_ParamLib.GetParamValue(ParamDef.TRMD) != TrivialData_SweepAverage.MAXHOLD) {
+							if (m_ParamLib.GetParamValue(ParamDef.TRME) != TrivialData_SweepAverage.ROLL &&
+								m_ParamLib.GetParamValue(ParamDef.TRME) != TrivialData_SweepAverage.MAXHOLD) {
+								if (m_ParamLib.GetParamValue(ParamDef.TRMF) != TrivialData_SweepAverage.ROLL &&
+									m_ParamLib.GetParamValue(ParamDef.TRMF) != TrivialData_SweepAverage.MAXHOLD) {
+									if (m_ParamLib.GetParamValue(ParamDef.TRMG) != TrivialData_SweepAverage.ROLL &&
+										m_ParamLib.GetParamValue(ParamDef.TRMG) != TrivialData_SweepAverage.MAXHOLD) {
+										if (m_ParamLib.GetParamValue(ParamDef.TRMH) != TrivialData_SweepAverage.ROLL &&
+											m_ParamLib.GetParamValue(ParamDef.TRMH) != TrivialData_SweepAverage.MAXHOLD) {
+											if (m_ParamLib.GetParamValue(ParamDef.TRMI) != TrivialData_SweepAverage.ROLL &&
+												m_ParamLib.GetParamValue(ParamDef.TRMI) != TrivialData_SweepAverage.MAXHOLD) {
+												return m_ParamLib.GetParamValue(ParamDef.TRMJ) == TrivialData_SweepAverage.ROLL ||
+													m_ParamLib.GetParamValue(ParamDef.TRMJ) == TrivialData_SweepAverage.MAXHOLD;
 											}
 										}
 									}
