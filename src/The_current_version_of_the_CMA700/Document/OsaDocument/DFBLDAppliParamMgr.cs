@@ -9,6 +9,7 @@ namespace OsaDocument
     public class DFBLDAppliParamMgr : AppliParamMgrBase
     {
         private long m_AnalysisType;
+        private bool m_AnalysisTypeSaved;
 
         // <summary>
         // DFBLDAppliParamMgrコンストラクタ
@@ -120,7 +121,11 @@ namespace OsaDocument
 
             if (DataProgram != (long)DF_BLD_NORMALIZE_OPTION.OFF)
             {
-                this.m_AnalysisType = this.m_ParamSys.GetParamValue(ParamDef.SA_ANALYSIS_TYPE);
+                if (!this.m_AnalysisTypeSaved)
+                {
+                    this.m_AnalysisType = this.m_ParamSys.GetParamValue(ParamDef.SA_ANALYSIS_TYPE);
+                    this.m_AnalysisTypeSaved = true;
+                }
 
                 if (this.m_AnalysisType != 0)
                 {
@@ -142,6 +147,7 @@ namespace OsaDocument
             }
             else
             {
+                this.m_AnalysisTypeSaved = false;
                 if ((this.m_OSADoc.RecallFlg == false)
                 && (this.m_OSADoc.PresetFlag == false)
                 && (this.m_OSADoc.BootStart == false))
