@@ -250,7 +250,8 @@ namespace OsaDocument
             else if (id >= (long)ParamDef.PARAM_TRACE1_VIEW_SELECT && id <= (long)ParamDef.PARAM_TRACE10_VIEW_SELECT)
             {
                 // トレース表示選択で「表示する」にした場合、演算トレースか判定する。
-                if ((long)newValue == (long)OSA_TRACE_STATUS.OSA_DISPLAY)
+                if ((long)newValue == (long)OSA_TRACE_STATUS.OSA_DISPLAY
+                    && GetValueTraceType((TraceIndex)(id - (long)ParamDef.PARAM_TRACE1_VIEW_SELECT)) == (long)OSA_TRACE_TYPE.OSA_TRACE_COMP1_CALC)
                 {
                     destIndex = id - (long)ParamDef.PARAM_TRACE1_VIEW_SELECT;
                     srcIndex = GetValueCaluclateTrace1((TraceIndex)destIndex);
