@@ -132,6 +132,7 @@ namespace OsaDocument
 
             //入力項目チェック
             string InMslPort = (string)InArray[2];
+            InMslPort = InMslPort.ToUpper();
             long Setting;
             if (InMslPort == "PIN") Setting = (long)OSA_DOC_MATRIX_INPUT_PORT.OSA_DOC_MATRIX_INPUT_PORT_IN;
             else if (InMslPort == "POUT") Setting = (long)OSA_DOC_MATRIX_INPUT_PORT.OSA_DOC_MATRIX_INPUT_PORT_OUT;
