@@ -207,6 +207,9 @@ namespace OsaDocument {
           break;
         }
       }
+      if (!ret) {
+        nErrorCode = ErrorCode.ERR_CODE_PARAM_RANGE;
+      }
       return ret;
     }
     #endregion

@@ -174,14 +174,15 @@ namespace OsaDocument.Tests
         {
             string dir = NewUserDir();
             string[] answers = HostRunner.RunIn(dir, Line1550, "SSI", "SVCSV \"a.csv\"", "SVCSV \"b\",Q",
-                "GHC? \"x.txt\",D", "GHC? \"x.png\",A", "GHC? \"nofile.png\",D", "RCPRM \"nofile\"");
-            Assert.Equal(6, answers.Length);
+                ":MMEMory:STORe:TRACe \"m\",Q,TRA", "GHC? \"x.txt\",D", "GHC? \"x.png\",A", "GHC? \"nofile.png\",D", "RCPRM \"nofile\"");
+            Assert.Equal(7, answers.Length);
             Assert.StartsWith("ERROR SVCSV \"a.csv\":", answers[0]);
-            Assert.StartsWith("ERROR SVCSV \"b\",Q:", answers[1]);
-            Assert.StartsWith("ERROR GHC? \"x.txt\",D:", answers[2]);
-            Assert.StartsWith("ERROR GHC? \"x.png\",A:", answers[3]);
-            Assert.StartsWith("ERROR GHC? \"nofile.png\",D: File not found", answers[4]);
-            Assert.StartsWith("ERROR RCPRM \"nofile\": File not found", answers[5]);
+            Assert.StartsWith("ERROR SVCSV \"b\",Q: Value out of range", answers[1]);
+            Assert.StartsWith("ERROR :MMEMory:STORe:TRACe \"m\",Q,TRA: Value out of range", answers[2]);
+            Assert.StartsWith("ERROR GHC? \"x.txt\",D:", answers[3]);
+            Assert.StartsWith("ERROR GHC? \"x.png\",A:", answers[4]);
+            Assert.StartsWith("ERROR GHC? \"nofile.png\",D: File not found", answers[5]);
+            Assert.StartsWith("ERROR RCPRM \"nofile\": File not found", answers[6]);
             Assert.False(Directory.Exists(Path.Combine(dir, "Csv")) && Directory.GetFiles(Path.Combine(dir, "Csv")).Length > 0);
         }
     }
