@@ -3,7 +3,7 @@ using Xunit;
 namespace OsaDocument.Tests
 {
     /// <summary>
-    /// The spectrum analyses (issue 12, J25-J32): selection, parameters, the result of a sweep read back
+    /// The spectrum analyses (J25-J32): selection, parameters, the result of a sweep read back
     /// natively (ANAR?) and by SCPI, from a laser line with side modes and from a broad LED-like spectrum.
     /// </summary>
     public class AnalysisTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace OsaDocument.Tests
 {
     /// <summary>
-    /// The test applications (issues 13 and 14): selection, the sweep, and the result the document reads back,
+    /// The test applications: selection, the sweep, and the result the document reads back,
     /// each from a spectrum that suits the test.
     /// </summary>
     public class ApplicationTests

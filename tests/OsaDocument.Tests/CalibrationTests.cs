@@ -3,7 +3,7 @@ using Xunit;
 namespace OsaDocument.Tests
 {
     /// <summary>
-    /// Issue 15: calibrations (J43, J44) and the FRAM / protocol pass-through (J45)
+    /// Calibrations (J43, J44) and the FRAM / protocol pass-through (J45)
     /// </summary>
     public class CalibrationTests
     {

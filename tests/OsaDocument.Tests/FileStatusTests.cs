@@ -6,7 +6,7 @@ using Xunit;
 namespace OsaDocument.Tests
 {
     /// <summary>
-    /// Issue 16: CSV store (J46), hard-copy read-back (J47), save/recall (J48), title / header / memory select (J49),
+    /// CSV store (J46), hard-copy read-back (J47), save/recall (J48), title / header / memory select (J49),
     /// status registers (J2)
     /// </summary>
     public class FileStatusTests
@@ -39,7 +39,7 @@ namespace OsaDocument.Tests
             Assert.Contains("1550.000000,1.0000E-001", all);
         }
 
-        // J46 (issue 41): a one-trace CSV's header gives the conditions of the trace it saves (the active trace B)
+        // J46: a one-trace CSV's header gives the conditions of the trace it saves (the active trace B)
         [Fact]
         public void ActiveTraceCsvHeaderDescribesItsTrace()
         {
@@ -83,7 +83,7 @@ namespace OsaDocument.Tests
             Assert.Contains("<TraceIndex Name=\"A\">", File.ReadAllText(Path.Combine(dir, "s1")));
         }
 
-        // J48 (issues 28, 32, 41): the recall takes the saved trace back in; the readouts, the peak search and the analysis
+        // J48: the recall takes the saved trace back in; the readouts, the peak search and the analysis
         // (J22, J25) read it, on its own range, until the next sweep, and once the recall has ended settings take effect
         // again (AVT)
         [Fact]

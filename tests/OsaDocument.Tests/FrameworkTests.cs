@@ -4,7 +4,7 @@ using Xunit;
 namespace OsaDocument.Tests
 {
     /// <summary>
-    /// Issue 8, the framework jobs: J1 (command line → OnParse → parse table → OnSetup/OnQery → answer),
+    /// The framework jobs: J1 (command line → OnParse → parse table → OnSetup/OnQery → answer),
     /// J3 (boot, preset, remote state, terminate) and J4 (parameters pushed to the measuring unit),
     /// and the rules they rest on.
     /// </summary>

@@ -6,7 +6,7 @@ using Xunit;
 namespace OsaDocument.Tests
 {
     /// <summary>
-    /// Issue 9: measurement setup and sweep (J5-J13), run through the host as a user does.
+    /// Measurement setup and sweep (J5-J13), run through the host as a user does.
     /// </summary>
     public class SetupSweepTests
     {
@@ -81,7 +81,7 @@ namespace OsaDocument.Tests
                 "0", "+5.00000000E+000" }, a);
         }
 
-        // J7 (issue 37): the linear level LLV sets is the one the switch back to log converts
+        // J7: the linear level LLV sets is the one the switch back to log converts
         [Fact]
         public void LinearLevelBecomesTheLogReferenceLevel()
         {

@@ -5,7 +5,7 @@ using Xunit;
 namespace OsaDocument.Tests
 {
     /// <summary>
-    /// Issue 10: traces (J14-J17), run through the host as a user does.
+    /// Traces (J14-J17), run through the host as a user does.
     /// </summary>
     public class TraceTests
     {
@@ -132,7 +132,7 @@ namespace OsaDocument.Tests
             }
         }
 
-        // J16 (issue 36): a CALC trace reads back in the relative range (+-100 dB), so A - B = +40 dB is not cut at +30
+        // J16: a CALC trace reads back in the relative range (+-100 dB), so A - B = +40 dB is not cut at +30
         [Fact]
         public void CalculatedTraceReadsBackAboveThirtyDecibels()
         {
@@ -183,7 +183,7 @@ namespace OsaDocument.Tests
             }
         }
 
-        // J17 (issue 24): on a linear scale the readouts give the swept levels in W units (DQ in mW, SCPI in W)
+        // J17: on a linear scale the readouts give the swept levels in W units (DQ in mW, SCPI in W)
         [Fact]
         public void LinearScaleReadoutsGiveTheLevelsInWattUnits()
         {
@@ -201,7 +201,7 @@ namespace OsaDocument.Tests
             }
         }
 
-        // J16 (issue 24): the normalize display gives the levels relative to the trace's peak (marker on the peak: 0 dB)
+        // J16: the normalize display gives the levels relative to the trace's peak (marker on the peak: 0 dB)
         [Fact]
         public void NormalizeDisplayGivesLevelsRelativeToThePeak()
         {
