@@ -319,7 +319,7 @@ namespace MeasuringUnit
             int peak = PeakIndex(t);
             double pk = t.Level[peak];
             ResultAnalysisBase r;
-            if (type == (int)AnalType.THRESHOLD)
+            if (type == AnalType.THRESHOLD)
             {
                 r = new ResultThreshold();
                 double l, rr;
@@ -329,7 +329,7 @@ namespace MeasuringUnit
                 }
                 SetWidth(r, l, rr);
             }
-            else if (type == (int)AnalType.NDB_LOSS)
+            else if (type == AnalType.NDB_LOSS)
             {
                 r = new ResultNdbLoss();
                 double ndb = p.NdbLoss.nNdbLossLevel / LEVEL_RES;
@@ -341,7 +341,7 @@ namespace MeasuringUnit
                 SetWidth(r, l, rr);
                 r.SpectrumNumber = Modes(t, pk - ndb, 0.0).Count;
             }
-            else if (type == (int)AnalType.SMSR)
+            else if (type == AnalType.SMSR)
             {
                 r = new ResultSMSR();
                 int side = SideMode(t, peak, p.SMSR.nSideMode);
@@ -355,7 +355,7 @@ namespace MeasuringUnit
                 r.DoubleDeltaLambda = t.Wavelength[side] - t.Wavelength[peak];
                 r.DoubleLambdaCenter = t.Wavelength[peak];
             }
-            else if (type == (int)AnalType.ENVELOPE)
+            else if (type == AnalType.ENVELOPE)
             {
                 r = new ResultEnvelope();
                 // envelope: the line through the modes; its outermost crossings of peak - cut
@@ -390,7 +390,7 @@ namespace MeasuringUnit
                 }
                 SetWidth(r, l, rr);
             }
-            else if (type == (int)AnalType.RMS)
+            else if (type == AnalType.RMS)
             {
                 r = new ResultRMS();
                 double mean, sigma, total;
@@ -402,7 +402,7 @@ namespace MeasuringUnit
                 r.DoubleDeltaLambda = r.DoubleKSigma;
                 r.DeltaLambda = (int)Math.Round(r.DoubleKSigma * 10000.0);
             }
-            else if (type == (int)AnalType.SPECTRUM_POWER)
+            else if (type == AnalType.SPECTRUM_POWER)
             {
                 r = new ResultSpectPower();
                 SweptTrace c = t;
