@@ -521,11 +521,11 @@ namespace OsaClassLibrary
         #region Calibration
         public static void CreateCalibrationParameter(ParamBaseDoc[] paramArray)
         {
-            Num(paramArray, 437, -1.0, 1.0, 0.0, 100, "nm");
-            Num(paramArray, 438, -30.0, 30.0, 0.0, 100, "dB");
-            List(paramArray, 440, ITEM_ON_OFF, 1);
+            Num(paramArray, ParamDef.PRM_CMN_PAR_WAVELENGTH_OFFSET, -1.0, 1.0, 0.0, 100, "nm");
+            Num(paramArray, ParamDef.PRM_CMN_PAR_LEVEL_OFFSET, -30.0, 30.0, 0.0, 100, "dB");
+            List(paramArray, ParamDef.CALIB_AUTO_ALIGN_WITH_CAL, ITEM_ON_OFF, 1);
             List(paramArray, 492, ITEM_ON_OFF, 1);
-            List(paramArray, 576, ITEM_ON_OFF, 0);
+            List(paramArray, ParamDef.CALIB_AUTO_OFFSET, ITEM_ON_OFF, 0);
             List(paramArray, ParamDef.PARAM_SYS_AUTOCAL_SWITCH, ITEM_OFF_ON, 0);
             List(paramArray, ParamDef.PARAM_CAL_DEF, null, 0);
             Num(paramArray, ParamDef.PARAM_RES_CALIB, 0.0, 10.0, 0.0, 1000, "nm");
