@@ -29,7 +29,7 @@ namespace OsaClassLibrary
         public const int TRR_TRA_MEAS_PHASE = (int)ParamDef.OSA_MDL_MEASUREMENT_PHASE;
 
         /// <summary>Number of traces (A to J)</summary>
-        const int TRACE_COUNT = 10;
+        const int TRACE_COUNT = (int)TraceIndex.MAXTRACE;
         #endregion
 
         #region Item lists (index = value)
