@@ -44,7 +44,7 @@ namespace OsaDocument
         protected override ReturnStatus DoCommand(DocMsg msg)
         {
             ReturnStatus retVal = ReturnStatus.OK;
-            long lLastTraceID = DocParamLib.GetInstance().GetParamValue((ParamDef)ParamDef.PD_ActiveTrace);
+            long lLastTraceID = DocParamLib.GetInstance().GetParamValue(ParamDef.PD_ActiveTrace);
             
             // 設定値取得＆チェック
             try
@@ -56,8 +56,8 @@ namespace OsaDocument
                 int iActiveTrace = changeiActiveTraceInt64ToInt(lActiveTrace);
                 if ((iActiveTrace >= 0) && (iActiveTrace <= 9))
                 {
-                    CheckParam((ParamDef)ParamDef.PD_ActiveTrace, lActiveTrace);
-                    SetParamList((ParamDef)ParamDef.PD_ActiveTrace, lActiveTrace);
+                    CheckParam(ParamDef.PD_ActiveTrace, lActiveTrace);
+                    SetParamList(ParamDef.PD_ActiveTrace, lActiveTrace);
                 }
 
                 OSADoc.SetUpID = lSetUpId;
@@ -77,13 +77,13 @@ namespace OsaDocument
 
                 if (retVal == ReturnStatus.Err)
                 {
-                    SetParamList((ParamDef)ParamDef.PD_ActiveTrace, lLastTraceID);
+                    SetParamList(ParamDef.PD_ActiveTrace, lLastTraceID);
                     retVal = ReturnStatus.Err;
                 }                
             }
             catch
             {
-                SetParamList((ParamDef)ParamDef.PD_ActiveTrace, lLastTraceID);
+                SetParamList(ParamDef.PD_ActiveTrace, lLastTraceID);
                 retVal = ReturnStatus.Err;
             }
 
@@ -139,7 +139,7 @@ namespace OsaDocument
 
         private bool CheckMeasStatus()
         {
-            long stat = DocParamLib.GetInstance().GetParamValue((ParamDef)ParamDef.PD_MeasureControlActual);
+            long stat = DocParamLib.GetInstance().GetParamValue(ParamDef.PD_MeasureControlActual);
             if (stat == DocParamDef.MEAS_RUNNING || stat == DocParamDef.MEAS_STARTING || stat == DocParamDef.MEAS_STOPPING)
             {
                 OutputError(OSA_ErrorCode.InternalError);

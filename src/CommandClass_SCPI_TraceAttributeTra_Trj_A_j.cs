@@ -38,7 +38,7 @@ namespace OsaDocument
         protected override ReturnStatus DoCommand(DocMsg msg)
         {
             ReturnStatus retVal = ReturnStatus.OK;
-            long lLastTraceID = DocParamLib.GetInstance().GetParamValue((ParamDef)ParamDef.PD_ActiveTrace);
+            long lLastTraceID = DocParamLib.GetInstance().GetParamValue(ParamDef.PD_ActiveTrace);
             
             // 設定値取得＆チェック
             try
@@ -48,7 +48,7 @@ namespace OsaDocument
 
                 if ((iActiveTrace >= 0) && (iActiveTrace <= 9))
                 {
-                    SetParamList((ParamDef)ParamDef.PD_ActiveTrace, iActiveTrace);
+                    SetParamList(ParamDef.PD_ActiveTrace, iActiveTrace);
                 }
 
                 int iValue = changeiActiveTraceInt64ToInt(iActiveTrace);
@@ -92,7 +92,7 @@ namespace OsaDocument
             }
             catch
             {
-                SetParamList((ParamDef)ParamDef.PD_ActiveTrace, lLastTraceID);
+                SetParamList(ParamDef.PD_ActiveTrace, lLastTraceID);
                 retVal = ReturnStatus.Err;
             }
 

@@ -39,7 +39,7 @@ namespace OsaDocument
         protected override ReturnStatus DoCommand(DocMsg msg)
         {
             ReturnStatus retVal = ReturnStatus.OK;
-            long lLastTraceID = DocParamLib.GetInstance().GetParamValue((ParamDef)ParamDef.PD_ActiveTrace);
+            long lLastTraceID = DocParamLib.GetInstance().GetParamValue(ParamDef.PD_ActiveTrace);
 
             // 設定値取得＆チェック
             try
@@ -53,8 +53,8 @@ namespace OsaDocument
 
                 if ((iActiveTrace >= 0) && (iActiveTrace <= 9))
                 {
-                    CheckParam((ParamDef)ParamDef.PD_ActiveTrace, lActiveTrace);
-                    SetParamList((ParamDef)ParamDef.PD_ActiveTrace, lActiveTrace);
+                    CheckParam(ParamDef.PD_ActiveTrace, lActiveTrace);
+                    SetParamList(ParamDef.PD_ActiveTrace, lActiveTrace);
                 }
 
                 SetParamList((ParamDef)(ParamDef.PD_Trace1State + iActiveTrace), (long)arrObj[1]);
@@ -65,7 +65,7 @@ namespace OsaDocument
             }
             catch
             {
-                SetParamList((ParamDef)ParamDef.PD_ActiveTrace, lLastTraceID);
+                SetParamList(ParamDef.PD_ActiveTrace, lLastTraceID);
                 retVal = ReturnStatus.Err;
             }
 

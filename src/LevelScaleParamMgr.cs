@@ -155,7 +155,7 @@ namespace OsaDocument
             m_ParamSys.GetScaleLevelMaxMin(ref lMaxLevel, ref lMinLevel);
             // マーカの最大最小は最終形を想像して刻み幅より実装
             MarkerParamMgr mkr = m_OSADoc.MkrParamMgr;
-            switch ((ParamDef)Id)
+            switch (Id)
             {
                 case ParamDef.LEVEL_SCALE_REL_DIV_LOG_ABS:
                     mkr.ChangeLogDivAbs();
@@ -184,7 +184,7 @@ namespace OsaDocument
             ParamDef mkr2;
             double lvl;
             MarkerParamMgr mkr = m_OSADoc.MkrParamMgr;
-            switch ((ParamDef)Id)
+            switch (Id)
             {
                 case ParamDef.LEVEL_SCALE_REL_DIV_LIN_ABS:
                     mkr.ChangeLinearLevelAbs();
