@@ -36,7 +36,7 @@ namespace OsaDocument
 				
 				OSADoc.SetUpID = saveid;
 				
-				ret = (ReturnStatus)HardwareSetting();
+				ret = HardwareSetting();
 			}
 			catch(Exception) {
 				ret = (ReturnStatus)ReturnStatus.SA_MAIN_PLATFORM_RETURN_NG;

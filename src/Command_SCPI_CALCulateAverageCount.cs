@@ -38,7 +38,7 @@ namespace OsaDocument
 				
 				OSADoc.SetUpID = saveid;
 				
-				ret = (ReturnStatus)HardwareSetting();
+				ret = HardwareSetting();
 			}
 			catch(Exception) {
 				SetParamList(ParamDef.PARAM_TRACE_ACTIVE_TRACE, saveAverageArea);

@@ -37,7 +37,7 @@ namespace OsaDocument
 				SetParamList((ParamDef)((int)ParamDef.PARAM_TRACE_AVRG_1+iActiveTrace), (long)array[1]);				
 				OSADoc.SetUpID = saveid;
 				
-				ret = (ReturnStatus)HardwareSetting();
+				ret = HardwareSetting();
 			}
 			catch(Exception) {
 				SetParamList(ParamDef.PARAM_TRACE_ACTIVE_TRACE, saveAverageArea);
