@@ -501,15 +501,15 @@ namespace OsaDocument
 
             // Center
             m_OSADoc.SetUpID = (long)ParamDef.REG_CENTER_WAVELENGTH;
-            m_ParamSys.SetParamValue(ParamDef.REG_CENTER_WAVELENGTH, (long)m_Center);
+            m_ParamSys.SetParamValue(ParamDef.REG_CENTER_WAVELENGTH, m_Center);
 
             // Span
             m_OSADoc.SetUpID = (long)ParamDef.REG_TRACE_SPAN;
-            m_ParamSys.SetParamValue(ParamDef.REG_TRACE_SPAN, (long)m_Span);
+            m_ParamSys.SetParamValue(ParamDef.REG_TRACE_SPAN, m_Span);
 
             // Vacuum_Air
             m_OSADoc.SetUpID = (long)ParamDef.SYS_WAVELENGTH_SCALE;
-            m_ParamSys.SetParamValue(ParamDef.SYS_WAVELENGTH_SCALE, (long)m_Vacuum_Air);
+            m_ParamSys.SetParamValue(ParamDef.SYS_WAVELENGTH_SCALE, m_Vacuum_Air);
 
             bool bNormalize = m_ParamSys.IsNormalize();
             long ltype = m_ParamSys.GetParamValue(ParamDef.SYS_TRACE_LEVEL_TYPE);

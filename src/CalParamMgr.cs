@@ -934,7 +934,7 @@ namespace OsaDocument
         /// <returns>validation ok</returns>
         private bool ExecZeroCal(long calType)
         {
-            m_ParamSys.SetParamValue(ParamDef.PARAM_CAL_DEF, (long)calType);
+            m_ParamSys.SetParamValue(ParamDef.PARAM_CAL_DEF, calType);
             if (ReturnStatus.ABNORMAL == m_MeasureCtrl.ExecuteZeroCal())
             {
                 m_OSADoc.SendCompleteStatus(CompleteStatList.CAL, ReturnStatus.ABNORMAL);
@@ -952,7 +952,7 @@ namespace OsaDocument
         }
         private bool ExecRefreshSweep(long calType)
         {
-            m_ParamSys.SetParamValue(ParamDef.PARAM_CAL_DEF, (long)calType);
+            m_ParamSys.SetParamValue(ParamDef.PARAM_CAL_DEF, calType);
             if (ReturnStatus.ABNORMAL == m_MeasureCtrl.ExecuteRefreshSweepCal())
             {
                 m_OSADoc.SendCompleteStatus(CompleteStatList.CAL, ReturnStatus.ABNORMAL);

@@ -29,7 +29,7 @@ namespace OsaDocument
 				long iTraceNum = (long)array[0];
 				
 				int iActiveTrace = changeiActiveTraceInt64ToInt(iTraceNum);
-				CheckParam((ParamDef)((int)ParamDef.PARAM_TRACE_AVRG_1+(int)iActiveTrace), (long)array[1]);
+				CheckParam((ParamDef)((int)ParamDef.PARAM_TRACE_AVRG_1+iActiveTrace), (long)array[1]);
 				
 				if(0 <= iActiveTrace && iActiveTrace <= 5) {
 					CheckParam(ParamDef.PARAM_TRACE_ACTIVE_TRACE, iTraceNum);
