@@ -102,7 +102,7 @@ namespace OsaDocument
 
 		private ReturnStatus SetQCNT(string strBuff)
 		{
-			if (strBuff.Length < 26)
+			if (strBuff.Length < BUFFER_MIN)
 			{
 				m_OSADoc.SetError(OSA_ErrorCode.OSA_GRAMMAR_ERROR);
 				return (ReturnStatus)1;
@@ -112,10 +112,10 @@ namespace OsaDocument
 				m_OSADoc.SetError(OSA_ErrorCode.OSA_GRAMMAR_ERROR);
 				return (ReturnStatus)1;
 			}
-			string value = strBuff.Substring(2, 8);
-			string value2 = strBuff.Substring(10, 8);
-			string value3 = strBuff.Substring(18, 8);
-			string text = strBuff.Substring(26);
+			string value = strBuff.Substring(CODE_START, WORD_LENGTH);
+			string value2 = strBuff.Substring(DATA_COUNT_START, WORD_LENGTH);
+			string value3 = strBuff.Substring(ACK_START, WORD_LENGTH);
+			string text = strBuff.Substring(DATA_START);
 			if (!IsHexString(value) || !IsHexString(value2) || !IsHexString(value3) || (text != "" && !IsHexString(text)))
 			{
 				m_OSADoc.SetError(OSA_ErrorCode.OSA_GRAMMAR_ERROR);
@@ -137,7 +137,7 @@ namespace OsaDocument
 			int[] array = new int[1];
 			if (num2 > 0)
 			{
-				int num4 = 8;
+				int num4 = WORD_LENGTH;
 				char[] array2 = text.ToCharArray();
 				int num5 = array2.Length / num4;
 				if (array2.Length % num4 != 0)
@@ -178,12 +178,12 @@ namespace OsaDocument
 		{
 			if (!m_bDataExist || m_wordArray == null)
 			{
-				return "#HFFFFFFFF0000000000000000";
+				return INVALID_DATA;
 			}
 			int num = 4;
 			if (m_wordArray.Length * num < m_nDataSize)
 			{
-				return "#HFFFFFFFF0000000000000000";
+				return INVALID_DATA;
 			}
 			string text = "#H" + $"{m_unDataCode:X8}" + $"{m_nDataSize:X8}" + $"{1:X8}";
 			int num2 = m_nDataSize / num;
