@@ -76,24 +76,24 @@ namespace OsaDocument
 			ReturnStatus result = 0;
 			if (msg.Type == DocMsgType.OSA_DOC_MSG_DATA_RECEIVED)
 			{
-				int num = (int)msg.Obj;
+				int nReceivedSize = (int)msg.Obj;
 				uint unDataCode = 0u;
-				int nDataSize = num;
-				int num2 = num / 4;
-				if (num % 4 != 0)
+				int nDataSize = nReceivedSize;
+				int nWordCount = nReceivedSize / 4;
+				if (nReceivedSize % 4 != 0)
 				{
-					num2++;
+					nWordCount++;
 				}
-				int[] array = new int[num2];
-				int protocolData = m_MeasureCtrl.GetProtocolData(ref unDataCode, ref nDataSize, array);
-				if (protocolData != 0)
+				int[] wordArray = new int[nWordCount];
+				int nRet = m_MeasureCtrl.GetProtocolData(ref unDataCode, ref nDataSize, wordArray);
+				if (nRet != 0)
 				{
 					m_bDataExist = false;
 					result = (ReturnStatus)1;
 				}
 				else
 				{
-					SetProtocolData(unDataCode, nDataSize, array);
+					SetProtocolData(unDataCode, nDataSize, wordArray);
 				}
 				Set();
 			}
@@ -112,56 +112,56 @@ namespace OsaDocument
 				m_OSADoc.SetError(OSA_ErrorCode.OSA_GRAMMAR_ERROR);
 				return (ReturnStatus)1;
 			}
-			string value = strBuff.Substring(CODE_START, WORD_LENGTH);
-			string value2 = strBuff.Substring(DATA_COUNT_START, WORD_LENGTH);
-			string value3 = strBuff.Substring(ACK_START, WORD_LENGTH);
-			string text = strBuff.Substring(DATA_START);
-			if (!IsHexString(value) || !IsHexString(value2) || !IsHexString(value3) || (text != "" && !IsHexString(text)))
+			string strDataCode = strBuff.Substring(CODE_START, WORD_LENGTH);
+			string strDataSize = strBuff.Substring(DATA_COUNT_START, WORD_LENGTH);
+			string strAck = strBuff.Substring(ACK_START, WORD_LENGTH);
+			string strData = strBuff.Substring(DATA_START);
+			if (!IsHexString(strDataCode) || !IsHexString(strDataSize) || !IsHexString(strAck) || (strData != "" && !IsHexString(strData)))
 			{
 				m_OSADoc.SetError(OSA_ErrorCode.OSA_GRAMMAR_ERROR);
 				return (ReturnStatus)1;
 			}
-			uint num = Convert.ToUInt32("0x" + value, 16);
-			int num2 = Convert.ToInt32("0x" + value2, 16);
-			int num3 = Convert.ToInt32("0x" + value3, 16);
-			if (num3 != 0 && num3 != 1)
+			uint unDataCode = Convert.ToUInt32("0x" + strDataCode, 16);
+			int nDataSize = Convert.ToInt32("0x" + strDataSize, 16);
+			int nAck = Convert.ToInt32("0x" + strAck, 16);
+			if (nAck != 0 && nAck != 1)
 			{
 				m_OSADoc.SetError(OSA_ErrorCode.OSA_GRAMMAR_ERROR);
 				return (ReturnStatus)1;
 			}
-			if (text.Length < num2)
+			if (strData.Length < nDataSize)
 			{
 				m_OSADoc.SetError(OSA_ErrorCode.OSA_GRAMMAR_ERROR);
 				return (ReturnStatus)1;
 			}
-			int[] array = new int[1];
-			if (num2 > 0)
+			int[] wordArray = new int[1];
+			if (nDataSize > 0)
 			{
-				int num4 = WORD_LENGTH;
-				char[] array2 = text.ToCharArray();
-				int num5 = array2.Length / num4;
-				if (array2.Length % num4 != 0)
+				int nWordLength = WORD_LENGTH;
+				char[] dataChars = strData.ToCharArray();
+				int nWordCount = dataChars.Length / nWordLength;
+				if (dataChars.Length % nWordLength != 0)
 				{
-					num5++;
+					nWordCount++;
 				}
-				array = new int[num5];
-				for (int i = 0; i < num5 * num4; i += num4)
+				wordArray = new int[nWordCount];
+				for (int i = 0; i < nWordCount * nWordLength; i += nWordLength)
 				{
-					char[] array3 = new char[num4];
-					for (int j = 0; j < num4; j++)
+					char[] wordChars = new char[nWordLength];
+					for (int j = 0; j < nWordLength; j++)
 					{
-						int num6 = i + num4 - j - 1;
-						array3[j + 1] = ((num6 >= array2.Length) ? '0' : array2[num6]);
+						int nCharIndex = i + nWordLength - j - 1;
+						wordChars[j + 1] = ((nCharIndex >= dataChars.Length) ? '0' : dataChars[nCharIndex]);
 						j++;
-						num6 = i + num4 - j - 1;
-						array3[j - 1] = ((num6 >= array2.Length) ? '0' : array2[num6]);
+						nCharIndex = i + nWordLength - j - 1;
+						wordChars[j - 1] = ((nCharIndex >= dataChars.Length) ? '0' : dataChars[nCharIndex]);
 					}
-					string value4 = new string(array3);
-					array[i / num4] = Convert.ToInt32("0x" + value4, 16);
+					string strWord = new string(wordChars);
+					wordArray[i / nWordLength] = Convert.ToInt32("0x" + strWord, 16);
 				}
 			}
-			m_OSADoc.MeasureCtrl.SetProtocolData(num, num2, array, num3);
-			if (num3 == 0)
+			m_OSADoc.MeasureCtrl.SetProtocolData(unDataCode, nDataSize, wordArray, nAck);
+			if (nAck == 0)
 			{
 				m_Event.Set();
 			}
@@ -180,37 +180,37 @@ namespace OsaDocument
 			{
 				return INVALID_DATA;
 			}
-			int num = 4;
-			if (m_wordArray.Length * num < m_nDataSize)
+			int nWordBytes = 4;
+			if (m_wordArray.Length * nWordBytes < m_nDataSize)
 			{
 				return INVALID_DATA;
 			}
-			string text = "#H" + $"{m_unDataCode:X8}" + $"{m_nDataSize:X8}" + $"{1:X8}";
-			int num2 = m_nDataSize / num;
-			if (m_nDataSize % num != 0)
+			string strResult = "#H" + $"{m_unDataCode:X8}" + $"{m_nDataSize:X8}" + $"{1:X8}";
+			int nWordCount = m_nDataSize / nWordBytes;
+			if (m_nDataSize % nWordBytes != 0)
 			{
-				num2++;
+				nWordCount++;
 			}
-			for (int i = 0; i < num2; i++)
+			for (int i = 0; i < nWordCount; i++)
 			{
-				string text2 = $"{m_wordArray[i]:X8}";
-				int num3;
-				if (i < m_nDataSize / num)
+				string strWord = $"{m_wordArray[i]:X8}";
+				int nBytes;
+				if (i < m_nDataSize / nWordBytes)
 				{
-					num3 = num;
+					nBytes = nWordBytes;
 				}
 				else
 				{
-					num3 = m_nDataSize - i * num;
+					nBytes = m_nDataSize - i * nWordBytes;
 				}
-				int num4 = num - 1;
-				for (int j = 0; j < num3; j++)
+				int nByteIndex = nWordBytes - 1;
+				for (int j = 0; j < nBytes; j++)
 				{
-					text = text + text2[num4 * 2] + text2[num4 * 2 + 1];
-					num4--;
+					strResult = strResult + strWord[nByteIndex * 2] + strWord[nByteIndex * 2 + 1];
+					nByteIndex--;
 				}
 			}
-			return text;
+			return strResult;
 		}
 
 		public void SetProtocolData(uint unDataCode, int nDataSize, int[] wordArray)
