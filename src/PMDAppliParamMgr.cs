@@ -72,11 +72,11 @@ namespace OsaDocument
 
 		protected override void SetMeasureHard()
 		{
-			SaParamArray[331].AddAfterNotification(SetMeasureParameter);
-			SaParamArray[332].AddAfterNotification(SetMeasureParameter);
-			SaParamArray[333].AddAfterNotification(SetMeasureParameter);
-			SaParamArray[446].AddAfterNotification(SetMeasureParameter);
-			SaParamArray[447].AddAfterNotification(SetMeasureParameter);
+			SaParamArray[(long)ParamDef.PMD_POL_CANCEL_MODE].AddAfterNotification(SetMeasureParameter);
+			SaParamArray[(long)ParamDef.PMD_AMPLI_CORING_WL].AddAfterNotification(SetMeasureParameter);
+			SaParamArray[(long)ParamDef.PMD_POLORDER_DIM].AddAfterNotification(SetMeasureParameter);
+			SaParamArray[(long)ParamDef.PARAM_PMD_LAMBDA_SP_STOP_WAVELENGTH].AddAfterNotification(SetMeasureParameter);
+			SaParamArray[(long)ParamDef.PARAM_PMD_LAMBDA_SP_STOP_WAVELENGTH2].AddAfterNotification(SetMeasureParameter);
 		}
 
 		private ReturnStatus MessageHandlerContorl(DocMsg msg)
@@ -118,13 +118,13 @@ namespace OsaDocument
 		{
 			OSA_DOC_SET_PARAMS_EVENT eDocID = OSA_DOC_SET_PARAMS_EVENT.NULL_EVENT;
 			OSA_SET_PARAMS_EVENT oSA_SET_PARAMS_EVENT = OSA_SET_PARAMS_EVENT.OSA_SET_PARAMS_NULL;
-			if (Id == 446 || Id == 447)
+			if (Id == (long)ParamDef.PARAM_PMD_LAMBDA_SP_STOP_WAVELENGTH || Id == (long)ParamDef.PARAM_PMD_LAMBDA_SP_STOP_WAVELENGTH2)
 			{
 				if (4 != m_ParamSys.GetParamValue(ParamDef.PARAM_PMD_OPERATING_METHOD) || m_ParamSys.GetParamValue(ParamDef.PARAM_PMD_RANGE_MODE) == 0 || !m_bLmdMkrRefPMD)
 				{
 					return;
 				}
-				if (Id == 446)
+				if (Id == (long)ParamDef.PARAM_PMD_LAMBDA_SP_STOP_WAVELENGTH)
 				{
 					m_dFirstPeak = m_ParamSys.GetParamDouble(ParamDef.PARAM_PMD_LAMBDA_SP_STOP_WAVELENGTH);
 				}

@@ -75,7 +75,7 @@ namespace OsaDocument
 					{
 						if (m_ParamSys.GetParamValue(ParamDef.PARAM_PEAKDIP_STATUS) == 1L)
 						{
-							SaParamArray[267].DoAfterDelegates();
+							SaParamArray[(long)ParamDef.PARAM_PEAKDIP_STATUS].DoAfterDelegates();
 						}
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_STATUS, 1L);
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_POSITION, 0L);
@@ -85,7 +85,7 @@ namespace OsaDocument
 					{
 						if (m_ParamSys.GetParamValue(ParamDef.PARAM_PEAKDIP_STATUS) == 2L)
 						{
-							SaParamArray[267].DoAfterDelegates();
+							SaParamArray[(long)ParamDef.PARAM_PEAKDIP_STATUS].DoAfterDelegates();
 						}
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_STATUS, 2L);
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_POSITION, 0L);
@@ -198,8 +198,8 @@ namespace OsaDocument
 
 		private void SetMeasureHard()
 		{
-			SaParamArray[267].AddAfterNotification(ClearSearchData);
-			SaParamArray[267].AddAfterNotification(SetMeasureParameter);
+			SaParamArray[(long)ParamDef.PARAM_SEARCH_STATUS].AddAfterNotification(ClearSearchData);
+			SaParamArray[(long)ParamDef.PARAM_SEARCH_STATUS].AddAfterNotification(SetMeasureParameter);
 			SaParamArray[582].AddAfterNotification(SetMeasureParameter);
 			SaParamArray[583].AddAfterNotification(SetMeasureParameter);
 			SaParamArray[584].AddAfterNotification(SetMeasureParameter);
