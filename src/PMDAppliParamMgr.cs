@@ -117,7 +117,7 @@ namespace OsaDocument
 		private void SetMeasureParameter(long Id, object newvalue)
 		{
 			OSA_DOC_SET_PARAMS_EVENT eDocID = OSA_DOC_SET_PARAMS_EVENT.NULL_EVENT;
-			OSA_SET_PARAMS_EVENT oSA_SET_PARAMS_EVENT = OSA_SET_PARAMS_EVENT.OSA_SET_PARAMS_NULL;
+			OSA_SET_PARAMS_EVENT eParamEvent = OSA_SET_PARAMS_EVENT.OSA_SET_PARAMS_NULL;
 			if (Id == (long)ParamDef.PARAM_PMD_LAMBDA_SP_STOP_WAVELENGTH || Id == (long)ParamDef.PARAM_PMD_LAMBDA_SP_STOP_WAVELENGTH2)
 			{
 				if (4 != m_ParamSys.GetParamValue(ParamDef.PARAM_PMD_OPERATING_METHOD) || m_ParamSys.GetParamValue(ParamDef.PARAM_PMD_RANGE_MODE) == 0 || !m_bLmdMkrRefPMD)
@@ -135,7 +135,7 @@ namespace OsaDocument
 				m_OSADoc.MeasureCtrl.SetCalculateFlg(0L);
 			}
 			eDocID = OSA_DOC_SET_PARAMS_EVENT.PMD_PARAM_CHANGED;
-			m_MeasureCtrl.SetParamsToBuffer(eDocID, oSA_SET_PARAMS_EVENT);
+			m_MeasureCtrl.SetParamsToBuffer(eDocID, eParamEvent);
 		}
 	}
 }

@@ -53,7 +53,7 @@ namespace OsaDocument
 		{
 			ReturnStatus returnStatus = 0;
 			OSADocMsgAppCtrl_Type type = (OSADocMsgAppCtrl_Type)msg.Type;
-			OSADocCtrlMsg_ID oSADocCtrlMsg_ID = (OSADocCtrlMsg_ID)msg.ID;
+			OSADocCtrlMsg_ID eCtrlMsgID = (OSADocCtrlMsg_ID)msg.ID;
 			switch (type)
 			{
 			case OSADocMsgAppCtrl_Type.OSA_DOC_MSG_APP_CTRL_INDIVIDUAL:
@@ -71,7 +71,7 @@ namespace OsaDocument
 						long dataLMax = (long)((ArrayList)msg.Obj)[1];
 						m_SearchType = (PeakDipList)(int)dataLMax;
 					}
-					if (oSADocCtrlMsg_ID == OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_BESTPEAK)
+					if (eCtrlMsgID == OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_BESTPEAK)
 					{
 						if (m_ParamSys.GetParamValue(ParamDef.PARAM_PEAKDIP_STATUS) == 1L)
 						{
@@ -81,7 +81,7 @@ namespace OsaDocument
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_POSITION, 0L);
 						m_SearchType = PeakDipList.BEST_PEAK_LIST;
 					}
-					else if (oSADocCtrlMsg_ID == OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_BESTDIP)
+					else if (eCtrlMsgID == OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_BESTDIP)
 					{
 						if (m_ParamSys.GetParamValue(ParamDef.PARAM_PEAKDIP_STATUS) == 2L)
 						{
@@ -91,34 +91,34 @@ namespace OsaDocument
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_POSITION, 0L);
 						m_SearchType = PeakDipList.BEST_DIP_LIST;
 					}
-					else if (oSADocCtrlMsg_ID == OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_NEXTMARKER)
+					else if (eCtrlMsgID == OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_NEXTMARKER)
 					{
 						returnStatus = OnChangeNextSearch();
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_POSITION, 2L);
 					}
-					else if (oSADocCtrlMsg_ID == OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_LASTMARKER)
+					else if (eCtrlMsgID == OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_LASTMARKER)
 					{
 						returnStatus = OnChangeLastSearch();
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_POSITION, 1L);
 					}
-					else if (oSADocCtrlMsg_ID == OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_LEFTLIMIT)
+					else if (eCtrlMsgID == OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_LEFTLIMIT)
 					{
 						returnStatus = OnChangeLeftSearch();
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_POSITION, 4L);
 					}
-					else if (oSADocCtrlMsg_ID == OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_RIGHTLIMIT)
+					else if (eCtrlMsgID == OSADocCtrlMsg_ID.OSA_DOC_MSG_SEARCH_RIGHTLIMIT)
 					{
 						returnStatus = OnChangeRightSearch();
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_POSITION, 3L);
 					}
 					if (returnStatus == (ReturnStatus)0)
 					{
-						ViewMsg msg2 = new ViewMsg
+						ViewMsg viewMsg = new ViewMsg
 						{
 							SaViewMsgType = ViewMsgType.VIEW_OSA_MEASURE_PARAM_UPDATE,
 							ID = 13L
 						};
-						m_OSADoc.SaPlatform.SendToView(msg2);
+						m_OSADoc.SaPlatform.SendToView(viewMsg);
 					}
 				}
 				break;
@@ -128,12 +128,12 @@ namespace OsaDocument
 					m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_STATUS, 0L);
 					m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_LAMBDA_SP_CALIBRATION, 1L);
 					m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_ADJUSTMENT, 1L);
-					ViewMsg msg2 = new ViewMsg
+					ViewMsg viewMsg = new ViewMsg
 					{
 						SaViewMsgType = ViewMsgType.VIEW_OSA_MEASURE_PARAM_UPDATE,
 						ID = 13L
 					};
-					m_OSADoc.SaPlatform.SendToView(msg2);
+					m_OSADoc.SaPlatform.SendToView(viewMsg);
 				}
 				break;
 			}
@@ -143,55 +143,55 @@ namespace OsaDocument
 		private ReturnStatus MessageHandlerMeasuUpdate(DocMsg msg)
 		{
 			DocMsgType type = msg.Type;
-			OSADocMsgDataMsg_ID oSADocMsgDataMsg_ID = (OSADocMsgDataMsg_ID)msg.ID;
+			OSADocMsgDataMsg_ID eDataMsgID = (OSADocMsgDataMsg_ID)msg.ID;
 			ReturnStatus result = 0;
-			if (type == DocMsgType.OSA_DOC_MSG_TRACE_ANALYSIS_UPDATE && oSADocMsgDataMsg_ID == OSADocMsgDataMsg_ID.OSA_DOC_MSG_PEAKDIP_UPDATE && m_ParamSys.GetParamValue(ParamDef.PARAM_FUNC_ANA_SCENE) != 5)
+			if (type == DocMsgType.OSA_DOC_MSG_TRACE_ANALYSIS_UPDATE && eDataMsgID == OSADocMsgDataMsg_ID.OSA_DOC_MSG_PEAKDIP_UPDATE && m_ParamSys.GetParamValue(ParamDef.PARAM_FUNC_ANA_SCENE) != 5)
 			{
-				TraceCollection instance = TraceCollection.GetInstance();
-				instance.SetSearchData(msg.Obj);
+				TraceCollection traceCollection = TraceCollection.GetInstance();
+				traceCollection.SetSearchData(msg.Obj);
 				if (!m_ParamSys.IsZeroSpan())
 				{
-					double num;
-					if (instance.GetTraceData(TraceIndex.DEFAULT_TRACE_DATA).IsZeroSpan)
+					double dCenterWl;
+					if (traceCollection.GetTraceData(TraceIndex.DEFAULT_TRACE_DATA).IsZeroSpan)
 					{
-						num = instance.GetTraceData(TraceIndex.DEFAULT_TRACE_DATA).ZeroSpanCenterWave;
+						dCenterWl = traceCollection.GetTraceData(TraceIndex.DEFAULT_TRACE_DATA).ZeroSpanCenterWave;
 					}
 					else
 					{
-						num = instance.GetPeakWl();
+						dCenterWl = traceCollection.GetPeakWl();
 					}
-					num += m_ParamSys.GetAirVacCorrNum(TraceIndex.DEFAULT_TRACE_DATA);
-					m_ParamSys.SetParamDouble(ParamDef.PARAM_PEAKDIP_LAMBDA_SP_STATUS_CWL, num);
+					dCenterWl += m_ParamSys.GetAirVacCorrNum(TraceIndex.DEFAULT_TRACE_DATA);
+					m_ParamSys.SetParamDouble(ParamDef.PARAM_PEAKDIP_LAMBDA_SP_STATUS_CWL, dCenterWl);
 				}
 				else
 				{
-					long peakDipPosition = instance.GetPeakDipPosition();
+					long peakDipPosition = traceCollection.GetPeakDipPosition();
 					m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_LAMBDA_SP_STATUS_POSITION, peakDipPosition);
 				}
-				ViewMsg msg2 = new ViewMsg
+				ViewMsg viewMsg = new ViewMsg
 				{
 					SaViewMsgType = ViewMsgType.VIEW_OSA_MEASURE_PARAM_UPDATE,
 					ID = 13L
 				};
-				m_OSADoc.SaPlatform.SendToView(msg2);
+				m_OSADoc.SaPlatform.SendToView(viewMsg);
 			}
-			if (type == DocMsgType.OSA_DOC_MSG_TRACE_ANALYSIS_UPDATE && oSADocMsgDataMsg_ID == OSADocMsgDataMsg_ID.OSA_DOC_MSG_SEARCH_RANGE_RECALC && m_ParamSys.GetParamValue(ParamDef.PARAM_FUNC_ANA_SCENE) != 5)
+			if (type == DocMsgType.OSA_DOC_MSG_TRACE_ANALYSIS_UPDATE && eDataMsgID == OSADocMsgDataMsg_ID.OSA_DOC_MSG_SEARCH_RANGE_RECALC && m_ParamSys.GetParamValue(ParamDef.PARAM_FUNC_ANA_SCENE) != 5)
 			{
 				double airVacCorrNum = m_ParamSys.GetAirVacCorrNum(TraceIndex.DEFAULT_TRACE_DATA);
-				TraceCollection instance2 = TraceCollection.GetInstance();
-				int[] array = (int[])msg.Obj;
-				m_ParamSys.SetParamValue(ParamDef.PARAM_SEARCH_RANGE_LIMIT_LEFT, array[0]);
-				m_ParamSys.SetParamValue(ParamDef.PARAM_SEARCH_RANGE_LIMIT_RIGHT, array[1]);
-				double value = instance2.GetPeakWl(array[0]) + airVacCorrNum;
-				m_ParamSys.SetParamDouble(ParamDef.PARAM_SEARCH_RANGE_REPRESENT_WAVE_LEFT, value);
-				value = instance2.GetPeakWl(array[1]) + airVacCorrNum;
-				m_ParamSys.SetParamDouble(ParamDef.PARAM_SEARCH_RANGE_REPRESENT_WAVE_RIGHT, value);
-				ViewMsg msg2 = new ViewMsg
+				TraceCollection traceCollection = TraceCollection.GetInstance();
+				int[] searchRange = (int[])msg.Obj;
+				m_ParamSys.SetParamValue(ParamDef.PARAM_SEARCH_RANGE_LIMIT_LEFT, searchRange[0]);
+				m_ParamSys.SetParamValue(ParamDef.PARAM_SEARCH_RANGE_LIMIT_RIGHT, searchRange[1]);
+				double dRepresentWl = traceCollection.GetPeakWl(searchRange[0]) + airVacCorrNum;
+				m_ParamSys.SetParamDouble(ParamDef.PARAM_SEARCH_RANGE_REPRESENT_WAVE_LEFT, dRepresentWl);
+				dRepresentWl = traceCollection.GetPeakWl(searchRange[1]) + airVacCorrNum;
+				m_ParamSys.SetParamDouble(ParamDef.PARAM_SEARCH_RANGE_REPRESENT_WAVE_RIGHT, dRepresentWl);
+				ViewMsg viewMsg = new ViewMsg
 				{
 					SaViewMsgType = ViewMsgType.VIEW_OSA_MEASURE_PARAM_UPDATE,
 					ID = 13L
 				};
-				m_OSADoc.SaPlatform.SendToView(msg2);
+				m_OSADoc.SaPlatform.SendToView(viewMsg);
 			}
 			return result;
 		}
@@ -216,30 +216,30 @@ namespace OsaDocument
 		private void SetMeasureParameter(long Id, object newvalue)
 		{
 			OSA_DOC_SET_PARAMS_EVENT eDocID = OSA_DOC_SET_PARAMS_EVENT.OSA_DOC_SEARCH_SETTINGS;
-			OSA_SET_PARAMS_EVENT oSA_SET_PARAMS_EVENT = OSA_SET_PARAMS_EVENT.OSA_SET_PARAMS_NULL;
+			OSA_SET_PARAMS_EVENT eParamEvent = OSA_SET_PARAMS_EVENT.OSA_SET_PARAMS_NULL;
 			ReturnStatus returnStatus = 0;
-			m_MeasureCtrl.SetParamsToBuffer(eDocID, oSA_SET_PARAMS_EVENT);
+			m_MeasureCtrl.SetParamsToBuffer(eDocID, eParamEvent);
 			m_MeasureCtrl.SetParamsToMeasure(returnStatus);
 		}
 
 		private ReturnStatus ChangeSearch(OSADocCtrlMsg_ID MPoint)
 		{
 			ReturnStatus result = 0;
-			TraceCollection instance = TraceCollection.GetInstance();
+			TraceCollection traceCollection = TraceCollection.GetInstance();
 			long paramValue = m_ParamSys.GetParamValue(ParamDef.PARAM_SEARCH_STATUS);
 			if (paramValue == 0 || paramValue != (int)m_SearchType)
 			{
 				m_ParamSys.SetParamValue(ParamDef.PARAM_SEARCH_STATUS, (long)m_SearchType);
 			}
-			else if (instance.GetTraceData(TraceIndex.DEFAULT_TRACE_DATA).IsTraceValid())
+			else if (traceCollection.GetTraceData(TraceIndex.DEFAULT_TRACE_DATA).IsTraceValid())
 			{
-				if (!instance.IsSearchValid((PeakDipList)paramValue))
+				if (!traceCollection.IsSearchValid((PeakDipList)paramValue))
 				{
 					OSA_ErrorCode error = (m_ParamSys.GetParamValue(ParamDef.PARAM_SEARCH_STATUS) == 1) ? OSA_ErrorCode.OSA_PARAM_PEAKLIST_HAS_NO_DATA : OSA_ErrorCode.OSA_PARAM_DIPLIST_HAS_NO_DATA;
 					m_OSADoc.SetError(error);
 					result = (ReturnStatus)1;
 				}
-				else if (!instance.MoveToPosition(MPoint))
+				else if (!traceCollection.MoveToPosition(MPoint))
 				{
 					OSA_ErrorCode error = (m_ParamSys.GetParamValue(ParamDef.PARAM_SEARCH_STATUS) == 1) ? OSA_ErrorCode.OSA_PARAM_PEAKLIST_HAS_NO_DATA : OSA_ErrorCode.OSA_PARAM_DIPLIST_HAS_NO_DATA;
 					m_OSADoc.SetError(error);
@@ -249,21 +249,21 @@ namespace OsaDocument
 				{
 					if (!m_ParamSys.IsZeroSpan())
 					{
-						double num;
-						if (instance.GetTraceData(TraceIndex.DEFAULT_TRACE_DATA).IsZeroSpan)
+						double dCenterWl;
+						if (traceCollection.GetTraceData(TraceIndex.DEFAULT_TRACE_DATA).IsZeroSpan)
 						{
-							num = instance.GetTraceData(TraceIndex.DEFAULT_TRACE_DATA).ZeroSpanCenterWave;
+							dCenterWl = traceCollection.GetTraceData(TraceIndex.DEFAULT_TRACE_DATA).ZeroSpanCenterWave;
 						}
 						else
 						{
-							num = instance.GetPeakWl();
+							dCenterWl = traceCollection.GetPeakWl();
 						}
-						num += m_ParamSys.GetAirVacCorrNum(TraceIndex.DEFAULT_TRACE_DATA);
-						m_ParamSys.SetParamDouble(ParamDef.PARAM_PEAKDIP_LAMBDA_SP_STATUS_CWL, num);
+						dCenterWl += m_ParamSys.GetAirVacCorrNum(TraceIndex.DEFAULT_TRACE_DATA);
+						m_ParamSys.SetParamDouble(ParamDef.PARAM_PEAKDIP_LAMBDA_SP_STATUS_CWL, dCenterWl);
 					}
 					else
 					{
-						long peakDipPosition = instance.GetPeakDipPosition();
+						long peakDipPosition = traceCollection.GetPeakDipPosition();
 						m_ParamSys.SetParamValue(ParamDef.PARAM_PEAKDIP_LAMBDA_SP_STATUS_POSITION, peakDipPosition);
 					}
 				}
