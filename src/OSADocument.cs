@@ -170,7 +170,7 @@ namespace OsaDocument {
         /// <summary>
         /// ID of the latest setup
         /// </summary>
-        public long SetUpID { get { return (long)m_SetUpID; } set { m_SetUpID = value; } }
+        public long SetUpID { get { return m_SetUpID; } set { m_SetUpID = value; } }
         /// <summary>
         /// Remote setting (true:Remote control, false:not Remote control)
         /// </summary>
@@ -745,7 +745,7 @@ namespace OsaDocument {
                 {
                     ArrayList obj = (ArrayList)msg.Obj;
                     if (obj.Count != 0)
-                        msg.Obj = (object)obj[0];
+                        msg.Obj = obj[0];
 
                 }
             }

@@ -853,7 +853,7 @@ namespace OsaDocument
                 }
             }
             param.RemoveAt(0);
-            param.Insert(0, (double)number);
+            param.Insert(0, number);
             return true;
         }
 

@@ -85,11 +85,11 @@ namespace OsaDocument
             if (this.m_ParamLib.IsLogScale()) //対数スケールなら
             {
                 tracedata = this.m_Trace.GetLogDatas();
-                points = this.m_ParamLib.GetSamplingPointsValue((TraceIndex)TraceIndex.TraceIndexAll);
+                points = this.m_ParamLib.GetSamplingPointsValue(TraceIndex.TraceIndexAll);
             }
             else
             {
-                tracedata = new double[this.m_ParamLib.GetSamplingPointsValue((TraceIndex)TraceIndex.TraceIndexAll)];
+                tracedata = new double[this.m_ParamLib.GetSamplingPointsValue(TraceIndex.TraceIndexAll)];
                 this.GetLinDatasfromMeas(ref tracedata, ref points);
             }
 

@@ -84,7 +84,7 @@ namespace OsaDocument
 		private byte[] getMS9710LogBin(double v)
 		{
 			byte[] ret = new byte[2];
-			double dblTemp = (double)(v * 100.0);
+			double dblTemp = v * 100.0;
 			if (dblTemp < 0)
 			{	//負数に対して０.５引く
 				dblTemp = dblTemp - 0.5;

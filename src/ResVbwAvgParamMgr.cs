@@ -448,17 +448,17 @@ namespace OsaDocument
             double centerWave = m_ParamSys.GetParamDouble((ParamDef)CenterWLP.ID);
             double coefficient = m_ParamSys.GetParamDouble((ParamDef)ParamSysAsyncFList.OriginalActualResDecCoef);
 
-            if (centerWave < WAVE_BAND_LIST[(int)BAND0, (int)MAX]) {
-                band = (int)BAND0;
-            } else if (centerWave < WAVE_BAND_LIST[(int)BAND1, (int)MAX]) {
-                band = (int)BAND1;
+            if (centerWave < WAVE_BAND_LIST[BAND0, MAX]) {
+                band = BAND0;
+            } else if (centerWave < WAVE_BAND_LIST[BAND1, MAX]) {
+                band = BAND1;
             } else {
-                band = (int)BAND2;
+                band = BAND2;
             }
 
             OPT_CAL_RBW_MINMAX[] optCalRbw = m_CalRbwInfo.stWaveBand[band].stMinMax;
-            double sideModeResolution = optCalRbw[(int)MIN].stResoCode[cond] / RBW_COEFFICIENT;
-            double longModeResolution = optCalRbw[(int)MAX].stResoCode[cond] / RBW_COEFFICIENT;
+            double sideModeResolution = optCalRbw[MIN].stResoCode[cond] / RBW_COEFFICIENT;
+            double longModeResolution = optCalRbw[MAX].stResoCode[cond] / RBW_COEFFICIENT;
             double sideModeWavelength = WAVE_BAND_LIST[band, MIN];
             double longModeWavelength = WAVE_BAND_LIST[band, MAX];
 

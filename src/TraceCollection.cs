@@ -371,7 +371,7 @@ namespace OsaDocument
             else
             {
                 //linear		
-                graphValue = (double)(dValue / dPeak) * 100;
+                graphValue = (dValue / dPeak) * 100;
             }
             return graphValue;
         }

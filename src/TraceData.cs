@@ -601,7 +601,7 @@ namespace OsaDocument
 
             for (long i = (long)(dSampling + 0.5), j = 0; j < i; j++)
             {
-                m_dWlData[j] = (Double)(((dStop - dStart) * j / (dSampling - 1)) + dStart);
+                m_dWlData[j] = ((dStop - dStart) * j / (dSampling - 1)) + dStart;
             }
         }
 

@@ -366,7 +366,7 @@ namespace OsaDocument
 				double[] buf = new double[50001];
 				m_ActiveTrace.GetSaveDatas(ref buf);
 
-				long nPosition = (long)m_ActiveTrace.GatCsvWaveValidPoint() - 1;
+				long nPosition = m_ActiveTrace.GatCsvWaveValidPoint() - 1;
 				string szParam = "";
 
 				//////////////////////////////////////////////////
@@ -1187,7 +1187,7 @@ namespace OsaDocument
 
 
 					//-------------------------------- Ext-Trigger --------------------------------//
-					if ( m_ParamLib.GetValueExtTrigDelayMode( (OsaClassLibrary.TraceIndex)OsaClassLibrary.TraceIndex.TRACE_A) == 1 ) {
+					if ( m_ParamLib.GetValueExtTrigDelayMode( OsaClassLibrary.TraceIndex.TRACE_A) == 1 ) {
 						szLine = "Off,";
 					}
 					else {

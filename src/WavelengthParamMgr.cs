@@ -259,9 +259,9 @@ namespace OsaDocument
             Double dResolution = 0;
             Double dStep1 = 0, dStep2 = 0, dStep3 = 0, dStep5 = 0;
 
-            dStep1 = (double)(dMax - dMin) / (581 - 1);
+            dStep1 = (dMax - dMin) / (581 - 1);
             long lTracePoint = lSamplingPoints;
-            dStep2 = (double)(dSweepMax - dSweepMin) / (lTracePoint - 1);
+            dStep2 = (dSweepMax - dSweepMin) / (lTracePoint - 1);
 
             if (dStep1 >= dStep2)
             {
@@ -489,7 +489,7 @@ namespace OsaDocument
             m_ParamSys.SetEncoderStep(ParamDef.PRESCANCENTER, (spanwavelength) / point);
 
             //ゾーンマーカ波長刻みの変更
-            double dZone = ((double)(spanwavelength) / ((double)point / 2));
+            double dZone = (spanwavelength / ((double)point / 2));
             double dWidthStep = m_dMinZoneWidth;
             double dWidthMax = spanwavelength;
 
@@ -516,7 +516,7 @@ namespace OsaDocument
                 Double stopWl = this.m_ParamSys.GetDoubleStopWavelength(TraceIndex.TRACE_SWEEP);
                 //ゾーンスキャン時の中心波長は別パラメータから読み出す為
                 Double spanWidth =
-                    (bFlag == false) ? (Double)(((Int64)((stopWl - startWl + 0.05) * 10)) / 10.0)
+                    (bFlag == false) ? (((Int64)((stopWl - startWl + 0.05) * 10)) / 10.0)
                     : this.m_ParamSys.GetParamDouble(ParamDef.PRESCANSPAN);
 
                 //波長幅0.2未満時の動作変更
@@ -566,7 +566,7 @@ namespace OsaDocument
                 Double startWl = this.m_ParamSys.GetDoubleStartWavelength(TraceIndex.TRACE_SWEEP);
                 //ゾーンスキャン時の中心波長は別パラメータから読み出す為
                 Double spanWidth =
-                (bFlag == false) ? (Double)(((Int64)((stopWl - startWl + 0.05) * 10)) / 10.0)
+                (bFlag == false) ? (((Int64)((stopWl - startWl + 0.05) * 10)) / 10.0)
                 : this.m_ParamSys.GetParamDouble(ParamDef.PRESCANSPAN);
 
                 //波長幅0.2未満時の動作変更

@@ -79,7 +79,7 @@ namespace OsaDocument
                 }
                 wl = (long)list[0];
             }
-            wl = (long)wl * 10;
+            wl = wl * 10;
 
             ArrayList arrayParam_mod = new ArrayList();
             arrayParam_mod.Add(wl);
