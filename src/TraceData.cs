@@ -35,8 +35,8 @@ namespace OsaDocument
         private bool m_bError;
         private bool m_bSpan0;
         private long m_lLastSendStopPoint;
-        private double m_PeakLinear = 1.0 / 1000;
-        private double m_PeakLog = 0;
+        private double m_PeakLinear = LIN_WRITE_PEAK;
+        private double m_PeakLog = LOG_WRITE_PEAK;
         private double m_dCcnterWaveInZeroSpan;
 
         // 2010/3/11 #2567,#2138対応
@@ -641,14 +641,14 @@ namespace OsaDocument
             switch (lType)
             {
                 case (long)DocParamLib.eTraceType.NORMAL:                          // ノーマル波形(繰り返し計測)
-                    m_PeakLog = 0;
-                    m_PeakLinear = (double)1 / 1000;
+                    m_PeakLog = LOG_WRITE_PEAK;
+                    m_PeakLinear = LIN_WRITE_PEAK;
                     m_PeakLogCalc = Double.MinValue;
                     break;
 
                 case (long)DocParamLib.eTraceType.CALCYLATION:                     // 差分波形
-                    m_PeakLog = 0;
-                    m_PeakLinear = 100;
+                    m_PeakLog = LOG_CALC_PEAK;
+                    m_PeakLinear = LIN_CALC_PEAK;
                     m_PeakLogCalc = Double.MinValue;
                     break;
             }
