@@ -137,27 +137,26 @@ namespace OsaDocument
 			int[] wordArray = new int[1];
 			if (nDataSize > 0)
 			{
-				int nWordLength = WORD_LENGTH;
 				char[] dataChars = strData.ToCharArray();
-				int nWordCount = dataChars.Length / nWordLength;
-				if (dataChars.Length % nWordLength != 0)
+				int nWordCount = dataChars.Length / WORD_LENGTH;
+				if (dataChars.Length % WORD_LENGTH != 0)
 				{
 					nWordCount++;
 				}
 				wordArray = new int[nWordCount];
-				for (int i = 0; i < nWordCount * nWordLength; i += nWordLength)
+				for (int i = 0; i < nWordCount * WORD_LENGTH; i += WORD_LENGTH)
 				{
-					char[] wordChars = new char[nWordLength];
-					for (int j = 0; j < nWordLength; j++)
+					char[] wordChars = new char[WORD_LENGTH];
+					for (int j = 0; j < WORD_LENGTH; j++)
 					{
-						int nCharIndex = i + nWordLength - j - 1;
+						int nCharIndex = i + WORD_LENGTH - j - 1;
 						wordChars[j + 1] = ((nCharIndex >= dataChars.Length) ? '0' : dataChars[nCharIndex]);
 						j++;
-						nCharIndex = i + nWordLength - j - 1;
+						nCharIndex = i + WORD_LENGTH - j - 1;
 						wordChars[j - 1] = ((nCharIndex >= dataChars.Length) ? '0' : dataChars[nCharIndex]);
 					}
 					string strWord = new string(wordChars);
-					wordArray[i / nWordLength] = Convert.ToInt32("0x" + strWord, 16);
+					wordArray[i / WORD_LENGTH] = Convert.ToInt32("0x" + strWord, 16);
 				}
 			}
 			m_OSADoc.MeasureCtrl.SetProtocolData(unDataCode, nDataSize, wordArray, nAck);
