@@ -149,7 +149,7 @@ namespace OsaDocument
                         {
                             ((OsaRemote)m_Osa.SaPlatform.Remote).m_TRACe_ATTRibute_WRITE_FLG = 0;
                             // TRA/B/Cの時にattributeをForceでwrite modeに変更する
-                            if ((long)list[0] == 2) // Force
+                            if ((long)list[1] == 2) // Force
                             {
                                 OSADocument docAttService = OSADocument.Instance();
                                 System.Collections.ArrayList arrayData = new System.Collections.ArrayList();
