@@ -294,7 +294,8 @@ namespace OsaDocument.Tests
                 ":CALC:DATA:APR:WSNR? 2", "AP WDM,SNR", "APR?", "AP WDM,REL,2", "APR?", "AP WDM,SLV,30", "SSI", "APR? MPKC",
                 "AP? WDM", "AP? WDM,REL", "AP WDM,PKT,THRESHOLD", "AP? WDM,PKT", "AP WDM,SIGNAL,LV,INTG,0.4", "AP? WDM,SIGNAL,LV",
                 "AP WDM,NOISE,AREA,CH,0.4,0.2", "AP? WDM,NOISE", "AP? WDM,NOISE,AREA,CH", "AP WDM,NOISE,AREA,USER,1545.2,1545.5,1546.1,1546.5",
-                "AP? WDM,NOISE,AREA", "AP? WDM,NOISE,AREA,USER", "AP WDM,NOISE,AREA,FUNC,GAUSS,OFF", "AP? WDM,NOISE,AREA,FUNC");
+                "AP? WDM,NOISE,AREA", "AP? WDM,NOISE,AREA,USER", "AP WDM,NOISE,AREA,FUNC,GAUSS,OFF", "AP? WDM,NOISE,AREA,FUNC",
+                "AP WDM,SIGNAL,WL,THRESHOLD,3", "AP? WDM,SIGNAL,WL");
             string[] rows = Fields(a[0]);
             Assert.Equal("8", rows[0]);                     // the channel 28 dB down is below the 20 dB slice level
             Assert.Equal(17, rows.Length);
@@ -312,7 +313,7 @@ namespace OsaDocument.Tests
             Assert.Equal("MPKC,9", a[6]);
             Assert.Equal(new[] { "WDM,REL", "WDM,REL,2", "WDM,PKT,THRESHOLD", "WDM,SIGNAL,LV,INTG,0.40", "WDM,NOISE,AREA",  // settings read back
                 "WDM,NOISE,AREA,CH,0.40,0.20", "WDM,NOISE,AREA,USER", "WDM,NOISE,AREA,USER,1545.20,1545.50,1546.10,1546.50",
-                "WDM,NOISE,AREA,FUNC,GAUSS,OFF" }, a.Skip(7));
+                "WDM,NOISE,AREA,FUNC,GAUSS,OFF", "WDM,SIGNAL,WL,THRESHOLD,3.0" }, a.Skip(7));
         }
 
         // J41: the noise point (AP WDM,NOISE,POINT and AP WDM,SNR) decides where the SNR reads the noise, on lines whose
